@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ParticleSpriteBack : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+}

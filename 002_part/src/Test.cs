@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Loads stage.xml once, on the Update where waitCount reaches 60, then prints every entry.
+/// </summary>
+public class Test2 : MonoBehaviour
+{
+    int waitCount;
+
+    void Start()
+	{
+    }
+
+    void Update()
+	{
+		if( waitCount == 60 )
+		{
+	        var serializer = new XmlSerializer(typeof(StageContainer));
+			string filePath = Application.dataPath + "\\stage.xml";
+			print (filePath);
+			var settings = new System.Xml.XmlReaderSettings();
+			// With no resolver, the reader never fetches external resources referenced by the XML.
+			settings.XmlResolver = null;
+	        using (var stream = new System.IO.FileStream(filePath, System.IO.FileMode.Open))
+			{
+				print("bb");
+				StageContainer sc;
+				using (var reader = System.Xml.XmlReader.Create(stream, settings))
+				{
+					sc = serializer.Deserialize(reader) as StageContainer;
+				}
+				print("cc");
+				// This loop needs the root element to deserialize as a StageContainer.
+				for( int i = 0; i < sc.StageInfos.Count; i++)
+				{
+					StageInfo si = sc.StageInfos[i];
+					print(si.Index);
+					print(si.EnemyType);
+					print(si.MovePattern);
+				}
+	        }
+		}
+		waitCount++;
+    }
+}
+
+public class TestCode
+{
+	[XmlAttribute("name")]
+	public string Name;
+	public int Health;
+}
