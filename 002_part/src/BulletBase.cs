@@ -409,7 +409,7 @@ public class BulletBase : MonoBehaviour {
 					//이젠 탄막에 그어진 줄이 안보이도록 하는 목적이됨
 					if(addDir - beforeAddDir >= 1f){
 						beforeAddDir = addDir;
-						nextPosVec = util.GetNextPos(bulletInfo2.dir + (int)beforeAddDir, Mathf.FloorToInt(bulletInfo2.speed*100));
+						nextPosVec = util.GetNextPos(bulletInfo1.dir + (int)beforeAddDir, Mathf.FloorToInt(bulletInfo1.speed*100));
 						switch(bulletInfo1.picType){
 							case 1:
 							arrowBulletPic.SetDir(bulletInfo1.dir+beforeAddDir+90f);
@@ -477,7 +477,7 @@ public class BulletBase : MonoBehaviour {
 						nextPosVec.y = util.GetSinValue(bulletInfo2.dir + (int)beforeAddDir) * bulletInfo2.speed;
 					}
 				}		
-			}else if(bulletInfo1.bulletType == BULLET_TYPE_CHANGE_SPEED){
+			}else if(bulletInfo2.bulletType == BULLET_TYPE_CHANGE_SPEED){
 				bulletInfo2.speed += bulletInfo2.addSpeed;
 			}
 		}

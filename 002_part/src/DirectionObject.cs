@@ -158,9 +158,9 @@ public class DirectionObject : MonoBehaviour {
 	float m_maxAlpha = 1.0f;
 	/// <summary>
 	/// sRenderer is only set when isSpriteRenderer was true in Awake, so this needs a
-	/// SpriteRenderer.
+	/// SpriteRenderer. speed defaults to 0.05, the step the result screens fade their texts with.
 	/// </summary>
-	public void StartAlpha(bool isShow, float speed, bool isPauseMode = false, float maxAlpha = 1.0f){
+	public void StartAlpha(bool isShow, float speed = 0.05f, bool isPauseMode = false, float maxAlpha = 1.0f){
 		isAlphaStart = true;
 		m_maxAlpha = maxAlpha;
 		isAlphaShow = isShow;

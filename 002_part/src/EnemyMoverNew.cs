@@ -113,7 +113,7 @@ public class EnemyMoverNew : MonoBehaviour
     }
 
 
-    public void AddMove(Vector3 pos, float speed, int wait, float upspeed = 0)
+    public void AddMove(Vector3 pos, float speed, int wait = 0, float upspeed = 0)
     {
         SMoveInfo info;
         info.pos = pos;
@@ -141,7 +141,7 @@ public class EnemyMoverNew : MonoBehaviour
     }
 
     //％位置とかで取りやすい座標を作る
-    public void AddMove(float xPer, float yPer, float speed, int wait, float upspeed = 0)
+    public void AddMove(float xPer, float yPer, float speed, int wait = 0, float upspeed = 0)
     {
         // Percent of the rectangle, from the bottom-left corner. For example, (50, 50) gives x =
         // -4.76 + 4.75 = -0.01 and y = -4.47 + 5.4 = 0.93.

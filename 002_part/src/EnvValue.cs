@@ -103,6 +103,35 @@ public static class EnvValue {
 	public const int SOUL_COL_MODE_GRAZE = 0;
 	public const int SOUL_COL_MODE_ATTACK = 1;
 
+	public const int BGM_ON = 0;
+	public const int BGM_OFF = 1;
+	// OPTION_SFX mutes only at 1 (FxSoundPlayer), and a missing key reads 0, so both start on.
+	public const int SFX_ON = 0;
+	public const int SFX_OFF = 1;
+
+	public static readonly float TITLE_RED_DARK_ALPHA = 0.3f;
+
+	public static readonly int TITLE_MENU_IDLE = 0;
+	public static readonly int TITLE_MENU_IN = 1;
+	public static readonly int TITLE_MENU_START = 2;
+
+	public const int TITLE_MAIN_START = 0;
+	public const int TITLE_MAIN_OPTION = 1;
+	public const int TITLE_MAIN_QUIT = 2;
+
+	public const int STAGE_2 = 2;
+	public const int STAGE_3 = 3;
+	public const int STAGE_4 = 4;
+	public const int STAGE_5 = 5;
+
+	public const string STEAM_ACHIVEMENT_NUMBER_1 = "STEAM_ACHIVEMENT_NUMBER_1";
+	public const string STEAM_ACHIVEMENT_NUMBER_2 = "STEAM_ACHIVEMENT_NUMBER_2";
+	public const string STEAM_ACHIVEMENT_NUMBER_3 = "STEAM_ACHIVEMENT_NUMBER_3";
+	public const string STEAM_ACHIVEMENT_NUMBER_4 = "STEAM_ACHIVEMENT_NUMBER_4";
+	public const string STEAM_ACHIVEMENT_NUMBER_5 = "STEAM_ACHIVEMENT_NUMBER_5";
+	public const string STEAM_ACHIVEMENT_NUMBER_6 = "STEAM_ACHIVEMENT_NUMBER_6";
+	public const string STEAM_ACHIVEMENT_NUMBER_7 = "STEAM_ACHIVEMENT_NUMBER_7";
+
 	/// <summary>
 	/// A mutable static that keeps its value across scene loads until something resets it.
 	/// </summary>

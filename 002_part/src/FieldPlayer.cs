@@ -324,7 +324,7 @@ public class FieldPlayer : BaseObject
 	/// </summary>
 	private void LoadFieldData()
 	{
-		string path = Application.dataPath+"\\StageField.xml";
+		string path = Application.dataPath+"\\Stage2Field.xml";
 		
 		// Any stage number other than 3, 4 or 5 uses the stage 2 layout file.
 		switch(m_stageNum)
@@ -339,7 +339,7 @@ public class FieldPlayer : BaseObject
 			path = Application.dataPath+"\\Stage5Field.xml";
 			break;
 		default:	//2스테이지
-			path = Application.dataPath+"\\StageField.xml";
+			path = Application.dataPath+"\\Stage2Field.xml";
 			break;
 		}
 		XmlSerializer serializer = new XmlSerializer(typeof(SEFieldContainer));

@@ -804,9 +804,8 @@ public class Hero : MonoBehaviour
 		//슬로우 무브 스피트를 느리게 
 		if( control.GetSlowMoveKey() )
 		{
-			// The slow key clamps speed to 2.5, and releasing it sets 6, not the starting 5.6.
-			// Normal speed is 5.6 only until the slow key is first used. Movement already ran this
-			// frame, so the change applies from the next one.
+			// The slow key clamps speed to 2.5, and releasing it restores the starting 5.6.
+			// Movement already ran this frame, so the change applies from the next one.
 			if( speed >= 2.5f )
 			{
 				speed = 2.5f;
@@ -816,7 +815,7 @@ public class Hero : MonoBehaviour
 		{
 			if( speed <= 2.5f )
 			{
-				speed = 6;
+				speed = 5.6f;
 			}
 		}
 		

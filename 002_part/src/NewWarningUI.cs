@@ -188,9 +188,9 @@ public class NewWarningUI : BaseObject
     }
 
     /// <summary>
-    /// startTime is never reset here, so after the first 0.3 s the states advance one per frame.
-    /// The light and caption fade, then the clouds and overlay, then comes an idle frame, then
-    /// destruction 1.5 s later, which also ends this coroutine.
+    /// One step each time more than 0.3 s has passed since the last one: the light and caption
+    /// fade, then the clouds and overlay, then an idle step, then destruction 1.5 s later, which
+    /// also ends this coroutine.
     /// </summary>
     IEnumerator HideWarningCoroutine()
     {
@@ -236,6 +236,8 @@ public class NewWarningUI : BaseObject
                     default:
                         break;
                 }
+
+                startTime = Time.time;
             }
         }
     }

@@ -58,8 +58,8 @@ public class Pattern2WayTarget : PatternBase {
 
 				nowWaitFrmae++;
 				
-				// bulletCount is never reset, so this stream fires only five bullets for the life
-				// of the component.
+				// A burst of five shots 15 frames apart. As in SEAttack2WayTarget, the count resets
+				// once nowWaitFrmae2 reaches 100, so the next burst starts 105 frames later.
 				if(nowWaitFrmae2 % 15 == 0 && bulletCount < 5)
 				{
 						bullet = bulletManager.GetBullet ();
@@ -71,6 +71,7 @@ public class Pattern2WayTarget : PatternBase {
 						nowWaitFrmae2 = 0;
 
 				}
+				if(nowWaitFrmae2 >= 100 && bulletCount >= 5) bulletCount = 0;
 				
 				nowWaitFrmae2++;
 			}

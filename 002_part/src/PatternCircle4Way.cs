@@ -67,9 +67,8 @@ public class PatternCircle4Way : PatternBase {
 					bullet.StartShoot(transform.position);
 				}
 				
-				// This resets the cross counter, not nowWaitFrmae2, so the next cross comes 20
-				// frames after each ring.
-				nowWaitFrmae = 0;
+				// Restarts the ring counter, as SEAttackCircle4Way does.
+				nowWaitFrmae2 = 0;
 			}
 			
 			nowWaitFrmae2++;

@@ -148,6 +148,7 @@ public class SEAttack2SMidBoss : SEPatternBase
 
 	private void SecondPattern()
 	{
+		ke = transform.position;
 		int speedChangeFrame = 20;
 		int speedChangeFrame2 = 30;
 		float randSpeed = 0.0f;
@@ -179,8 +180,6 @@ public class SEAttack2SMidBoss : SEPatternBase
 				{
 					m_bullet = bulletManager.GetSEBullet();
 					m_bullet.AddBulletInfo(0, 4, kd + i * 60 + j * 2, 17, 0, 0f);
-					// ke is not refreshed in SecondPattern, so these shots use the position
-					// FirstPattern last stored.
 					m_bullet.ShootBullet(ke);
 				}
 			}

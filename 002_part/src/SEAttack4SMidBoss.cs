@@ -73,8 +73,7 @@ public class SEAttack4SMidBoss : SEPatternBase {
         }
         while (isStart == true) {	//しゅうりょうしてないならループ
             yield return null;	//1フレーム（次のフレームトップからまたがってループ）待つ
-            // Pause only stops firing. nowFrame still advances below, so the delays and release
-            // offsets keep running during a pause.
+            if (isPause == true) continue;
             if (isPause == false) {	//止まっていないなら
                 if (state == 0) {
                     // Each volley has 12 directions 30 degrees apart, times shootBullet. On hard
@@ -157,6 +156,7 @@ public class SEAttack4SMidBoss : SEPatternBase {
         }
         while (isLoopStart == true) {
             yield return null;	//1フレーム（次のフレームトップからまたがってループ）待つ
+            if (isPause == true) continue;
             if (nowFrame > startShootFrame) {
                 if (nowFrame % 3 == 0) {
                     for (int i = 0; i < shootBulletCount; ++i) {

@@ -104,6 +104,7 @@ public class SEBoss3HeadAwake : SEBossBase {
 			break;
 		}
 		if(!m_isPatternEffect){
+			m_magicCircle.StopMagicCircle();
 			StartAttackPattern();
 		}else{
 			leafEffManager.StartBulletPatternEffect(transform.position);

@@ -136,16 +136,12 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 			if(m_circleBulletCount < 20)
 			{
 				//全方向に右弾
-				for(int i = 0 ; i < 36 ; i++)
+				for(int i = 0 ; i < shootBulletCount ; i++)
 				{
 					//周囲に撒く弾
 					
 					//格納弾と加速弾
 					m_bullet = bulletManager.GetSEBullet ();
-					// The spacing comes from shootBulletCount but the loop always runs 36 times.
-					// With 18 (NORMAL) the spacing is 20 degrees, so the ring goes round twice.
-					// With 16 it is 22 degrees (792 in total), with 30 it is 12 degrees (432 in
-					// total).
 					m_bullet.AddBulletInfo(0,5,(int)i * (360 / shootBulletCount)  + m_addDir2,17,0,1f,0,1f);
 					m_bullet.ShootBullet(transform.position);
 					
@@ -159,7 +155,7 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 			if(m_circleBulletCount > 30 && m_circleBulletCount < 50)
 			{
 				//全方向に左弾
-				for(int i = 0 ; i < 36 ; i++)
+				for(int i = 0 ; i < shootBulletCount ; i++)
 				{
 					//周囲に撒く弾
 					

@@ -173,13 +173,13 @@ public class SaveScoreManager : MonoBehaviour
     /// </summary>
     IEnumerator ChangeScene()
     {
-        // Checks every frame until the fade sprite's alpha is 0 or below, then loads the title
-        // scene.
+        // Checks every frame until the fade sprite is opaque (alpha 1 or above), then loads the
+        // title scene.
         bool isLoop = true;
         while (isLoop)
         {
             yield return null;
-            if (m_fadeOut.GetComponent<SpriteRenderer>().color.a <= 0f)
+            if (m_fadeOut.GetComponent<SpriteRenderer>().color.a >= 1f)
             {
                 //タイトルに遷移
                 Application.LoadLevel("title");

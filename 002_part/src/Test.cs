@@ -16,7 +16,7 @@ public class Test2 : MonoBehaviour
 	{
 		if( waitCount == 60 )
 		{
-	        var serializer = new XmlSerializer(typeof(StageContainer));
+	        var serializer = new XmlSerializer(typeof(EnemyContainer));
 			string filePath = Application.dataPath + "\\stage.xml";
 			print (filePath);
 			var settings = new System.Xml.XmlReaderSettings();
@@ -25,16 +25,16 @@ public class Test2 : MonoBehaviour
 	        using (var stream = new System.IO.FileStream(filePath, System.IO.FileMode.Open))
 			{
 				print("bb");
-				StageContainer sc;
+				EnemyContainer sc;
 				using (var reader = System.Xml.XmlReader.Create(stream, settings))
 				{
-					sc = serializer.Deserialize(reader) as StageContainer;
+					sc = serializer.Deserialize(reader) as EnemyContainer;
 				}
 				print("cc");
-				// This loop needs the root element to deserialize as a StageContainer.
-				for( int i = 0; i < sc.StageInfos.Count; i++)
+				// This loop needs the root element to deserialize as an EnemyContainer.
+				for( int i = 0; i < sc.EnemyInfos.Count; i++)
 				{
-					StageInfo si = sc.StageInfos[i];
+					EnemyInfo si = sc.EnemyInfos[i];
 					print(si.Index);
 					print(si.EnemyType);
 					print(si.MovePattern);

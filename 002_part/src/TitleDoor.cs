@@ -41,8 +41,8 @@ public class TitleDoor : MonoBehaviour {
 		movePos.x = 5.8999996f;
 		movePos.y = 1.02f;
 		rightBack.StartMove(movePos, speed, false, false);
-		// CheckCloseDoor reads this flag and plays the close sound once, when the left door passes
-		// -5.6.
+		// CheckCloseDoor reads this flag and plays the close sound once, when the left door reaches
+		// its closed position, -5.7.
 		isCheckCloseDoor = true;
 		StartCoroutine(CheckCloseDoor());
 	}
@@ -77,7 +77,7 @@ public class TitleDoor : MonoBehaviour {
 	}
 	
 	private bool IsCloseEnd() {
-		if (leftBack.transform.position.x <= -5.6f) {
+		if (leftBack.transform.position.x >= -5.7f) {
 			return true;
 		}
 		return false;

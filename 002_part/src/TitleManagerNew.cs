@@ -67,6 +67,8 @@ public class TitleManagerNew : MonoBehaviour {
 		lobbyBGM = transform.FindChild("LobbyBGM").GetComponent<BgmSoundPlayer>();
 		control = GetComponent<TitleControl>();
 		camera = GetComponent<CameraShake>();
+		girl = GameObject.Find("PlayerGirl");
+		kangrim = GameObject.Find("PlayerKangrim");
 	}
 	// Update is called once per frame
 	void Update () {
@@ -134,11 +136,11 @@ public class TitleManagerNew : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the left door is tested. It counts as closed once it is within 0.1 of the -5.7 target
-	/// that CloseBackUI gives it.
+	/// Only the left door is tested. It counts as closed once it reaches the -5.7 target that
+	/// CloseBackUI gives it.
 	/// </summary>
 	private bool IsCloseEnd() {
-		if (leftBack.transform.position.x <= -5.6f) {
+		if (leftBack.transform.position.x >= -5.7f) {
 			return true;
 		}
 		return false;

@@ -1,0 +1,64 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// One blast of a normal boss's death (the bosses' explosion prefab, a SpriteRenderer), centred on
+/// the position StartExplosion gets: it grows and fades over m_explosionFrame frames. The bosses
+/// clone the previous blast for the next one, so StartExplosion resets every state it copied.
+/// The object only hides itself at the end: the boss destroys this component after 5 s.
+/// </summary>
+public class BossNormalExplosion : MonoBehaviour {
+
+	public int m_explosionFrame = 40;		//爆発にかかるフレーム数
+	public float m_startScale = 0.5f;
+	public float m_maxScale = 3.0f;
+
+	private const int EXPLOSION_SOUND = 2;	//FxSoundPlayer の爆発音
+
+	private FxSoundPlayer m_sfxPlayer;
+	private SpriteRenderer m_renderer;
+	private Color m_color;
+	private int m_nowFrame = 0;
+	private bool isStart = false;
+	private bool isPause = false;
+
+	void OnPauseGame(){
+		isPause = true;
+	}
+	void OnResumeGame(){
+		isPause = false;
+	}
+
+	public void StartExplosion(Vector3 pos){
+		m_renderer = GetComponent<SpriteRenderer> ();
+		pos.z = transform.position.z;
+		transform.position = pos;
+		m_nowFrame = 0;
+		isStart = true;
+		SetExplosion (0.0f);
+		m_renderer.enabled = true;
+		m_sfxPlayer = GameObject.Find ("SFXPlayer").GetComponent<FxSoundPlayer> ();
+		m_sfxPlayer.PlayFxSound (EXPLOSION_SOUND);
+	}
+
+	void Update(){
+		if (isPause || !isStart) {
+			return;
+		}
+		m_nowFrame++;
+		// 広がりながら消える
+		SetExplosion ((float)m_nowFrame / m_explosionFrame);
+		if (m_nowFrame >= m_explosionFrame) {
+			isStart = false;
+			m_renderer.enabled = false;
+		}
+	}
+
+	void SetExplosion(float t){
+		float scale = m_startScale + (m_maxScale - m_startScale) * t;
+		transform.localScale = new Vector3 (scale, scale, 1.0f);
+		m_color = m_renderer.color;
+		m_color.a = 1.0f - t;
+		m_renderer.color = m_color;
+	}
+}

@@ -1,0 +1,207 @@
+// Stand-in for UnityEngine (engine runtime): Component, Behaviour, MonoBehaviour with coroutines and Invoke, yield instructions, attributes.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    /// <summary>Adding a component with this attribute first adds the required component if the object lacks it.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject m_gameObject;
+
+        public GameObject gameObject { get { return m_gameObject; } }
+        public Transform transform { get { return m_gameObject.m_transform; } }
+
+        public string tag
+        {
+            get { return m_gameObject.tag; }
+            set { m_gameObject.tag = value; }
+        }
+
+        internal override string GetName() { return ReferenceEquals(m_gameObject, null) ? m_name : m_gameObject.m_name; }
+        internal override void SetName(string value) { m_gameObject.name = value; }
+
+        public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
+
+        public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
+        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
+        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
+
+        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
+
+        public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
+        public void BroadcastMessage(string methodName, object parameter) { m_gameObject.BroadcastMessage(methodName, parameter); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
+
+        /// <summary>Called on a fresh clone after its fields were copied from the source (Instantiate).</summary>
+        internal virtual void AfterClone(Component source) { }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool m_enabled = true;
+
+        public bool enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                if (m_enabled == value) return;
+                m_enabled = value;
+                Engine.EnabledChanged(this);
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool m_awoken;
+        internal bool m_started;
+        internal ScriptInfo m_info;
+        internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
+
+        /// <summary>Runs the routine at once up to its first yield; null (and a log line) when the object is inactive.</summary>
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null) throw new NullReferenceException("routine is null");
+            if (!m_gameObject.activeInHierarchy || m_destroyed)
+            {
+                Engine.Emit("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
+            Coroutine co = new Coroutine(this, routine);
+            m_coroutines.Add(co);
+            Engine.s_coroutines.Add(co);
+            co.Run();
+            return co;
+        }
+
+        /// <summary>Stops the coroutine started with this very enumerator (a fresh enumerator matches nothing).</summary>
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in m_coroutines.ToArray())
+                if (ReferenceEquals(co.m_root, routine)) co.Stop();
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null && routine.m_owner == this) routine.Stop();
+        }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in m_coroutines.ToArray()) co.Stop();
+        }
+
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_seconds;
+        public WaitForSeconds(float seconds) { m_seconds = seconds; }
+    }
+
+    /// <summary>
+    /// A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested). It resumes in a
+    /// later frame than the one it yielded in: null = next frame, WaitForSeconds = game time reached,
+    /// a yielded Coroutine = that one finished.
+    /// </summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour m_owner;
+        internal readonly IEnumerator m_root;
+        readonly List<IEnumerator> m_stack = new List<IEnumerator>();
+        internal bool m_done;
+        object m_wait;
+        double m_resumeTime;
+        int m_yieldFrame;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            m_owner = owner;
+            m_root = routine;
+            m_stack.Add(routine);
+        }
+
+        internal void Stop()
+        {
+            m_done = true;
+            m_owner.m_coroutines.Remove(this);
+        }
+
+        internal bool Ready
+        {
+            get
+            {
+                if (Engine.Frame <= m_yieldFrame) return false;
+                Coroutine c = m_wait as Coroutine;
+                if (c != null) return c.m_done;
+                if (m_wait is WaitForSeconds) return Engine.s_time + Engine.TimeEpsilon >= m_resumeTime;
+                return true;
+            }
+        }
+
+        internal void Run()
+        {
+            while (!m_done)
+            {
+                IEnumerator top = m_stack[m_stack.Count - 1];
+                bool moved;
+                try
+                {
+                    moved = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Engine.Report(e, m_owner, "coroutine");
+                    Stop();
+                    return;
+                }
+                if (m_done) return;
+                if (!moved)
+                {
+                    m_stack.RemoveAt(m_stack.Count - 1);
+                    if (m_stack.Count == 0) { Stop(); return; }
+                    continue;
+                }
+                object y = top.Current;
+                IEnumerator nested = y as IEnumerator;
+                if (nested != null) { m_stack.Add(nested); continue; }
+                m_wait = y;
+                m_yieldFrame = Engine.Frame;
+                WaitForSeconds w = y as WaitForSeconds;
+                if (w != null) m_resumeTime = Engine.s_time + w.m_seconds;
+                return;
+            }
+        }
+    }
+}

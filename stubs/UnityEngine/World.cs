@@ -1,0 +1,542 @@
+// Stand-in for the Unity engine runtime: the world behind Engine (object registry, Awake/OnEnable/Start/Update
+// dispatch, coroutine and Invoke timers, destroys, SendMessage by reflection, lookups by name/tag/type).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace UnityEngine
+{
+    /// <summary>The engine messages one script type declares, found by reflection once per type.</summary>
+    internal sealed class ScriptInfo
+    {
+        public Action<MonoBehaviour> Awake, Start, Update, LateUpdate, OnEnable, OnDisable, OnDestroy, OnApplicationQuit;
+        public Action<MonoBehaviour, Collider2D> TriggerEnter, TriggerStay, TriggerExit;
+        public bool HasTrigger;
+    }
+
+    internal sealed class InvokeTimer
+    {
+        public MonoBehaviour Owner;
+        public string Method;
+        public double Due;
+        public float Rate;   // < 0: once
+        public int Frame;
+        public bool Cancelled;
+    }
+
+    internal struct PendingDestroy
+    {
+        public Object Target;
+        public double Due;
+    }
+
+    public static partial class Engine
+    {
+        internal static readonly List<GameObject> s_objects = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Collider2D> s_colliders = new List<Collider2D>();
+        internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
+        internal static readonly List<InvokeTimer> s_invokes = new List<InvokeTimer>();
+        static List<PendingDestroy> s_destroyQueue = new List<PendingDestroy>();
+        static readonly List<MonoBehaviour> s_deferred = new List<MonoBehaviour>();
+        static readonly Dictionary<string, List<GameObject>> s_byName = new Dictionary<string, List<GameObject>>();
+        static readonly Dictionary<string, List<GameObject>> s_byTag = new Dictionary<string, List<GameObject>>();
+        internal static bool s_building;
+
+        // ---------------------------------------------------------------- registry and lookups
+
+        internal static void RegisterObject(GameObject go)
+        {
+            s_objects.Add(go);
+            IndexAdd(s_byName, go.m_name, go);
+            IndexAdd(s_byTag, go.tag, go);
+        }
+
+        internal static void Reindex(GameObject go, string oldName, string oldTag)
+        {
+            if (go.m_destroyed) return;
+            if (oldName != go.m_name) { IndexRemove(s_byName, oldName, go); IndexAdd(s_byName, go.m_name, go); }
+            if (oldTag != go.tag) { IndexRemove(s_byTag, oldTag, go); IndexAdd(s_byTag, go.tag, go); }
+        }
+
+        static void IndexAdd(Dictionary<string, List<GameObject>> index, string key, GameObject go)
+        {
+            List<GameObject> list;
+            if (!index.TryGetValue(key, out list)) index[key] = list = new List<GameObject>();
+            int i = list.Count;
+            while (i > 0 && list[i - 1].m_id > go.m_id) i--;   // keep creation order
+            list.Insert(i, go);
+        }
+
+        static void IndexRemove(Dictionary<string, List<GameObject>> index, string key, GameObject go)
+        {
+            List<GameObject> list;
+            if (index.TryGetValue(key, out list)) list.Remove(go);
+        }
+
+        internal static GameObject FindByName(string name)
+        {
+            List<GameObject> list;
+            if (name == null || !s_byName.TryGetValue(name, out list)) return null;
+            foreach (GameObject go in list)
+                if (go.IsActiveInScene) return go;
+            return null;
+        }
+
+        internal static GameObject[] FindByTag(string tag)
+        {
+            List<GameObject> list;
+            if (tag == null || !s_byTag.TryGetValue(tag, out list)) return new GameObject[0];
+            return list.Where(go => go.IsActiveInScene).ToArray();
+        }
+
+        internal static Camera MainCamera()
+        {
+            List<GameObject> list;
+            if (!s_byTag.TryGetValue("MainCamera", out list)) return null;
+            foreach (GameObject go in list)
+            {
+                if (!go.IsActiveInScene) continue;
+                Camera cam = go.GetComponent<Camera>();
+                if (!ReferenceEquals(cam, null) && cam.m_enabled) return cam;
+            }
+            return null;
+        }
+
+        internal static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject go in s_objects)
+            {
+                if (!go.IsActiveInScene) continue;
+                if (type.IsInstanceOfType(go)) { found.Add(go); continue; }
+                foreach (Component c in go.m_components)
+                    if (!c.m_destroyed && type.IsInstanceOfType(c)) found.Add(c);
+            }
+            Type elementType = typeof(Object).IsAssignableFrom(type) ? type : typeof(Object);
+            Array result = Array.CreateInstance(elementType, found.Count);
+            for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
+            return (Object[])result;
+        }
+
+        internal static void SetTemplate(GameObject go, bool template)
+        {
+            go.m_template = template;
+            foreach (Transform child in go.m_transform.m_children) SetTemplate(child.m_gameObject, template);
+        }
+
+        // ---------------------------------------------------------------- components
+
+        /// <summary>Creates and attaches a component without any callback (field initialisers run).</summary>
+        internal static Component CreateComponent(GameObject go, Type type)
+        {
+            if (type == typeof(Transform) || type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+                throw new ArgumentException("Cannot add a component of type " + type.Name);
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.m_gameObject = go;
+            go.m_components.Add(c);
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null)
+            {
+                b.m_info = GetInfo(type);
+                s_behaviours.Add(b);
+            }
+            Collider2D col = c as Collider2D;
+            if (col != null) s_colliders.Add(col);
+            return c;
+        }
+
+        internal static Component AddComponent(GameObject go, Type type)
+        {
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                Type needed = req.m_Type0;
+                if (needed != null && !go.m_components.Any(x => needed.IsInstanceOfType(x))) AddComponent(go, needed);
+            }
+            Component c = CreateComponent(go, type);
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null && !go.m_template)
+            {
+                if (s_building) s_deferred.Add(b);
+                else if (go.activeInHierarchy) AwakeAndEnable(b);
+            }
+            return c;
+        }
+
+        /// <summary>Called by Instantiate once the clone is complete.</summary>
+        internal static void Instantiated(GameObject root)
+        {
+            if (root.m_template) return;
+            if (s_building) { CollectBehaviours(root, s_deferred); return; }
+            if (root.activeInHierarchy) ActiveVisit(root, true);
+        }
+
+        static void CollectBehaviours(GameObject go, List<MonoBehaviour> into)
+        {
+            foreach (Component c in go.m_components)
+                if (c is MonoBehaviour) into.Add((MonoBehaviour)c);
+            foreach (Transform child in go.m_transform.m_children) CollectBehaviours(child.m_gameObject, into);
+        }
+
+        static void AwakeAndEnable(MonoBehaviour b)
+        {
+            if (!b.m_awoken)
+            {
+                b.m_awoken = true;
+                Call(b, b.m_info.Awake, "Awake");
+            }
+            if (b.m_enabled && !b.m_destroyed && b.m_gameObject.activeInHierarchy)
+                Call(b, b.m_info.OnEnable, "OnEnable");
+        }
+
+        internal static void HierarchyActiveChanged(GameObject go, bool active)
+        {
+            if (go.m_template || go.m_destroyed || s_building) return;
+            ActiveVisit(go, active);
+        }
+
+        static void ActiveVisit(GameObject go, bool active)
+        {
+            foreach (Component c in go.m_components.ToArray())
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b == null || b.m_destroyed) continue;
+                if (active)
+                {
+                    if (!go.activeInHierarchy) return;
+                    AwakeAndEnable(b);
+                }
+                else
+                {
+                    if (b.m_awoken && b.m_enabled) Call(b, b.m_info.OnDisable, "OnDisable");
+                    b.StopAllCoroutines();
+                }
+            }
+            foreach (Transform child in go.m_transform.m_children.ToArray())
+                if (child.m_gameObject.m_activeSelf) ActiveVisit(child.m_gameObject, active);
+        }
+
+        internal static void EnabledChanged(Behaviour behaviour)
+        {
+            MonoBehaviour b = behaviour as MonoBehaviour;
+            if (b == null || !b.m_awoken || s_building || !b.m_gameObject.IsActiveInScene) return;
+            Call(b, b.m_enabled ? b.m_info.OnEnable : b.m_info.OnDisable, b.m_enabled ? "OnEnable" : "OnDisable");
+        }
+
+        // ---------------------------------------------------------------- frame phases
+
+        static void RunStarts()
+        {
+            // Index loop: behaviours created by a Start are started in the same pass.
+            for (int i = 0; i < s_behaviours.Count; i++)
+            {
+                MonoBehaviour b = s_behaviours[i];
+                if (b.m_started || !b.m_awoken || b.m_destroyed || !b.m_enabled || !b.m_gameObject.IsActiveInScene) continue;
+                b.m_started = true;
+                Call(b, b.m_info.Start, "Start");
+            }
+        }
+
+        static void RunUpdates(bool late)
+        {
+            int n = s_behaviours.Count;   // behaviours created during the pass wait for the next frame
+            for (int i = 0; i < n; i++)
+            {
+                MonoBehaviour b = s_behaviours[i];
+                Action<MonoBehaviour> m = late ? b.m_info.LateUpdate : b.m_info.Update;
+                if (m == null || !b.m_started || b.m_destroyed || !b.m_enabled || !b.m_gameObject.IsActiveInScene) continue;
+                Call(b, m, late ? "LateUpdate" : "Update");
+            }
+        }
+
+        static void RunCoroutines()
+        {
+            int n = s_coroutines.Count;
+            for (int i = 0; i < n; i++)
+            {
+                Coroutine co = s_coroutines[i];
+                if (co.m_done) continue;
+                if (co.m_owner.m_destroyed || !co.m_owner.m_gameObject.IsActiveInScene) { co.Stop(); continue; }
+                if (co.Ready) co.Run();
+            }
+            s_coroutines.RemoveAll(c => c.m_done);
+        }
+
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
+        {
+            s_invokes.Add(new InvokeTimer { Owner = owner, Method = method, Due = s_time + time, Rate = rate, Frame = Frame });
+        }
+
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            foreach (InvokeTimer t in s_invokes)
+                if (t.Owner == owner && (method == null || t.Method == method)) t.Cancelled = true;
+        }
+
+        static void RunInvokes()
+        {
+            int n = s_invokes.Count;
+            for (int i = 0; i < n; i++)
+            {
+                InvokeTimer t = s_invokes[i];
+                if (t.Cancelled) continue;
+                if (t.Owner.m_destroyed) { t.Cancelled = true; continue; }
+                if (Frame <= t.Frame || s_time + TimeEpsilon < t.Due) continue;
+                if (t.Rate < 0f) t.Cancelled = true;
+                else { t.Due += Math.Max(t.Rate, 1e-4f); t.Frame = Frame; }
+                MethodInfo mi = FindMessage(t.Owner.GetType(), t.Method, false);
+                if (mi == null || mi.GetParameters().Length != 0) { Emit("Trying to Invoke method: " + t.Owner.GetType().Name + "." + t.Method + " couldn't be called."); continue; }
+                try { InvokeUnwrapped(mi, t.Owner, null); }
+                catch (Exception e) { Report(e, t.Owner, t.Method); }
+            }
+            s_invokes.RemoveAll(t => t.Cancelled);
+        }
+
+        // ---------------------------------------------------------------- destroy
+
+        internal static void ScheduleDestroy(Object obj, float t)
+        {
+            s_destroyQueue.Add(new PendingDestroy { Target = obj, Due = s_time + t });
+        }
+
+        static void ProcessDestroys()
+        {
+            for (int round = 0; round < 16 && s_destroyQueue.Count > 0; round++)
+            {
+                List<PendingDestroy> queue = s_destroyQueue;
+                s_destroyQueue = new List<PendingDestroy>();
+                bool any = false;
+                foreach (PendingDestroy p in queue)
+                {
+                    if (p.Target.m_destroyed) continue;
+                    if (p.Due <= s_time + TimeEpsilon) { DestroyNow(p.Target); any = true; }
+                    else s_destroyQueue.Add(p);
+                }
+                if (!any) break;
+            }
+            Purge();
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj.m_destroyed) return;
+            GameObject go = obj as GameObject;
+            if (go != null)
+            {
+                DestroyCallbacks(go);
+                MarkDestroyed(go);
+                Transform parent = go.m_transform.m_parent;
+                if (!ReferenceEquals(parent, null)) parent.m_children.Remove(go.m_transform);
+                return;
+            }
+            Component c = obj as Component;
+            if (c is Transform) { Emit("Destroying the transform component is not permitted."); return; }
+            if (c != null)
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b != null && b.m_awoken)
+                {
+                    if (b.m_enabled && b.m_gameObject.IsActiveInScene) Call(b, b.m_info.OnDisable, "OnDisable");
+                    Call(b, b.m_info.OnDestroy, "OnDestroy");
+                }
+                c.m_destroyed = true;
+                c.m_gameObject.m_components.Remove(c);
+                if (b != null) b.StopAllCoroutines();
+                return;
+            }
+            obj.m_destroyed = true;
+        }
+
+        static void DestroyCallbacks(GameObject go)
+        {
+            bool active = go.IsActiveInScene;
+            foreach (Component c in go.m_components.ToArray())
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b == null || b.m_destroyed || !b.m_awoken) continue;
+                if (active && b.m_enabled) Call(b, b.m_info.OnDisable, "OnDisable");
+                Call(b, b.m_info.OnDestroy, "OnDestroy");
+            }
+            foreach (Transform child in go.m_transform.m_children.ToArray()) DestroyCallbacks(child.m_gameObject);
+        }
+
+        static void MarkDestroyed(GameObject go)
+        {
+            go.m_destroyed = true;
+            IndexRemove(s_byName, go.m_name, go);
+            IndexRemove(s_byTag, go.tag, go);
+            foreach (Component c in go.m_components)
+            {
+                c.m_destroyed = true;
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b != null) b.StopAllCoroutines();
+            }
+            foreach (Transform child in go.m_transform.m_children) MarkDestroyed(child.m_gameObject);
+        }
+
+        /// <summary>Drops destroyed objects and finished work from the world lists.</summary>
+        static void Purge()
+        {
+            s_objects.RemoveAll(o => o.m_destroyed);
+            s_behaviours.RemoveAll(b => b.m_destroyed);
+            s_colliders.RemoveAll(c => c.m_destroyed);
+            s_coroutines.RemoveAll(c => c.m_done);
+            s_invokes.RemoveAll(t => t.Cancelled || t.Owner.m_destroyed);
+        }
+
+        // ---------------------------------------------------------------- messages
+
+        static readonly Dictionary<Type, ScriptInfo> s_infos = new Dictionary<Type, ScriptInfo>();
+        static readonly Dictionary<ValueTuple<Type, string, bool>, MethodInfo> s_messageCache = new Dictionary<ValueTuple<Type, string, bool>, MethodInfo>();
+
+        internal static ScriptInfo GetInfo(Type t)
+        {
+            ScriptInfo info;
+            if (s_infos.TryGetValue(t, out info)) return info;
+            info = new ScriptInfo
+            {
+                Awake = Action0(FindMessage(t, "Awake", false)),
+                Start = Action0(FindMessage(t, "Start", false)),
+                Update = Action0(FindMessage(t, "Update", false)),
+                LateUpdate = Action0(FindMessage(t, "LateUpdate", false)),
+                OnEnable = Action0(FindMessage(t, "OnEnable", false)),
+                OnDisable = Action0(FindMessage(t, "OnDisable", false)),
+                OnDestroy = Action0(FindMessage(t, "OnDestroy", false)),
+                OnApplicationQuit = Action0(FindMessage(t, "OnApplicationQuit", false)),
+                TriggerEnter = Action1(FindMessage(t, "OnTriggerEnter2D", true)),
+                TriggerStay = Action1(FindMessage(t, "OnTriggerStay2D", true)),
+                TriggerExit = Action1(FindMessage(t, "OnTriggerExit2D", true)),
+            };
+            info.HasTrigger = info.TriggerEnter != null || info.TriggerStay != null || info.TriggerExit != null;
+            s_infos[t] = info;
+            return info;
+        }
+
+        /// <summary>
+        /// The method a message of this name reaches on a script type: any visibility, most derived first, stopping
+        /// at MonoBehaviour. withArg: prefer a one-parameter method (else a parameterless one), and vice versa.
+        /// </summary>
+        static MethodInfo FindMessage(Type type, string name, bool withArg)
+        {
+            ValueTuple<Type, string, bool> key = ValueTuple.Create(type, name, withArg);
+            MethodInfo found;
+            if (s_messageCache.TryGetValue(key, out found)) return found;
+            MethodInfo other = null;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            {
+                foreach (MethodInfo mi in t.GetMethods(AllInstance))
+                {
+                    if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
+                    int n = mi.GetParameters().Length;
+                    if (n == (withArg ? 1 : 0)) { found = mi; break; }
+                    if (n <= 1 && other == null) other = mi;
+                }
+                if (found != null) break;
+            }
+            found = found ?? other;
+            s_messageCache[key] = found;
+            return found;
+        }
+
+        static Action<MonoBehaviour> Action0(MethodInfo mi)
+        {
+            if (mi == null || mi.GetParameters().Length != 0) return null;
+            if (mi.ReturnType == typeof(void))
+            {
+                try
+                {
+                    MethodInfo make = typeof(Engine).GetMethod("MakeAction0", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(mi.DeclaringType);
+                    return (Action<MonoBehaviour>)make.Invoke(null, new object[] { mi });
+                }
+                catch (Exception) { }
+            }
+            if (typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))   // e.g. IEnumerator Start(): run as a coroutine
+                return b => { IEnumerator e = (IEnumerator)InvokeUnwrapped(mi, b, null); if (e != null) b.StartCoroutine(e); };
+            return b => InvokeUnwrapped(mi, b, null);
+        }
+
+        static Action<MonoBehaviour> MakeAction0<T>(MethodInfo mi) where T : class
+        {
+            Action<T> d = (Action<T>)Delegate.CreateDelegate(typeof(Action<T>), mi);
+            return b => d((T)(object)b);
+        }
+
+        static Action<MonoBehaviour, Collider2D> Action1(MethodInfo mi)
+        {
+            if (mi == null) return null;
+            ParameterInfo[] ps = mi.GetParameters();
+            if (ps.Length == 0) return (b, other) => InvokeUnwrapped(mi, b, null);
+            if (!ps[0].ParameterType.IsAssignableFrom(typeof(Collider2D))) return null;
+            return (b, other) => InvokeUnwrapped(mi, b, new object[] { other });
+        }
+
+        static object InvokeUnwrapped(MethodInfo mi, object target, object[] args)
+        {
+            try { return mi.Invoke(target, args); }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw();
+                throw;
+            }
+        }
+
+        internal static void Call(MonoBehaviour b, Action<MonoBehaviour> m, string what)
+        {
+            if (m == null) return;
+            try { m(b); }
+            catch (Exception e) { Report(e, b, what); }
+        }
+
+        internal static void Report(Exception e, object context, string what)
+        {
+            if (Errors.Count < 1000) Errors.Add(e);
+            string where = context == null ? what : context.GetType().Name + "." + what;
+            string top = "";
+            if (e.StackTrace != null)
+            {
+                string first = e.StackTrace.Split('\n')[0].Trim();
+                if (first.Length > 0) top = " " + first;
+            }
+            Emit("exception " + e.GetType().Name + ": " + e.Message + " (" + where + ")" + top);
+        }
+
+        /// <summary>SendMessage / BroadcastMessage: every MonoBehaviour (enabled or not) of an active object.</summary>
+        internal static void SendMessage(GameObject go, string method, object arg, bool hasArg, SendMessageOptions options, bool broadcast)
+        {
+            bool received = Deliver(go, method, arg, hasArg, broadcast);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Emit("SendMessage " + method + " has no receiver!");
+        }
+
+        static bool Deliver(GameObject go, string method, object arg, bool hasArg, bool broadcast)
+        {
+            if (go.m_destroyed || !go.activeInHierarchy) return false;
+            bool received = false;
+            foreach (Component c in go.m_components.ToArray())
+            {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b == null || b.m_destroyed) continue;
+                MethodInfo mi = FindMessage(b.GetType(), method, hasArg);
+                if (mi == null) continue;
+                received = true;
+                object[] args = null;
+                ParameterInfo[] ps = mi.GetParameters();
+                if (ps.Length == 1)
+                {
+                    if (hasArg) args = new object[] { arg };
+                    else if (ps[0].HasDefaultValue) args = new object[] { ps[0].DefaultValue };
+                    else args = new object[] { ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null };
+                }
+                try { InvokeUnwrapped(mi, b, args); }
+                catch (Exception e) { Report(e, b, method); }
+            }
+            if (broadcast)
+                foreach (Transform child in go.m_transform.m_children.ToArray())
+                    received |= Deliver(child.m_gameObject, method, arg, hasArg, true);
+            return received;
+        }
+    }
+}
