@@ -162,7 +162,6 @@ public static class GameScene
 		GameObject sub = Build.Prefab("GirlSubBullet", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(GirlSubBullet));
 		sub.tag = "SoulColBullet";
 		Box(sub, 0.3f, 0.3f);
-		sub.GetComponent<GirlSubBullet>().pivot = sub.transform;
 		bm.heroBulletGirlSubBullet = sub;
 	}
 
@@ -203,7 +202,6 @@ public static class GameScene
 		bullet.damageEffect = hitEffect;
 		Build.Obj("BulletEff", prefab, typeof(SpriteRenderer));
 		if (heroType == 0) Build.Obj("HeroBulletPic", prefab, typeof(SpriteRenderer), typeof(HeroBulletPic));
-		else Build.Obj("GirlBulletPic", prefab, typeof(SpriteRenderer));
 		return prefab;
 	}
 
@@ -479,7 +477,7 @@ public static class GameScene
 		return prefab;
 	}
 
-	// A boss: tag "Enemy", a large hit box (off until the fight), EnemyBase with isBoss (hits go to BossHP),
+	// A boss: tag "Enemy", a large hit box, EnemyBase with isBoss (hits go to BossHP),
 	// the mover (the normal tiger adds its own), the magic circle child, its explosion (normal: three blasts of
 	// BossNormalExplosion; awake: one WakeBossExplosion) and the snakes' sub-object.
 	static GameObject BossPrefab(string name, Type script, bool awake, float x, float y)
@@ -491,6 +489,10 @@ public static class GameScene
 		prefab.GetComponent<EnemyBase>().isBoss = true;
 		prefab.tag = "Enemy";
 		Box(prefab, 2.4f, 2.0f);
+		// The spider, the snake and the tiger switch their box on when the fight starts (their Start turns it
+		// off); the others are open to hits from the start (BossHP ignores damage until its bar is full).
+		if (script == typeof(SEBossSpider) || script == typeof(SEBossSnake) || script == typeof(SEBossTiger))
+			prefab.GetComponent<BoxCollider2D>().enabled = false;
 		Build.At(prefab.transform, x, y);
 		if (script == typeof(SEBossTiger)) prefab.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
 

@@ -150,6 +150,7 @@ namespace UnityEngine
             RunCoroutines();
             RunInvokes();
             RunUpdates(true);
+            RunStarts();        // as in Unity, a behaviour switched on this frame is started before its trigger callbacks
             RunTriggers();
             ProcessDestroys();
 
