@@ -1,7 +1,6 @@
 // The "tutorial" scene (scenes.md §3), reached from the character select in arcade mode (GAMEMODE 0). The code
 // base holds only its puppet hero, TutoHero: it fires FakeBullets by attack type (0 off, 1 fan, 2 straight,
-// 3 super fan, 4 super fan + lasers) and shows a gauge. Nothing in the code base calls SetAttackType/SetGauge or
-// leaves the scene: that driver is a game class still to come (see the marked spot below).
+// 3 super fan, 4 super fan + lasers) and shows a gauge; TutorialManager steps it through them and loads gameScene.
 using System;
 using UnityEngine;
 
@@ -32,9 +31,8 @@ public static class TutorialScene
 		// The soul gauge ring around the hero (SetGauge 0..100).
 		hero.grazeProgress = Build.Obj("GrazeProgress", t, typeof(SpriteRenderer), typeof(CiclularProgress)).GetComponent<CiclularProgress>();
 
-		// ---- Tutorial driver (a game class still to be written) ----
-		// It steps TutoHero.SetAttackType / SetGauge and leaves the scene. When it exists, add its object here,
-		// e.g.: Top("TutorialManager", typeof(TutorialManager)).GetComponent<TutorialManager>().m_hero = hero;
+		// The driver: steps the attack types and the gauge, then loads gameScene (Select skips).
+		Top("TutorialManager", typeof(TutorialManager)).GetComponent<TutorialManager>().m_hero = hero;
 	}
 
 	static GameObject Top(string name, params Type[] components)
