@@ -326,7 +326,6 @@ public static class Build
 		bullet.damageEffect = hitEffect;
 		Obj("BulletEff", prefab, typeof(SpriteRenderer));
 		if (heroType == 0) Obj("HeroBulletPic", prefab, typeof(SpriteRenderer), typeof(HeroBulletPic));
-		else Obj("GirlBulletPic", prefab, typeof(SpriteRenderer));
 		return prefab;
 	}
 }

@@ -80,18 +80,25 @@ public class Runner
 					for (int i = int.Parse(p[2]); i > 0; i--) yield return () => Frame(names);
 					break;
 				case "type":
-					yield return () => { Ui<UnityEngine.UI.InputField>(p[1]).text = p.Length > 2 ? p[2] : ""; Frame(); };
+					yield return () => { Event(() => Ui<UnityEngine.UI.InputField>(p[1]).text = p.Length > 2 ? p[2] : ""); Frame(); };
 					break;
 				case "toggle":
-					yield return () => { var t = Ui<UnityEngine.UI.Toggle>(p[1]); t.isOn = !t.isOn; Frame(); };
+					yield return () => { Event(() => { var t = Ui<UnityEngine.UI.Toggle>(p[1]); t.isOn = !t.isOn; }); Frame(); };
 					break;
 				case "click":
-					yield return () => { Ui<UnityEngine.UI.Button>(p[1]).onClick.Invoke(); Frame(); };
+					yield return () => { Event(() => Ui<UnityEngine.UI.Button>(p[1]).onClick.Invoke()); Frame(); };
 					break;
 				default:
 					throw new ArgumentException("unknown input step " + raw);
 			}
 		}
+	}
+
+	// A UI event: an exception in what it runs is logged and the run goes on, as Unity's event system does.
+	static void Event(Action action)
+	{
+		try { action(); }
+		catch (Exception e) { Engine.Output?.Invoke("exception " + e.GetType().Name + ": " + e.Message); }
 	}
 
 	static T Ui<T>(string name) where T : Component

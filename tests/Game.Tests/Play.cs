@@ -22,18 +22,21 @@ public class Play
 	}
 
 	// Runs a scene with the given input steps (the README's --input format); returns this for chaining.
-	public Play Run(string scene, string input = "", int frames = 600, int seed = 1)
+	// assets: Application.dataPath (default: the repo's Assets; give a copy when the run saves files).
+	public Play Run(string scene, string input = "", int frames = 600, int seed = 1, string assets = null)
 	{
 		Lines.Clear();
-		var run = new Runner { Scene = scene, Input = input, Frames = frames, Seed = seed, DataDir = DataDir };
+		var run = new Runner { Scene = scene, Input = input, Frames = frames, Seed = seed, DataDir = DataDir, AssetsDir = assets };
 		run.Output = Lines.Add;
 		run.Run();
 		return this;
 	}
 
 	// Loads a scene through the player's builder without running frames, for tests that call into the scene.
-	public Play Load(string scene, int seed = 1)
+	public Play Load(string scene, int seed = 1, string assets = null)
 	{
+		// the repo's Assets unless given, so a temp copy of one test does not carry over to the next
+		Engine.AssetsPath = Path.GetFullPath(assets ?? AssetsDir());
 		Engine.ClearScenes();
 		Scenes.RegisterAll();
 		Engine.DataPath = DataDir;
@@ -43,6 +46,15 @@ public class Play
 		Engine.Output = l => Lines.Add(Engine.Frame + " " + l);
 		Engine.LoadScene(scene);
 		return this;
+	}
+
+	// The project's Assets folder (found as the player finds it), e.g. to copy for custom data files.
+	public static string AssetsDir()
+	{
+		for (var dir = new DirectoryInfo(System.AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+			if (Directory.Exists(Path.Combine(dir.FullName, "Assets")) && File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
+				return Path.Combine(dir.FullName, "Assets");
+		return "Assets";
 	}
 
 	public Play Step(int frames, params string[] held)
