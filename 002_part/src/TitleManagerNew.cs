@@ -162,7 +162,7 @@ public class TitleManagerNew : MonoBehaviour {
 
 	/// <summary>
 	/// FIRST_STEP closes the doors and returns to the main menu. SELECT_CHAR also fades out the
-	/// lobby music and loads the game scene. GAME_START does nothing.
+	/// lobby music and loads the game scene. GAME_START closes the doors and runs character select.
 	/// </summary>
 	public void SetTitle(int state) {
 		switch (state) {
@@ -182,6 +182,8 @@ public class TitleManagerNew : MonoBehaviour {
 			StartCoroutine(ProcessGameStart());
 			break;
 		case TitleDefine.TITLE_GAME_START:
+			CloseBackUI(0.05f);
+			StartCoroutine(ProcessSelectChar());
 			break;
 		}
 	}
