@@ -16,8 +16,6 @@ public class StageZeroTests
 
 	internal static Play Load(Dictionary<string, object> prefs, string scene = "gameScene")
 	{
-		for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-			if (File.Exists(Path.Combine(dir.FullName, "Game.csproj"))) { Engine.AssetsPath = Path.Combine(dir.FullName, "Assets"); break; }
 		return new Play(prefs).Load(scene);
 	}
 
