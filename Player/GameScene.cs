@@ -3,8 +3,10 @@
 // prefabs, EnemyManager (stage 0 waves), FieldPlayer (stages 1-4), the stage-1 background, the warning, the
 // credits, the cameras and the sound objects. Art is blank: sprites carry only the alpha their scripts fade from;
 // colliders carry sizes that fit the play field (x -4.9..4.9, y -4.3..6.2).
-// BossRushScene builds the same set through Make() and adds its manager.
+// BossRushScene builds the same set through Make() and adds its manager; the tool scenes take the play objects
+// alone (PlayObjects).
 using System;
+using System.Linq;
 using UnityEngine;
 using Spine.Unity;
 
@@ -36,37 +38,7 @@ public static class GameScene
 
 	public static Parts Make()
 	{
-		var parts = new Parts();
-
-		// Cameras: "Main Camera" (Camera.main, CameraShake; CameraDirection 0) and "UICamera" (CameraMover,
-		// CameraDirection 1), both at z -10 (CameraShake leaves the camera alone when it is zoomed in, z > -10).
-		GameObject mainCamera = Build.At(Top("Main Camera", typeof(Camera)).transform, 0f, 0.9f, -10f).gameObject;
-		mainCamera.tag = "MainCamera";
-		Camera uiCamera = Build.At(Top("UICamera", typeof(Camera)).GetComponent<Camera>(), 0f, 0.9f, -10f);
-
-		// Sounds: SFXPlayer with its 33 children and Explosion1..3; the stage BGM (GameManager waits for it).
-		Build.SoundPlayer();
-		// One track per stage (boss rush plays 0..3 in turn).
-		GameObject bgmObj = Top("BGMPlayer", typeof(BGMPlayer));
-		parts.bgm = bgmObj.GetComponent<BGMPlayer>();
-		parts.bgm.m_stageBGM = Build.Array(5, i => Build.Obj("StageBGM" + i, bgmObj, typeof(BgmSoundPlayer)).GetComponent<BgmSoundPlayer>());
-
-		// The black screen: opaque while the stage loads, faded out by GameManager, faded in at the stage end
-		// (GameManager, BossRushManager) and by the credits (CreditManager finds it by name).
-		parts.fadeOut = Build.Alpha(Build.Dir("FadeOut"), 1f);
-
-		// Found by name by SEBossTiger: the white flash of the tiger's entry (DirectionUtil fades the material).
-		MaterialAlpha(Top("flash", typeof(SpriteRenderer), typeof(DirectionUtil)), 0f);
-
-		GameManagerObject(parts, uiCamera);
-
-		Hud(parts);
-		Hero(parts);
-
-		// The bomb the hero throws: waits off screen (y 20), flies up the screen with its collider on.
-		GameObject bomb = Top("KangrimBomb", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(KangrimBomb));
-		bomb.tag = "Bomb";
-		Box(bomb, 6f, 3f);
+		Parts parts = PlayObjects(true);
 
 		StageBackManager back = StageBack();
 		NewWarningUI warning = Warning();
@@ -80,14 +52,7 @@ public static class GameScene
 		enemies.slowBigEnemy = CrossZacoPrefab("MiddleZaco2", typeof(MiddleZaco2), 400f, 8);
 
 		// Stages 1-4: the enemies of the field files (Enemies.xml + Stage2..5Field.xml in Assets).
-		FieldPlayer field = Top("FieldPlayer", typeof(FieldPlayer)).GetComponent<FieldPlayer>();
-		field.m_monRedDoll = FieldMonster("MonRedDoll", 1, 0.5f);
-		field.m_monSchema = FieldMonster("MonSchema", 2, 0.8f);
-		field.m_monTree = FieldMonster("MonTree", 2, 1.0f);
-		field.m_monGoblin = FieldMonster("MonGoblin", 2, 0.8f);
-		field.m_monHanya = FieldMonster("MonHanya", 3, 1.2f);
-		field.m_monGhost = FieldMonster("MonGhost", 1, 0.6f);
-		field.m_monLight = FieldMonster("MonLight", 1, 0.4f);
+		FieldPlayer field = FieldPlayer();
 
 		// The stage director: the hero's entry, the mid-boss warning, the field waves, the bosses of STAGENUM
 		// 1..4 (normal, then awake form; stage 0 has none here), the stage end and the credits.
@@ -113,24 +78,77 @@ public static class GameScene
 		return parts;
 	}
 
-	// "GameManager": the load gate and stage end, every pool (BulletManager), the camera effects, the soul and
-	// leaf effects, the maths (Util) and the souls (ScoreSoulManager), all looked up on this one object.
-	static void GameManagerObject(Parts parts, Camera uiCamera)
+	// The play objects, what the enemies, their bullets, the souls and the hero look up by name: the cameras, the
+	// sounds, "GameManager" (every pool, the camera effects, the souls), the HUD, the pause menu, the "Hero" and
+	// "KangrimBomb". The stage (stage true) has its own among them: the BGM, the black screen, the tiger's flash, the
+	// GameManager script (the load gate and the stage end), the leaves of the boss patterns and the boss bar.
+	// The tool scenes (scenes.md §8) show the field enemies with the rest alone (stage false). With no director the
+	// hero keeps its keys stopped (Hero.Start) and waits below the field at y -6.5, where it stands before the
+	// stage's entry, so enemy shots aim at it and can graze it but not hit it; the enemy bullet pool is the stage
+	// one (SEBullet) only when PlayerPrefs STAGENUM is not 0 (BulletManager).
+	public static Parts PlayObjects(bool stage)
 	{
-		GameObject go = Top("GameManager", typeof(GameManager), typeof(BulletManager), typeof(CameraShake),
-			typeof(CameraMover), typeof(CameraDirection), typeof(EffectManager), typeof(LeafEffectManager),
-			typeof(Util), typeof(ScoreSoulManager));
-		GameManager gm = go.GetComponent<GameManager>();
-		gm.m_fadeOut = parts.fadeOut;
-		gm.m_bgmPlayer = parts.bgm;
-		parts.gameManager = gm;
+		var parts = new Parts();
+
+		// Cameras: "Main Camera" (Camera.main, CameraShake; CameraDirection 0) and "UICamera" (CameraMover,
+		// CameraDirection 1), both at z -10 (CameraShake leaves the camera alone when it is zoomed in, z > -10).
+		GameObject mainCamera = Build.At(Top("Main Camera", typeof(Camera)).transform, 0f, 0.9f, -10f).gameObject;
+		mainCamera.tag = "MainCamera";
+		Camera uiCamera = Build.At(Top("UICamera", typeof(Camera)).GetComponent<Camera>(), 0f, 0.9f, -10f);
+
+		// Sounds: SFXPlayer with its 33 children and Explosion1..3; the stage BGM (GameManager waits for it).
+		Build.SoundPlayer();
+		if (stage)
+		{
+			// One track per stage (boss rush plays 0..3 in turn).
+			GameObject bgmObj = Top("BGMPlayer", typeof(BGMPlayer));
+			parts.bgm = bgmObj.GetComponent<BGMPlayer>();
+			parts.bgm.m_stageBGM = Build.Array(5, i => Build.Obj("StageBGM" + i, bgmObj, typeof(BgmSoundPlayer)).GetComponent<BgmSoundPlayer>());
+
+			// The black screen: opaque while the stage loads, faded out by GameManager, faded in at the stage end
+			// (GameManager, BossRushManager) and by the credits (CreditManager finds it by name).
+			parts.fadeOut = Build.Alpha(Build.Dir("FadeOut"), 1f);
+
+			// Found by name by SEBossTiger: the white flash of the tiger's entry (DirectionUtil fades the material).
+			MaterialAlpha(Top("flash", typeof(SpriteRenderer), typeof(DirectionUtil)), 0f);
+		}
+
+		GameManagerObject(parts, uiCamera, stage);
+
+		Hud(parts);
+		if (stage) BossBar();
+		Pause();
+		Hero(parts);
+
+		// The bomb the hero throws: waits off screen (y 20), flies up the screen with its collider on.
+		GameObject bomb = Top("KangrimBomb", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(KangrimBomb));
+		bomb.tag = "Bomb";
+		Box(bomb, 6f, 3f);
+		return parts;
+	}
+
+	// "GameManager": the load gate and stage end (GameManager), every pool (BulletManager), the camera effects, the
+	// soul and leaf effects, the maths (Util) and the souls (ScoreSoulManager), all looked up on this one object;
+	// without the stage, no GameManager and no leaves.
+	static void GameManagerObject(Parts parts, Camera uiCamera, bool stage)
+	{
+		Type[] scripts = { typeof(GameManager), typeof(BulletManager), typeof(CameraShake), typeof(CameraMover),
+			typeof(CameraDirection), typeof(EffectManager), typeof(LeafEffectManager), typeof(Util), typeof(ScoreSoulManager) };
+		GameObject go = Top("GameManager", stage ? scripts : scripts.Except(new[] { typeof(GameManager), typeof(LeafEffectManager) }).ToArray());
+		if (stage)
+		{
+			GameManager gm = go.GetComponent<GameManager>();
+			gm.m_fadeOut = parts.fadeOut;
+			gm.m_bgmPlayer = parts.bgm;
+			parts.gameManager = gm;
+			go.GetComponent<LeafEffectManager>().leftEffect = Build.Prefab("Leaf", typeof(SpriteRenderer), typeof(LelfMove));
+		}
 
 		go.GetComponent<CameraMover>().camera = uiCamera;
 		// The HUD doors and the warning shake the UI camera.
 		go.GetComponent<CameraDirection>().cameraIndex = 1;
 
 		go.GetComponent<EffectManager>().breakSoulEffect = Build.Prefab("BreakSoulEffect", typeof(SpriteRenderer), typeof(BreakSoulEffect));
-		go.GetComponent<LeafEffectManager>().leftEffect = Build.Prefab("Leaf", typeof(SpriteRenderer), typeof(LelfMove));
 
 		// A soul: rises, then flies into the hero; its trail is the particle child "soul_ani".
 		GameObject coin = Build.Prefab("ScoreCoin", typeof(SpriteRenderer), typeof(ScoreCoin));
@@ -141,7 +159,8 @@ public static class GameScene
 		parts.bulletManager = bm;
 		GameObject hitEffect = Build.Prefab("EnemyHitEffect", typeof(SpriteRenderer), typeof(EnemyHitEffect));
 		bm.damageEffect = hitEffect;
-		bm.poolMaxCount = STAGE0_BULLET_COUNT;
+		// The tool scenes keep the field default (10) for the stage-0 pool.
+		if (stage) bm.poolMaxCount = STAGE0_BULLET_COUNT;
 		bm.bulletBase = BulletBasePrefab();
 		bm.seBulletObject = SEBulletPrefab();
 		bm.bulletMaterials = Build.Array(BulletPicNames.Length, i => new Material { name = BulletPicNames[i] });
@@ -206,7 +225,7 @@ public static class GameScene
 	}
 
 	// The HUD: side panels and life/bomb icons (InGameUI), score, soul count, the soul-collect banners, the
-	// second-collect wings, the graze gauge, the boss HP bar and the pause menu.
+	// second-collect wings and the graze gauge; then the boss HP bar (BossBar) and the pause menu (Pause).
 	static void Hud(Parts parts)
 	{
 		GameObject uiObj = Top("InGameUI", typeof(InGameUI));
@@ -259,7 +278,10 @@ public static class GameScene
 		gauge.grazeGauge2 = Build.Obj("grazeGauge2", gauge2Back, typeof(SpriteRenderer), typeof(Sprite_)).GetComponent<Sprite_>();
 		parts.grazeGauge = gauge;
 		parts.secondUI = second;
+	}
 
+	static void BossBar()
+	{
 		// Boss HP: the bar and its back (Sprite_ width, renderers off until a boss appears), the frame and the
 		// pointer that slides with the HP (from x 3 to -4.1).
 		GameObject hpObj = Build.At(Top("BossHP", typeof(BossHP)).transform, 0f, 6.3f).gameObject;
@@ -268,7 +290,10 @@ public static class GameScene
 		Build.Obj("BossHPBack", hpObj, typeof(SpriteRenderer), typeof(Sprite_));
 		hp.bossHpBase = Build.Sprite("BossHPBase", hpObj.transform);
 		hp.bossHpPoint = Build.At(Build.Sprite("BossHPPoint", hpObj.transform), 3f, 6.3f);
+	}
 
+	static void Pause()
+	{
 		// Pause menu (HeroControl drives it): rows resume / continue (same row), restart, exit, a cursor and one
 		// highlight per row, over a dark cover; all hidden until ShowMenu.
 		GameObject pauseObj = Top("PauseMenu", typeof(PauseMenu));
@@ -447,6 +472,26 @@ public static class GameScene
 		enemy.hp = hp;
 		enemy.soulCount = souls;
 		return prefab;
+	}
+
+	// "FieldPlayer" with its seven monster prefabs (its pools are cloned at the doll's position).
+	public static FieldPlayer FieldPlayer()
+	{
+		FieldPlayer field = Top("FieldPlayer", typeof(FieldPlayer)).GetComponent<FieldPlayer>();
+		GameObject[] m = FieldMonsters();
+		field.m_monRedDoll = m[0]; field.m_monTree = m[1]; field.m_monGoblin = m[2]; field.m_monSchema = m[3];
+		field.m_monHanya = m[4]; field.m_monGhost = m[5]; field.m_monLight = m[6];
+		return field;
+	}
+
+	// The seven field enemies in EnvValue.ENEMY_TYPE_* order: doll, tree, goblin, schema, hannya, ghost, light
+	// (FieldPlayer, and StageGenerator in the tool scenes).
+	public static GameObject[] FieldMonsters()
+	{
+		return new[] {
+			FieldMonster("MonRedDoll", 1, 0.5f), FieldMonster("MonTree", 2, 1.0f), FieldMonster("MonGoblin", 2, 0.8f),
+			FieldMonster("MonSchema", 2, 0.8f), FieldMonster("MonHanya", 3, 1.2f), FieldMonster("MonGhost", 1, 0.6f),
+			FieldMonster("MonLight", 1, 0.4f) };
 	}
 
 	// A field enemy (FieldPlayer; hp, souls, size, move and attack come from the data files): its route

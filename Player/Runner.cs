@@ -18,17 +18,7 @@ public class Runner
 
 	public int Run()
 	{
-		Engine.ClearScenes();
-		Scenes.RegisterAll();
-		Engine.DataPath = Path.GetFullPath(DataDir);
-		Directory.CreateDirectory(Engine.DataPath);
-		Engine.AssetsPath = Path.GetFullPath(AssetsDir ?? FindAssets());
-		Engine.Seed(Seed);
-		Engine.Reset();
-		Engine.LoadPrefs();
-		Engine.Output = line => Output(Engine.Frame + " " + line);
-		Engine.LoadScene(Scene);
-
+		Load();
 		foreach (var step in Steps())
 		{
 			if (Engine.QuitRequested || Engine.Frame >= Frames) break;
@@ -46,7 +36,23 @@ public class Runner
 		return 0;
 	}
 
-	static string FindAssets()
+	// Sets the engine up for the run and loads the scene, before its first frame.
+	public void Load()
+	{
+		Engine.ClearScenes();
+		Scenes.RegisterAll();
+		Engine.DataPath = Path.GetFullPath(DataDir);
+		Directory.CreateDirectory(Engine.DataPath);
+		Engine.AssetsPath = Path.GetFullPath(AssetsDir ?? FindAssets());
+		Engine.Seed(Seed);
+		Engine.Reset();
+		Engine.LoadPrefs();
+		Engine.Output = line => Output(Engine.Frame + " " + line);
+		Engine.LoadScene(Scene);
+	}
+
+	// The project's Assets folder: the one beside Game.csproj above the program's folder.
+	public static string FindAssets()
 	{
 		for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
 			if (Directory.Exists(Path.Combine(dir.FullName, "Assets")) && File.Exists(Path.Combine(dir.FullName, "Game.csproj")))

@@ -177,9 +177,7 @@ public static class TitleScene
 	// A spinning ring sprite, hidden until ShowMandara fades it in.
 	static MandaraUnit Ring(string name, Transform parent, bool rotRight)
 	{
-		GameObject go = Build.Obj(name, parent, typeof(SpriteRenderer), typeof(DirectionObject), typeof(MandaraUnit));
-		Build.Alpha(go.GetComponent<DirectionObject>(), 0f);
-		MandaraUnit unit = go.GetComponent<MandaraUnit>();
+		MandaraUnit unit = Hidden(name, parent).gameObject.AddComponent<MandaraUnit>();
 		unit.m_isRotRight = rotRight;
 		return unit;
 	}

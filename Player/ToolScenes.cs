@@ -1,6 +1,6 @@
 // The tool and test scenes (scenes.md §8), opened from the editor rather than by LoadLevel: "enemyTool" (the enemy
 // editor and the wave editor over a FieldPlayer), "moverView" (the move-pattern viewer over StageGenerator) and
-// "xmlTest" (Test2). Their enemies use the play objects of the stage scene (Build.PlayObjects).
+// "xmlTest" (Test2). Their enemies use the play objects of the stage scene (GameScene.PlayObjects).
 // The uGUI controls are objects named for the --input steps: InputFields and Toggles after what they hold, Buttons
 // after the public method their onClick calls. The buttons an editor makes at run time (clones of its button prefab)
 // are named after their label by ButtonNames: "Enemy Doll", "Wave 0", ...
@@ -14,8 +14,8 @@ public static class ToolScenes
 	[Scene("enemyTool")]
 	static void EnemyTool()
 	{
-		Build.PlayObjects();
-		FieldPlayer field = Build.FieldPlayer();
+		GameScene.PlayObjects(false);
+		FieldPlayer field = GameScene.FieldPlayer();
 
 		// Enemy editor: Enemies.xml, one button per enemy; Save (replace by name or add), test spawn.
 		GameObject enemyObj = Top("ToolEnemyMaker", typeof(ToolEnemyMaker), typeof(ButtonNames));
@@ -61,9 +61,9 @@ public static class ToolScenes
 	[Scene("moverView")]
 	static void MoverView()
 	{
-		Build.PlayObjects();
+		GameScene.PlayObjects(false);
 		StageGenerator generator = Top("StageManager", typeof(StageGenerator)).GetComponent<StageGenerator>();
-		generator.m_enemyPrefab = Build.FieldMonsters();
+		generator.m_enemyPrefab = GameScene.FieldMonsters();
 
 		GameObject viewObj = Top("ToolMoverView", typeof(ToolMoverView));
 		ToolMoverView view = viewObj.GetComponent<ToolMoverView>();
@@ -115,9 +115,10 @@ public static class ToolScenes
 	}
 }
 
-// Host side, not a game script: names each button its editor made at run time (a clone under the editor's object)
-// after the label it shows, with a prefix ("Enemy Doll", "Wave 3"), so that click:NAME reaches the button a user
-// would click by its label. Runs after the frame's Updates, so a list rebuilt on a click is named by the next step.
+// Host side, not a game script: names each button its editor made at run time (the clones of its button prefab, the
+// only clones under the editor's object) after the label it shows, with a prefix ("Enemy Doll", "Wave 3"), so that
+// click:NAME reaches the button a user would click by its label. Runs after the frame's Updates, so a list rebuilt
+// on a click is named by the next step.
 public class ButtonNames : MonoBehaviour
 {
 	public string prefix;
@@ -125,10 +126,6 @@ public class ButtonNames : MonoBehaviour
 	void LateUpdate()
 	{
 		foreach (Transform child in transform)
-		{
-			if (!child.name.EndsWith("(Clone)")) continue;
-			Transform label = child.FindChild("Text");
-			if (label != null && label.GetComponent<Text>() != null) child.name = prefix + label.GetComponent<Text>().text;
-		}
+			if (child.name.EndsWith("(Clone)")) child.name = prefix + child.FindChild("Text").GetComponent<Text>().text;
 	}
 }

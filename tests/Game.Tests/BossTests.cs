@@ -18,9 +18,7 @@ public class BossTests
 
 	static readonly Lazy<string> NoField = new Lazy<string>(() =>
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "gametest-nofield-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		foreach (string f in Directory.GetFiles(Play.AssetsDir())) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+		string dir = Play.AssetsCopy();
 		for (int i = 2; i <= 5; i++) File.WriteAllText(Path.Combine(dir, "Stage" + i + "Field.xml"), EmptyField);
 		return dir;
 	});

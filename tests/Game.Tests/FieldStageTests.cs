@@ -32,9 +32,7 @@ public class FieldStageTests
 	// A temp copy of Assets with this Enemies.xml and Stage2Field.xml (the file of STAGENUM 1).
 	static string Assets(string enemies, params string[] entries)
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "gametest-assets-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		foreach (string f in Directory.GetFiles(Play.AssetsDir())) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+		string dir = Play.AssetsCopy();
 		File.WriteAllText(Path.Combine(dir, "Enemies.xml"), "<StageCollection><EnemyInfos>" + enemies + "</EnemyInfos></StageCollection>");
 		File.WriteAllText(Path.Combine(dir, "Stage2Field.xml"), "<FieldCollection><SEFieldInfos>" + string.Concat(entries) + "</SEFieldInfos></FieldCollection>");
 		return dir;

@@ -33,28 +33,20 @@ public class Play
 	}
 
 	// Loads a scene through the player's builder without running frames, for tests that call into the scene.
+	// assets as in Run (the repo's Assets unless given, so a temp copy of one test does not carry over to the next).
 	public Play Load(string scene, int seed = 1, string assets = null)
 	{
-		// the repo's Assets unless given, so a temp copy of one test does not carry over to the next
-		Engine.AssetsPath = Path.GetFullPath(assets ?? AssetsDir());
-		Engine.ClearScenes();
-		Scenes.RegisterAll();
-		Engine.DataPath = DataDir;
-		Engine.Seed(seed);
-		Engine.Reset();
-		Engine.LoadPrefs();
-		Engine.Output = l => Lines.Add(Engine.Frame + " " + l);
-		Engine.LoadScene(scene);
+		new Runner { Scene = scene, Seed = seed, DataDir = DataDir, AssetsDir = assets, Output = Lines.Add }.Load();
 		return this;
 	}
 
-	// The project's Assets folder (found as the player finds it), e.g. to copy for custom data files.
-	public static string AssetsDir()
+	// A temp copy of the Assets folder, for runs that save files or put their own data files in.
+	public static string AssetsCopy()
 	{
-		for (var dir = new DirectoryInfo(System.AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-			if (Directory.Exists(Path.Combine(dir.FullName, "Assets")) && File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
-				return Path.Combine(dir.FullName, "Assets");
-		return "Assets";
+		string dir = Path.Combine(Path.GetTempPath(), "gametest-assets-" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		foreach (string f in Directory.GetFiles(Runner.FindAssets())) File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+		return dir;
 	}
 
 	public Play Step(int frames, params string[] held)

@@ -47,7 +47,7 @@ public class RemainingScriptsTests
 	{
 		Scene(() =>
 		{
-			Build.PlayObjects();
+			GameScene.PlayObjects(false);
 			Build.At(Build.Obj("Enemy", (Transform)null, typeof(SpriteRenderer), pattern).transform, 0f, 3f);
 		});
 		Step(115);

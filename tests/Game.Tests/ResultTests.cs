@@ -113,7 +113,7 @@ public class ResultTests
 	{
 		var prefs = After(4);
 		prefs["GAMEMODE"] = 0;
-		var play = StageZeroTests.Load(prefs);
+		var play = new Play(prefs).Load("gameScene");
 		while (!EnvValue.LOADING_END) play.Step(1);
 		var director = Play.Find<StageDirectionManager>("StageDirection");
 		director.StopAllCoroutines();		// no field waves: the stage is over

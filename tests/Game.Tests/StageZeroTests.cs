@@ -14,18 +14,13 @@ public class StageZeroTests
 		return new Dictionary<string, object> { { "STAGENUM", 0 }, { "HEROINDEX", 0 }, { "DIFFICULT", difficult }, { "LIFECOUNT", 4 }, { "BOMBCOUNT", 4 }, { "SCORE", "0" } };
 	}
 
-	internal static Play Load(Dictionary<string, object> prefs, string scene = "gameScene")
-	{
-		return new Play(prefs).Load(scene);
-	}
-
 	static int State(string field) { return (int)Engine.Get(Play.Find<EnemyManager>("EnemyManager"), field); }
 
 	// Loaded, panels open, hero in place (StartDirection done); the waves are switched off before their first
 	// step, so a test places its own enemies.
 	static Play Ready(int difficult = 0)
 	{
-		var play = Load(Stage0(difficult));
+		var play = new Play(Stage0(difficult)).Load("gameScene");
 		while (State("gameState") < 4) play.Step(1);
 		Play.Find<EnemyManager>("EnemyManager").enabled = false;
 		return play;
@@ -65,7 +60,7 @@ public class StageZeroTests
 	[Fact]
 	public void WavesRunTheTableWarnOnAClearScreenAndEndTheStage()
 	{
-		var play = Load(Stage0());
+		var play = new Play(Stage0()).Load("gameScene");
 		Transform hero = GameObject.Find("Hero").transform, cloud = GameObject.Find("leftCloud0").transform;
 		play.Step(1);
 		Assert.Equal(new[] { 40, 5, 5, 5 }, new[] { "Zaco1", "MiddleZaco", "MiddleZaco2", "MiddleZaco3" }

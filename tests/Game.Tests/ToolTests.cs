@@ -13,17 +13,6 @@ public class ToolTests
 {
 	static readonly Dictionary<string, object> Stage = new Dictionary<string, object> { { "STAGENUM", 1 } };
 
-	static string AssetsCopy()
-	{
-		var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-		while (!File.Exists(Path.Combine(dir.FullName, "Game.csproj"))) dir = dir.Parent;
-		string copy = Path.Combine(Path.GetTempPath(), "toolassets-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(copy);
-		foreach (string f in Directory.GetFiles(Path.Combine(dir.FullName, "Assets")))
-			File.Copy(f, Path.Combine(copy, Path.GetFileName(f)));
-		return copy;
-	}
-
 	static T Read<T>(string assets, string file)
 	{
 		using (var s = File.OpenRead(Path.Combine(assets, file))) return (T)new XmlSerializer(typeof(T)).Deserialize(s);
@@ -35,7 +24,7 @@ public class ToolTests
 	[Fact]
 	public void EnemyEditorClickFillsTheFieldsAndSaveRewritesTheFile()	// job 41
 	{
-		string assets = AssetsCopy();
+		string assets = Play.AssetsCopy();
 		int before = Enemies(assets).Count;
 		var play = new Play(Stage).Run("enemyTool", "wait:5,click:Enemy Tree,type:EnemyHp:99,toggle:ClearScreen,click:SaveEnemy,wait:5", 60, assets: assets);
 		Assert.False(play.Has("exception"));
@@ -51,7 +40,7 @@ public class ToolTests
 	[Fact]
 	public void EnemyTestSpawnsTheTypedEnemyThroughTheFieldPlayer()	// job 41, "test"
 	{
-		var play = new Play(Stage).Load("enemyTool", assets: AssetsCopy()).Step(3);
+		var play = new Play(Stage).Load("enemyTool", assets: Play.AssetsCopy()).Step(3);
 		foreach (var f in new[] { "EnemyName:X", "EnemyType:1", "EnemyMove:3", "EnemyAttack:4", "EnemyAttackWait:30", "EnemyHp:77", "EnemySoul:5", "EnemySize:1.5" })
 			Play.Find<InputField>(f.Split(':')[0]).text = f.Split(':')[1];
 		Play.Find<Toggle>("ClearScreen").isOn = true;
@@ -61,18 +50,18 @@ public class ToolTests
 		EnemyBase enemy = tree.GetComponent<EnemyBase>();
 		Assert.Equal(77f, enemy.hp);
 		Assert.Equal(5, enemy.soulCount);
-		Assert.Equal(true, Build.Get(enemy, "m_isClearBullet"));
+		Assert.Equal(true, Engine.Get(enemy, "m_isClearBullet"));
 		Assert.Equal(1.5f, tree.transform.localScale.x);
 		Assert.Equal(-3.69f, tree.transform.position.x, 2);	// move 3: straight down at x -3.69
 		Assert.NotNull(tree.GetComponent<SEAttackCircle4Way>());
-		Assert.Equal(30, Build.Get(tree.GetComponent<SEEnemyAttack>(), "m_waitFrame"));
+		Assert.Equal(30, Engine.Get(tree.GetComponent<SEEnemyAttack>(), "m_waitFrame"));
 		Assert.DoesNotContain(play.Lines, l => l.Contains("exception"));
 	}
 
 	[Fact]
 	public void SaveReplacesByNameAndAddsANewNameAtTheEnd()
 	{
-		string assets = AssetsCopy();
+		string assets = Play.AssetsCopy();
 		List<EnemyInfo> before = Enemies(assets);
 		const string typed = "type:EnemyType:4,type:EnemyMove:2,type:EnemyAttack:5,type:EnemyAttackWait:10,type:EnemyHp:300,type:EnemySoul:7,type:EnemySize:2";
 		new Play().Run("enemyTool", "wait:2,type:EnemyName:Goblin," + typed + ",click:SaveEnemy,type:EnemyName:Brand New,click:SaveEnemy,wait:2", 30, assets: assets);
@@ -95,7 +84,7 @@ public class ToolTests
 	[Fact]
 	public void SavingAWaveUnchangedReadsBackTheSame()
 	{
-		string assets = AssetsCopy();
+		string assets = Play.AssetsCopy();
 		List<SEFieldInfo> before = Waves(assets, 4);
 		new Play().Run("enemyTool", "wait:2,click:LoadStage4,click:Wave 3,click:SaveField,wait:2", 30, assets: assets);
 		Func<SEFieldInfo, string> d = w => string.Join(",", w.EnemyName, w.SpawnCount, w.WaitFrame, w.NextSpawnFrame, w.MoveType, w.IsStopSpawn, w.IsSameTimeSpawn);
@@ -105,7 +94,7 @@ public class ToolTests
 	[Fact]
 	public void WaveEditorEditsTheClickedWaveAndAppendsAnAddedOne()	// job 42
 	{
-		string assets = AssetsCopy();
+		string assets = Play.AssetsCopy();
 		int before = Waves(assets, 3).Count;
 		var play = new Play().Run("enemyTool", "wait:2,click:LoadStage3,click:Wave 1,type:SpawnCount:5,toggle:StopSpawn,click:SaveField,"
 			+ "type:WaveEnemy:Tree,type:SpawnCount:2,type:MoveType:3,click:AddField,wait:2", 30, assets: assets);
@@ -122,7 +111,7 @@ public class ToolTests
 	[Fact]
 	public void StartReplaysTheSavedWavesFromTheTypedIndex()	// jobs 42-43
 	{
-		string assets = AssetsCopy();
+		string assets = Play.AssetsCopy();
 		var play = new Play(Stage).Run("enemyTool", "wait:2,click:LoadStage2,click:Wave 0,type:WaveEnemy:Hannya,type:SpawnCount:2,type:WaitFrame:10,click:SaveField,"
 			+ "type:StartIndex:0,click:StartField,wait:30", 40, assets: assets);
 		Assert.Equal(2, play.Count("MonHanya(Clone)"));
@@ -137,7 +126,7 @@ public class ToolTests
 	[Fact]
 	public void MoverViewSpawnsTheTypedPatternAndLoadsStageXml()	// job 44
 	{
-		var play = new Play().Load("moverView", assets: AssetsCopy()).Step(2);
+		var play = new Play().Load("moverView", assets: Play.AssetsCopy()).Step(2);
 		Play.Find<InputField>("MovePattern").text = "4";
 		Play.Find<Button>("StartButton").onClick.Invoke();
 		Assert.Equal(new Vector3(-4.17f, 7.72f, 0f), GameObject.Find("MonRedDoll(Clone)").transform.position);
@@ -154,7 +143,7 @@ public class ToolTests
 	[Fact]
 	public void XmlTestPrintsStageXmlOnItsSixtyFirstFrame()	// job 45
 	{
-		var play = new Play().Run("xmlTest", "", 100, assets: AssetsCopy());
+		var play = new Play().Run("xmlTest", "", 100, assets: Play.AssetsCopy());
 		Assert.Equal(new[] { "bb", "cc", "0", "0", "14", "1", "1", "16", "2", "4", "4" },
 			play.Lines.Where(l => l.StartsWith("61 ")).Skip(1).Select(l => l.Substring(3)));
 		Assert.EndsWith("\\stage.xml", play.Lines.First(l => l.StartsWith("61 ")));
@@ -164,7 +153,7 @@ public class ToolTests
 	[Fact]
 	public void ANonNumberInANumberBoxThrowsAndSavesNothing()
 	{
-		string assets = AssetsCopy();
+		string assets = Play.AssetsCopy();
 		string file = File.ReadAllText(Path.Combine(assets, "Enemies.xml"));
 		new Play().Load("enemyTool", assets: assets).Step(2);
 		Play.Find<Button>("Enemy Tree").onClick.Invoke();
