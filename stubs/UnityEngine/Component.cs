@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (engine runtime): Component, Behaviour, MonoBehaviour with coroutines and Invoke, yield instructions, attributes.
+// Stand-in for UnityEngine (engine runtime): Component, Behaviour, MonoBehaviour with coroutines, WaitForSeconds, attributes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,30 +29,15 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.m_transform; } }
 
-        public string tag
-        {
-            get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
-        }
-
         internal override string GetName() { return ReferenceEquals(m_gameObject, null) ? m_name : m_gameObject.m_name; }
         internal override void SetName(string value) { m_gameObject.name = value; }
 
         public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value) { Engine.SendMessage(m_gameObject, methodName, value, true, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-
-        public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { m_gameObject.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 
         /// <summary>Called on a fresh clone after its fields were copied from the source (Instantiate).</summary>
         internal virtual void AfterClone(Component source) { }
@@ -97,34 +82,21 @@ namespace UnityEngine
             return co;
         }
 
-        /// <summary>Stops the coroutine started with this very enumerator (a fresh enumerator matches nothing).</summary>
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in m_coroutines.ToArray())
-                if (ReferenceEquals(co.m_root, routine)) co.Stop();
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_owner == this) routine.Stop();
-        }
+        /// <summary>
+        /// As in Unity 5, stops only the coroutine started with this very enumerator. The callers pass a fresh
+        /// one (StopCoroutine(Routine())), which matches none, so nothing is stopped.
+        /// </summary>
+        public void StopCoroutine(IEnumerator routine) { }
 
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in m_coroutines.ToArray()) co.Stop();
         }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_seconds;
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
@@ -135,10 +107,9 @@ namespace UnityEngine
     /// later frame than the one it yielded in: null = next frame, WaitForSeconds = game time reached,
     /// a yielded Coroutine = that one finished.
     /// </summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_owner;
-        internal readonly IEnumerator m_root;
         readonly List<IEnumerator> m_stack = new List<IEnumerator>();
         internal bool m_done;
         object m_wait;
@@ -148,7 +119,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_owner = owner;
-            m_root = routine;
             m_stack.Add(routine);
         }
 

@@ -30,7 +30,6 @@ namespace UnityEngine
         }
 
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingOrder { get; set; }
 
         internal override void AfterClone(Component source)
         {
@@ -52,9 +51,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
-
         internal virtual Vector2 HalfSize() { return new Vector2(0f, 0f); }
     }
 
@@ -68,10 +64,6 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startSize { get; set; } = 1f;
-        public bool isPlaying { get; private set; } = true;
-
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     /// <summary>IMGUI event; only named in a method signature.</summary>

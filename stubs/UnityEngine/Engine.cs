@@ -41,8 +41,7 @@ namespace UnityEngine
 
         // Time.* values
         internal static double s_time;
-        internal static float s_deltaTime = 1f / 60f;
-        internal static float s_timeScale = 1f;
+        internal const float DeltaTime = 1f / 60f;
 
         public static void RegisterScene(string name, Action build) { s_scenes[name] = build; }
 
@@ -84,7 +83,6 @@ namespace UnityEngine
             s_behaviours.Clear();
             s_colliders.Clear();
             s_coroutines.Clear();
-            s_invokes.Clear();
             s_destroyQueue.Clear();
             s_deferred.Clear();
             s_byName.Clear();
@@ -96,8 +94,6 @@ namespace UnityEngine
             QuitRequested = false;
             Frame = 0;
             s_time = 0;
-            s_timeScale = 1f;
-            s_deltaTime = 1f / 60f;
             Input.Clear();
             PlayerPrefs.ClearMemory();
             Seed(s_seed);
@@ -135,20 +131,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: time and input advance, then Start (not yet started), Update, coroutines, Invoke timers,
-        /// LateUpdate, 2D triggers, destroys (OnDestroy), and a pending Application.LoadLevel.
+        /// One frame: time and input advance, then Start (not yet started), Update, coroutines, LateUpdate,
+        /// 2D triggers, destroys (OnDestroy), and a pending Application.LoadLevel.
         /// </summary>
         public static void Step()
         {
             Frame++;
-            s_deltaTime = s_timeScale / 60f;
-            s_time += s_deltaTime;
+            s_time += DeltaTime;
             Input.BeginFrame();
 
             RunStarts();
             RunUpdates(false);
             RunCoroutines();
-            RunInvokes();
             RunUpdates(true);
             RunStarts();        // as in Unity, a behaviour switched on this frame is started before its trigger callbacks
             RunTriggers();

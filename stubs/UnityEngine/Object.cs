@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Cloner.Instantiate(original, false, Vector3.zero, Quaternion.identity);
+            return Cloner.Instantiate(original, false, default(Vector3), Quaternion.identity);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -87,8 +87,6 @@ namespace UnityEngine
         internal bool m_template;      // part of a prefab made by Engine.NewPrefab: not in the scene
         internal bool m_dontDestroy;
         string m_tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -179,29 +177,9 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        /// <summary>This object first, then its children depth first; inactive objects are skipped.</summary>
-        public T GetComponentInChildren<T>()
-        {
-            if (!activeInHierarchy) return default(T);
-            T found = GetComponent<T>();
-            if (found != null) return found;
-            foreach (Transform child in m_transform.m_children)
-            {
-                found = child.m_gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, false); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, false, options, false); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value, true, options, false); }
 
-        public void BroadcastMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, true); }
-        public void BroadcastMessage(string methodName, object parameter) { Engine.SendMessage(this, methodName, parameter, true, SendMessageOptions.RequireReceiver, true); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, false, options, true); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Engine.SendMessage(this, methodName, parameter, true, options, true); }
 
         /// <summary>First active scene object with exactly this name.</summary>
         public static GameObject Find(string name) { return Engine.FindByName(name); }

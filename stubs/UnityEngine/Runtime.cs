@@ -9,19 +9,13 @@ using System.Text;
 
 namespace UnityEngine
 {
-    /// <summary>60 fixed frames a second, scaled by timeScale.</summary>
+    /// <summary>60 fixed frames a second.</summary>
     public static class Time
     {
-        public static float deltaTime { get { return Engine.s_deltaTime; } }
-        public static float smoothDeltaTime { get { return Engine.s_deltaTime; } }
+        public static float deltaTime { get { return Engine.DeltaTime; } }
+        public static float smoothDeltaTime { get { return Engine.DeltaTime; } }
         public static float time { get { return (float)Engine.s_time; } }
         public static int frameCount { get { return Engine.Frame; } }
-
-        public static float timeScale
-        {
-            get { return Engine.s_timeScale; }
-            set { Engine.s_timeScale = value < 0f ? 0f : value; }
-        }
     }
 
     public static class Application
@@ -29,7 +23,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
 
         public static string dataPath { get { return Engine.AssetsPath; } }
-        public static string persistentDataPath { get { return Engine.DataPath; } }
 
         /// <summary>The scene is switched at the end of the frame.</summary>
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
@@ -58,27 +51,14 @@ namespace UnityEngine
             return s_store.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
+        public static string GetString(string key)
         {
             object v;
-            return s_store.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-        }
-
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue)
-        {
-            object v;
-            return s_store.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+            return s_store.TryGetValue(key, out v) && v is string ? (string)v : "";
         }
 
         public static void SetInt(string key, int value) { Store(key, value); }
-        public static void SetFloat(string key, float value) { Store(key, value); }
         public static void SetString(string key, string value) { Store(key, value ?? ""); }
-
-        public static bool HasKey(string key) { return s_store.ContainsKey(key); }
-        public static void DeleteKey(string key) { s_store.Remove(key); }
-        public static void DeleteAll() { s_store.Clear(); }
 
         /// <summary>Writes Engine.DataPath/PlayerPrefs.txt: one KEY TAB TYPE(i/f/s) TAB VALUE line each.</summary>
         public static void Save()
@@ -156,8 +136,6 @@ namespace UnityEngine
         static HashSet<string> s_next = new HashSet<string>();
         static HashSet<string> s_now = new HashSet<string>();
         static HashSet<string> s_last = new HashSet<string>();
-        static HashSet<KeyCode> s_keysNow = new HashSet<KeyCode>();
-        static HashSet<KeyCode> s_keysLast = new HashSet<KeyCode>();
 
         internal static void SetHeld(IEnumerable<string> names)
         {
@@ -167,14 +145,7 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             s_last = s_now;
-            s_keysLast = s_keysNow;
             s_now = new HashSet<string>(s_next);
-            s_keysNow = new HashSet<KeyCode>();
-            foreach (string n in s_now)
-            {
-                KeyCode k;
-                if (Enum.TryParse(n, out k) && Enum.IsDefined(typeof(KeyCode), k)) s_keysNow.Add(k);
-            }
         }
 
         internal static void Clear()
@@ -182,35 +153,23 @@ namespace UnityEngine
             s_next = new HashSet<string>();
             s_now = new HashSet<string>();
             s_last = new HashSet<string>();
-            s_keysNow = new HashSet<KeyCode>();
-            s_keysLast = new HashSet<KeyCode>();
         }
 
         public static bool GetButton(string buttonName) { return s_now.Contains(buttonName); }
         public static bool GetButtonDown(string buttonName) { return s_now.Contains(buttonName) && !s_last.Contains(buttonName); }
         public static bool GetButtonUp(string buttonName) { return !s_now.Contains(buttonName) && s_last.Contains(buttonName); }
 
-        public static bool GetKey(KeyCode key) { return s_keysNow.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return s_keysNow.Contains(key) && !s_keysLast.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !s_keysNow.Contains(key) && s_keysLast.Contains(key); }
+        // A key is held by its KeyCode name (e.g. "Return").
+        public static bool GetKeyDown(KeyCode key) { return GetButtonDown(key.ToString()); }
+        public static bool GetKeyUp(KeyCode key) { return GetButtonUp(key.ToString()); }
 
-        public static bool anyKey { get { return s_now.Count > 0; } }
         public static bool anyKeyDown { get { return s_now.Any(n => !s_last.Contains(n)); } }
     }
 
-    /// <summary>Unity's key codes (values as in Unity).</summary>
+    /// <summary>The key codes the code reads (values as in Unity).</summary>
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127,
-        KeypadEnter = 271,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-        JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
-        JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9
+        Return = 13,
+        Escape = 27
     }
 }

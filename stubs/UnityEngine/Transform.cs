@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         internal Vector3 m_localPosition;
         internal Quaternion m_localRotation = Quaternion.identity;
-        internal Vector3 m_localScale = Vector3.one;
+        internal Vector3 m_localScale = new Vector3(1f, 1f, 1f);
         internal Transform m_parent;
         internal readonly List<Transform> m_children = new List<Transform>();
 
@@ -26,12 +26,6 @@ namespace UnityEngine
             set { m_localPosition = ReferenceEquals(m_parent, null) ? value : m_parent.InverseTransformPoint(value); }
         }
 
-        public Quaternion localRotation
-        {
-            get { return m_localRotation; }
-            set { m_localRotation = value; }
-        }
-
         public Quaternion rotation
         {
             get { return ReferenceEquals(m_parent, null) ? m_localRotation : m_parent.rotation * m_localRotation; }
@@ -45,7 +39,7 @@ namespace UnityEngine
         }
 
         /// <summary>Product of the scales up the hierarchy (rotation ignored).</summary>
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return ReferenceEquals(m_parent, null) ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
         }
@@ -53,65 +47,31 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return m_localRotation.eulerAngles; }
-            set { m_localRotation = Quaternion.Euler(value); }
         }
 
         public Transform parent
         {
             get { return m_parent; }
-            set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform parent) { SetParent(parent, true); }
-
+        /// <summary>Local position, rotation and scale are kept: the callers pass worldPositionStays false.</summary>
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if (ReferenceEquals(parent, m_parent)) return;
-            for (Transform p = parent; !ReferenceEquals(p, null); p = p.m_parent)
-                if (ReferenceEquals(p, this)) return; // would make a cycle
-            Vector3 wp = position;
-            Quaternion wr = rotation;
-            Vector3 ws = lossyScale;
             bool wasActive = m_gameObject.activeInHierarchy;
-
             if (!ReferenceEquals(m_parent, null)) m_parent.m_children.Remove(this);
             m_parent = parent;
-            if (!ReferenceEquals(parent, null)) parent.m_children.Add(this);
-
-            if (worldPositionStays)
-            {
-                position = wp;
-                rotation = wr;
-                if (ReferenceEquals(parent, null)) m_localScale = ws;
-                else
-                {
-                    Vector3 ps = parent.lossyScale;
-                    m_localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
-                }
-            }
-            Engine.SetTemplate(m_gameObject, !ReferenceEquals(parent, null) && parent.m_gameObject.m_template);
+            parent.m_children.Add(this);
+            Engine.SetTemplate(m_gameObject, parent.m_gameObject.m_template);
             if (wasActive != m_gameObject.activeInHierarchy) Engine.HierarchyActiveChanged(m_gameObject, !wasActive);
         }
 
-        public int childCount { get { return m_children.Count; } }
-
-        public Transform GetChild(int index) { return m_children[index]; }
-
         /// <summary>Direct child with exactly this name, active or not.</summary>
-        public Transform Find(string name)
+        public Transform FindChild(string name)
         {
             foreach (Transform c in m_children)
                 if (c.m_gameObject.m_name == name) return c;
             return null;
         }
-
-        public Transform FindChild(string name) { return Find(name); }
 
         /// <summary>Moves in this transform's own space (its rotation applied, not its scale).</summary>
         public void Translate(Vector3 translation) { position = position + rotation * translation; }

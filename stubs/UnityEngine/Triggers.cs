@@ -33,10 +33,9 @@ namespace UnityEngine
                 Transform t = c.m_gameObject.m_transform;
                 Vector3 p = t.position, s = t.lossyScale;
                 Vector2 half = c.HalfSize();
-                float cx = p.x + c.offset.x * s.x, cy = p.y + c.offset.y * s.y;
                 float hx = Math.Abs(half.x * s.x), hy = Math.Abs(half.y * s.y);
                 if (n == s_boxes.Length) Array.Resize(ref s_boxes, n * 2);
-                s_boxes[n++] = new Box { Collider = c, Go = c.m_gameObject, MinX = cx - hx, MaxX = cx + hx, MinY = cy - hy, MaxY = cy + hy, Receiver = HasTriggerReceiver(c.m_gameObject) };
+                s_boxes[n++] = new Box { Collider = c, Go = c.m_gameObject, MinX = p.x - hx, MaxX = p.x + hx, MinY = p.y - hy, MaxY = p.y + hy, Receiver = HasTriggerReceiver(c.m_gameObject) };
             }
             Array.Sort(s_boxes, 0, n, Comparer<Box>.Create(s_byMinX));
 

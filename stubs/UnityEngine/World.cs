@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine runtime: the world behind Engine (object registry, Awake/OnEnable/Start/Update
-// dispatch, coroutine and Invoke timers, destroys, SendMessage by reflection, lookups by name/tag/type).
+// dispatch, coroutines, destroys, SendMessage by reflection, lookups by name/tag/type).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,16 +17,6 @@ namespace UnityEngine
         public bool HasTrigger;
     }
 
-    internal sealed class InvokeTimer
-    {
-        public MonoBehaviour Owner;
-        public string Method;
-        public double Due;
-        public float Rate;   // < 0: once
-        public int Frame;
-        public bool Cancelled;
-    }
-
     internal struct PendingDestroy
     {
         public Object Target;
@@ -39,7 +29,6 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         internal static readonly List<Collider2D> s_colliders = new List<Collider2D>();
         internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-        internal static readonly List<InvokeTimer> s_invokes = new List<InvokeTimer>();
         static List<PendingDestroy> s_destroyQueue = new List<PendingDestroy>();
         static readonly List<MonoBehaviour> s_deferred = new List<MonoBehaviour>();
         static readonly Dictionary<string, List<GameObject>> s_byName = new Dictionary<string, List<GameObject>>();
@@ -265,36 +254,6 @@ namespace UnityEngine
             s_coroutines.RemoveAll(c => c.m_done);
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
-        {
-            s_invokes.Add(new InvokeTimer { Owner = owner, Method = method, Due = s_time + time, Rate = rate, Frame = Frame });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            foreach (InvokeTimer t in s_invokes)
-                if (t.Owner == owner && (method == null || t.Method == method)) t.Cancelled = true;
-        }
-
-        static void RunInvokes()
-        {
-            int n = s_invokes.Count;
-            for (int i = 0; i < n; i++)
-            {
-                InvokeTimer t = s_invokes[i];
-                if (t.Cancelled) continue;
-                if (t.Owner.m_destroyed) { t.Cancelled = true; continue; }
-                if (Frame <= t.Frame || s_time + TimeEpsilon < t.Due) continue;
-                if (t.Rate < 0f) t.Cancelled = true;
-                else { t.Due += Math.Max(t.Rate, 1e-4f); t.Frame = Frame; }
-                MethodInfo mi = FindMessage(t.Owner.GetType(), t.Method, false);
-                if (mi == null || mi.GetParameters().Length != 0) { Emit("Trying to Invoke method: " + t.Owner.GetType().Name + "." + t.Method + " couldn't be called."); continue; }
-                try { InvokeUnwrapped(mi, t.Owner, null); }
-                catch (Exception e) { Report(e, t.Owner, t.Method); }
-            }
-            s_invokes.RemoveAll(t => t.Cancelled);
-        }
-
         // ---------------------------------------------------------------- destroy
 
         internal static void ScheduleDestroy(Object obj, float t)
@@ -384,7 +343,6 @@ namespace UnityEngine
             s_behaviours.RemoveAll(b => b.m_destroyed);
             s_colliders.RemoveAll(c => c.m_destroyed);
             s_coroutines.RemoveAll(c => c.m_done);
-            s_invokes.RemoveAll(t => t.Cancelled || t.Owner.m_destroyed);
         }
 
         // ---------------------------------------------------------------- messages
