@@ -1,11 +1,9 @@
 // Stand-in for UnityEngine's Object.Instantiate: clones a GameObject hierarchy with all components, copying
 // fields the way Unity's serializer would carry them, with references into the clone remapped to the clone.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
@@ -17,19 +15,12 @@ namespace UnityEngine
             public int GetHashCode(Object o) { return RuntimeHelpers.GetHashCode(o); }
         }
 
-        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        const int MaxDepth = 10;
-
         public static T Instantiate<T>(T original, bool placed, Vector3 position, Quaternion rotation) where T : Object
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject;
             if (ReferenceEquals(source, null) && original is Component) source = ((Component)(Object)original).m_gameObject;
-            if (ReferenceEquals(source, null))
-            {
-                if (original is Material) return (T)(Object)new Material((Material)(Object)original);
-                throw new ArgumentException("Cannot instantiate a " + original.GetType().Name);
-            }
+            if (ReferenceEquals(source, null)) throw new ArgumentException("Cannot instantiate a " + original.GetType().Name);
 
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(new RefEq());
             List<Component> sources = new List<Component>();
@@ -76,40 +67,28 @@ namespace UnityEngine
             return go;
         }
 
-        static bool IsEngineBase(Type t)
-        {
-            return t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component) || t == typeof(Object) || t == typeof(object);
-        }
-
         static void CopyComponent(Component src, Component dst, Dictionary<Object, Object> map)
         {
             Behaviour sb = src as Behaviour;
             if (!ReferenceEquals(sb, null)) ((Behaviour)dst).m_enabled = sb.m_enabled;
-            for (Type t = src.GetType(); !IsEngineBase(t); t = t.BaseType)
-                CopyFields(t, src, dst, map, 0);
-        }
-
-        static void CopyFields(Type t, object src, object dst, Dictionary<Object, Object> map, int depth)
-        {
-            foreach (FieldInfo f in t.GetFields(Fields))
-            {
-                if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
-                object value;
-                if (TryCopy(f.GetValue(src), map, depth, out value)) f.SetValue(dst, value);
-            }
+            for (Type t = src.GetType(); !Engine.IsEngineBase(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Engine.AllInstance))
+                {
+                    if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
+                    object value;
+                    if (TryCopy(f.GetValue(src), map, out value)) f.SetValue(dst, value);
+                }
         }
 
         /// <summary>
-        /// Value types and strings as they are; UnityEngine.Object references remapped into the clone; arrays and
-        /// List&lt;T&gt; copied element by element; [Serializable] project classes deep-copied. Anything else: false,
-        /// and the clone keeps what its own field initialiser gave it.
+        /// Value types and strings as they are; UnityEngine.Object references remapped into the clone; one-dimensional
+        /// arrays copied element by element (the scripts' fields hold no lists or [Serializable] classes). Anything
+        /// else: false, and the clone keeps what its own field initialiser gave it.
         /// </summary>
-        static bool TryCopy(object value, Dictionary<Object, Object> map, int depth, out object copy)
+        static bool TryCopy(object value, Dictionary<Object, Object> map, out object copy)
         {
             copy = value;
-            if (value == null || value is string) return true;
-            Type vt = value.GetType();
-            if (vt.IsValueType) return true;
+            if (value == null || value is string || value.GetType().IsValueType) return true;
             Object uo = value as Object;
             if (!ReferenceEquals(uo, null))
             {
@@ -117,45 +96,17 @@ namespace UnityEngine
                 if (map.TryGetValue(uo, out mapped)) copy = mapped;
                 return true;
             }
-            if (depth >= MaxDepth) return false;
             Array arr = value as Array;
-            if (arr != null)
+            if (arr == null || arr.Rank != 1) return false;
+            Array a = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
+            for (int i = 0; i < arr.Length; i++)
             {
-                if (arr.Rank != 1) return false;
-                Array a = Array.CreateInstance(vt.GetElementType(), arr.Length);
-                for (int i = 0; i < arr.Length; i++)
-                {
-                    object e;
-                    if (!TryCopy(arr.GetValue(i), map, depth + 1, out e)) return false;
-                    a.SetValue(e, i);
-                }
-                copy = a;
-                return true;
+                object e;
+                if (!TryCopy(arr.GetValue(i), map, out e)) return false;
+                a.SetValue(e, i);
             }
-            if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList list = (IList)Activator.CreateInstance(vt);
-                foreach (object item in (IList)value)
-                {
-                    object e;
-                    if (!TryCopy(item, map, depth + 1, out e)) return false;
-                    list.Add(e);
-                }
-                copy = list;
-                return true;
-            }
-            if (vt.IsSerializable && !typeof(Delegate).IsAssignableFrom(vt) && vt.Assembly != typeof(object).Assembly
-                && (vt.Namespace == null || !vt.Namespace.StartsWith("System", StringComparison.Ordinal)))
-            {
-                object obj;
-                try { obj = Activator.CreateInstance(vt, true); }
-                catch (MissingMethodException) { obj = FormatterServices.GetUninitializedObject(vt); }
-                for (Type t = vt; t != null && t != typeof(object); t = t.BaseType)
-                    CopyFields(t, value, obj, map, depth + 1);
-                copy = obj;
-                return true;
-            }
-            return false;
+            copy = a;
+            return true;
         }
     }
 }

@@ -103,14 +103,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A running coroutine: a stack of enumerators (a yielded IEnumerator runs nested). It resumes in a
-    /// later frame than the one it yielded in: null = next frame, WaitForSeconds = game time reached,
-    /// a yielded Coroutine = that one finished.
+    /// A running coroutine. It resumes in a later frame than the one it yielded in: null = next frame,
+    /// WaitForSeconds = game time reached, a yielded Coroutine = that one finished.
     /// </summary>
     public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_owner;
-        readonly List<IEnumerator> m_stack = new List<IEnumerator>();
+        readonly IEnumerator m_routine;
         internal bool m_done;
         object m_wait;
         double m_resumeTime;
@@ -119,7 +118,7 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_owner = owner;
-            m_stack.Add(routine);
+            m_routine = routine;
         }
 
         internal void Stop()
@@ -142,36 +141,23 @@ namespace UnityEngine
 
         internal void Run()
         {
-            while (!m_done)
+            bool moved;
+            try
             {
-                IEnumerator top = m_stack[m_stack.Count - 1];
-                bool moved;
-                try
-                {
-                    moved = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Engine.Report(e, m_owner, "coroutine");
-                    Stop();
-                    return;
-                }
-                if (m_done) return;
-                if (!moved)
-                {
-                    m_stack.RemoveAt(m_stack.Count - 1);
-                    if (m_stack.Count == 0) { Stop(); return; }
-                    continue;
-                }
-                object y = top.Current;
-                IEnumerator nested = y as IEnumerator;
-                if (nested != null) { m_stack.Add(nested); continue; }
-                m_wait = y;
-                m_yieldFrame = Engine.Frame;
-                WaitForSeconds w = y as WaitForSeconds;
-                if (w != null) m_resumeTime = Engine.s_time + w.m_seconds;
+                moved = m_routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Engine.Report(e, m_owner, "coroutine");
+                Stop();
                 return;
             }
+            if (m_done) return;
+            if (!moved) { Stop(); return; }
+            m_wait = m_routine.Current;
+            m_yieldFrame = Engine.Frame;
+            WaitForSeconds w = m_wait as WaitForSeconds;
+            if (w != null) m_resumeTime = Engine.s_time + w.m_seconds;
         }
     }
 }

@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine runtime (host side): Engine is not a Unity type. It is the host API that the
 // console player and the tests drive: scene registry and loading, the frame loop, input feeding, output, prefabs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -98,7 +96,7 @@ namespace UnityEngine
             PlayerPrefs.ClearMemory();
             Seed(s_seed);
             Errors.Clear();
-            Steamworks.SteamAPI.ResetStandIn();
+            Steamworks.SteamUserStats.s_achievements.Clear();
             SteamManager.ResetStandIn();
         }
 
@@ -173,29 +171,10 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>
-        /// Sets a field (any visibility, base classes searched; a property of that name if there is no field).
-        /// A GameObject given for a component-typed field (or array/list element) is replaced by its component of that type.
-        /// </summary>
-        public static void Set(object target, string field, object value)
-        {
-            if (target == null) throw new ArgumentNullException("target");
-            FieldInfo f = FindField(target.GetType(), field);
-            if (f != null) { f.SetValue(target, Coerce(value, f.FieldType)); return; }
-            PropertyInfo p = FindProperty(target.GetType(), field);
-            if (p == null || !p.CanWrite) throw new MissingFieldException(target.GetType().Name, field);
-            p.SetValue(target, Coerce(value, p.PropertyType), null);
-        }
+        /// <summary>Sets a field (any visibility, base classes searched) to a value of its type.</summary>
+        public static void Set(object target, string field, object value) { FindField(target, field).SetValue(target, value); }
 
-        public static object Get(object target, string field)
-        {
-            if (target == null) throw new ArgumentNullException("target");
-            FieldInfo f = FindField(target.GetType(), field);
-            if (f != null) return f.GetValue(target);
-            PropertyInfo p = FindProperty(target.GetType(), field);
-            if (p == null || !p.CanRead) throw new MissingFieldException(target.GetType().Name, field);
-            return p.GetValue(target, null);
-        }
+        public static object Get(object target, string field) { return FindField(target, field).GetValue(target); }
 
         internal static void Emit(string line)
         {
@@ -205,63 +184,16 @@ namespace UnityEngine
 
         internal static void RequestLoad(string name) { s_pendingLoad = name; }
 
-        const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        internal const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        static FieldInfo FindField(Type t, string name)
+        static FieldInfo FindField(object target, string name)
         {
-            for (; t != null; t = t.BaseType)
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo f = t.GetField(name, AllInstance);
                 if (f != null) return f;
             }
-            return null;
-        }
-
-        static PropertyInfo FindProperty(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType)
-            {
-                PropertyInfo p = t.GetProperty(name, AllInstance);
-                if (p != null) return p;
-            }
-            return null;
-        }
-
-        static object Coerce(object value, Type type)
-        {
-            if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
-            if (type.IsInstanceOfType(value)) return value;
-            GameObject go = value as GameObject;
-            if (go != null && typeof(Component).IsAssignableFrom(type))
-            {
-                foreach (Component c in go.m_components)
-                    if (type.IsInstanceOfType(c)) return c;
-                throw new ArgumentException("'" + go.name + "' has no " + type.Name);
-            }
-            if (value is Component && type == typeof(GameObject)) return ((Component)value).m_gameObject;
-            IEnumerable items = value as IEnumerable;
-            if (items != null && !(value is string))
-            {
-                if (type.IsArray)
-                {
-                    Type et = type.GetElementType();
-                    List<object> list = items.Cast<object>().Select(v => Coerce(v, et)).ToList();
-                    Array arr = Array.CreateInstance(et, list.Count);
-                    for (int i = 0; i < list.Count; i++) arr.SetValue(list[i], i);
-                    return arr;
-                }
-                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    Type et = type.GetGenericArguments()[0];
-                    IList list = (IList)Activator.CreateInstance(type);
-                    foreach (object v in items) list.Add(Coerce(v, et));
-                    return list;
-                }
-            }
-            if (type.IsEnum) return value is string ? Enum.Parse(type, (string)value) : Enum.ToObject(type, value);
-            if (value is IConvertible && (type.IsPrimitive || type == typeof(string) || type == typeof(decimal)))
-                return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-            throw new ArgumentException("Cannot store a " + value.GetType().Name + " in a " + type.Name);
+            throw new MissingFieldException(target.GetType().Name, name);
         }
     }
 }

@@ -68,12 +68,8 @@ namespace UnityEngine
             Engine.ScheduleDestroy(obj, t);
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject;
-            if (ReferenceEquals(go, null) && target is Component) go = ((Component)target).m_gameObject;
-            if (!ReferenceEquals(go, null)) go.m_dontDestroy = true;
-        }
+        /// <summary>Only SteamManager calls it, with its GameObject.</summary>
+        public static void DontDestroyOnLoad(Object target) { ((GameObject)target).m_dontDestroy = true; }
 
         /// <summary>Components (enabled or not) on active scene objects, or active GameObjects; the array's element type is the given type.</summary>
         public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjectsOfType(type); }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine runtime: the world behind Engine (object registry, Awake/OnEnable/Start/Update
 // dispatch, coroutines, destroys, SendMessage by reflection, lookups by name/tag/type).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -105,8 +104,7 @@ namespace UnityEngine
                 foreach (Component c in go.m_components)
                     if (!c.m_destroyed && type.IsInstanceOfType(c)) found.Add(c);
             }
-            Type elementType = typeof(Object).IsAssignableFrom(type) ? type : typeof(Object);
-            Array result = Array.CreateInstance(elementType, found.Count);
+            Array result = Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
             return (Object[])result;
         }
@@ -158,16 +156,7 @@ namespace UnityEngine
         /// <summary>Called by Instantiate once the clone is complete.</summary>
         internal static void Instantiated(GameObject root)
         {
-            if (root.m_template) return;
-            if (s_building) { CollectBehaviours(root, s_deferred); return; }
             if (root.activeInHierarchy) ActiveVisit(root, true);
-        }
-
-        static void CollectBehaviours(GameObject go, List<MonoBehaviour> into)
-        {
-            foreach (Component c in go.m_components)
-                if (c is MonoBehaviour) into.Add((MonoBehaviour)c);
-            foreach (Transform child in go.m_transform.m_children) CollectBehaviours(child.m_gameObject, into);
         }
 
         static void AwakeAndEnable(MonoBehaviour b)
@@ -291,22 +280,16 @@ namespace UnityEngine
                 if (!ReferenceEquals(parent, null)) parent.m_children.Remove(go.m_transform);
                 return;
             }
-            Component c = obj as Component;
-            if (c is Transform) { Emit("Destroying the transform component is not permitted."); return; }
-            if (c != null)
+            Component c = (Component)obj;   // the callers destroy objects and components other than Transform
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null && b.m_awoken)
             {
-                MonoBehaviour b = c as MonoBehaviour;
-                if (b != null && b.m_awoken)
-                {
-                    if (b.m_enabled && b.m_gameObject.IsActiveInScene) Call(b, b.m_info.OnDisable, "OnDisable");
-                    Call(b, b.m_info.OnDestroy, "OnDestroy");
-                }
-                c.m_destroyed = true;
-                c.m_gameObject.m_components.Remove(c);
-                if (b != null) b.StopAllCoroutines();
-                return;
+                if (b.m_enabled && b.m_gameObject.IsActiveInScene) Call(b, b.m_info.OnDisable, "OnDisable");
+                Call(b, b.m_info.OnDestroy, "OnDestroy");
             }
-            obj.m_destroyed = true;
+            c.m_destroyed = true;
+            c.m_gameObject.m_components.Remove(c);
+            if (b != null) b.StopAllCoroutines();
         }
 
         static void DestroyCallbacks(GameObject go)
@@ -373,47 +356,32 @@ namespace UnityEngine
             return info;
         }
 
+        /// <summary>The types a script's or component's own members stop at, going up its base types.</summary>
+        internal static bool IsEngineBase(Type t)
+        {
+            return t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component) || t == typeof(Object) || t == typeof(object);
+        }
+
         /// <summary>
         /// The method a message of this name reaches on a script type: any visibility, most derived first, stopping
-        /// at MonoBehaviour. withArg: prefer a one-parameter method (else a parameterless one), and vice versa.
+        /// at MonoBehaviour; with one parameter (withArg) or none. The scripts' messages are void methods.
         /// </summary>
         static MethodInfo FindMessage(Type type, string name, bool withArg)
         {
             ValueTuple<Type, string, bool> key = ValueTuple.Create(type, name, withArg);
             MethodInfo found;
             if (s_messageCache.TryGetValue(key, out found)) return found;
-            MethodInfo other = null;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
-            {
-                foreach (MethodInfo mi in t.GetMethods(AllInstance))
-                {
-                    if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
-                    int n = mi.GetParameters().Length;
-                    if (n == (withArg ? 1 : 0)) { found = mi; break; }
-                    if (n <= 1 && other == null) other = mi;
-                }
-                if (found != null) break;
-            }
-            found = found ?? other;
+            for (Type t = type; found == null && !IsEngineBase(t); t = t.BaseType)
+                found = t.GetMethods(AllInstance).FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == (withArg ? 1 : 0));
             s_messageCache[key] = found;
             return found;
         }
 
         static Action<MonoBehaviour> Action0(MethodInfo mi)
         {
-            if (mi == null || mi.GetParameters().Length != 0) return null;
-            if (mi.ReturnType == typeof(void))
-            {
-                try
-                {
-                    MethodInfo make = typeof(Engine).GetMethod("MakeAction0", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(mi.DeclaringType);
-                    return (Action<MonoBehaviour>)make.Invoke(null, new object[] { mi });
-                }
-                catch (Exception) { }
-            }
-            if (typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))   // e.g. IEnumerator Start(): run as a coroutine
-                return b => { IEnumerator e = (IEnumerator)InvokeUnwrapped(mi, b, null); if (e != null) b.StartCoroutine(e); };
-            return b => InvokeUnwrapped(mi, b, null);
+            if (mi == null) return null;
+            MethodInfo make = typeof(Engine).GetMethod("MakeAction0", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(mi.DeclaringType);
+            return (Action<MonoBehaviour>)make.Invoke(null, new object[] { mi });
         }
 
         static Action<MonoBehaviour> MakeAction0<T>(MethodInfo mi) where T : class
@@ -425,9 +393,6 @@ namespace UnityEngine
         static Action<MonoBehaviour, Collider2D> Action1(MethodInfo mi)
         {
             if (mi == null) return null;
-            ParameterInfo[] ps = mi.GetParameters();
-            if (ps.Length == 0) return (b, other) => InvokeUnwrapped(mi, b, null);
-            if (!ps[0].ParameterType.IsAssignableFrom(typeof(Collider2D))) return null;
             return (b, other) => InvokeUnwrapped(mi, b, new object[] { other });
         }
 
@@ -480,15 +445,7 @@ namespace UnityEngine
                 MethodInfo mi = FindMessage(b.GetType(), method, hasArg);
                 if (mi == null) continue;
                 received = true;
-                object[] args = null;
-                ParameterInfo[] ps = mi.GetParameters();
-                if (ps.Length == 1)
-                {
-                    if (hasArg) args = new object[] { arg };
-                    else if (ps[0].HasDefaultValue) args = new object[] { ps[0].DefaultValue };
-                    else args = new object[] { ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null };
-                }
-                try { InvokeUnwrapped(mi, b, args); }
+                try { InvokeUnwrapped(mi, b, hasArg ? new object[] { arg } : null); }
                 catch (Exception e) { Report(e, b, method); }
             }
             if (broadcast)
