@@ -83,8 +83,6 @@ namespace UnityEngine
             s_coroutines.Clear();
             s_destroyQueue.Clear();
             s_deferred.Clear();
-            s_byName.Clear();
-            s_byTag.Clear();
             s_pairs.Clear();
             s_building = false;
             s_pendingLoad = null;

@@ -90,14 +90,7 @@ namespace UnityEngine
             m_transform = new Transform();
             m_transform.m_gameObject = this;
             m_components.Add(m_transform);
-            Engine.RegisterObject(this);
-        }
-
-        internal override void SetName(string value)
-        {
-            string old = m_name;
-            m_name = value ?? "";
-            Engine.Reindex(this, old, m_tag);
+            Engine.s_objects.Add(this);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -106,12 +99,7 @@ namespace UnityEngine
         public string tag
         {
             get { return m_tag; }
-            set
-            {
-                string old = m_tag;
-                m_tag = value ?? "Untagged";
-                Engine.Reindex(this, m_name, old);
-            }
+            set { m_tag = value ?? "Untagged"; }
         }
 
         public int layer { get; set; }

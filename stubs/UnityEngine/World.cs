@@ -30,64 +30,24 @@ namespace UnityEngine
         internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static List<PendingDestroy> s_destroyQueue = new List<PendingDestroy>();
         static readonly List<MonoBehaviour> s_deferred = new List<MonoBehaviour>();
-        static readonly Dictionary<string, List<GameObject>> s_byName = new Dictionary<string, List<GameObject>>();
-        static readonly Dictionary<string, List<GameObject>> s_byTag = new Dictionary<string, List<GameObject>>();
         internal static bool s_building;
 
         // ---------------------------------------------------------------- registry and lookups
 
-        internal static void RegisterObject(GameObject go)
-        {
-            s_objects.Add(go);
-            IndexAdd(s_byName, go.m_name, go);
-            IndexAdd(s_byTag, go.tag, go);
-        }
-
-        internal static void Reindex(GameObject go, string oldName, string oldTag)
-        {
-            if (go.m_destroyed) return;
-            if (oldName != go.m_name) { IndexRemove(s_byName, oldName, go); IndexAdd(s_byName, go.m_name, go); }
-            if (oldTag != go.tag) { IndexRemove(s_byTag, oldTag, go); IndexAdd(s_byTag, go.tag, go); }
-        }
-
-        static void IndexAdd(Dictionary<string, List<GameObject>> index, string key, GameObject go)
-        {
-            List<GameObject> list;
-            if (!index.TryGetValue(key, out list)) index[key] = list = new List<GameObject>();
-            int i = list.Count;
-            while (i > 0 && list[i - 1].m_id > go.m_id) i--;   // keep creation order
-            list.Insert(i, go);
-        }
-
-        static void IndexRemove(Dictionary<string, List<GameObject>> index, string key, GameObject go)
-        {
-            List<GameObject> list;
-            if (index.TryGetValue(key, out list)) list.Remove(go);
-        }
-
         internal static GameObject FindByName(string name)
         {
-            List<GameObject> list;
-            if (name == null || !s_byName.TryGetValue(name, out list)) return null;
-            foreach (GameObject go in list)
-                if (go.IsActiveInScene) return go;
-            return null;
+            return s_objects.FirstOrDefault(go => go.m_name == name && go.IsActiveInScene);
         }
 
         internal static GameObject[] FindByTag(string tag)
         {
-            List<GameObject> list;
-            if (tag == null || !s_byTag.TryGetValue(tag, out list)) return new GameObject[0];
-            return list.Where(go => go.IsActiveInScene).ToArray();
+            return s_objects.Where(go => go.tag == tag && go.IsActiveInScene).ToArray();
         }
 
         internal static Camera MainCamera()
         {
-            List<GameObject> list;
-            if (!s_byTag.TryGetValue("MainCamera", out list)) return null;
-            foreach (GameObject go in list)
+            foreach (GameObject go in FindByTag("MainCamera"))
             {
-                if (!go.IsActiveInScene) continue;
                 Camera cam = go.GetComponent<Camera>();
                 if (!ReferenceEquals(cam, null) && cam.m_enabled) return cam;
             }
@@ -308,8 +268,6 @@ namespace UnityEngine
         static void MarkDestroyed(GameObject go)
         {
             go.m_destroyed = true;
-            IndexRemove(s_byName, go.m_name, go);
-            IndexRemove(s_byTag, go.tag, go);
             foreach (Component c in go.m_components)
             {
                 c.m_destroyed = true;
