@@ -29,7 +29,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.m_transform; } }
 
-        internal override string GetName() { return ReferenceEquals(m_gameObject, null) ? m_name : m_gameObject.m_name; }
+        internal override string GetName() { return m_gameObject.m_name; }
         internal override void SetName(string value) { m_gameObject.name = value; }
 
         public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }

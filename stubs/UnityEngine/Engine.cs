@@ -21,7 +21,7 @@ namespace UnityEngine
         /// <summary>Receives "scene NAME", "pref KEY=VALUE", log lines, "quit" and "exception ..." lines. Null = discard.</summary>
         public static Action<string> Output;
 
-        /// <summary>Application.persistentDataPath; PlayerPrefs live in DataPath/PlayerPrefs.txt.</summary>
+        /// <summary>The data folder: PlayerPrefs live in DataPath/PlayerPrefs.txt.</summary>
         public static string DataPath = "PlayerData";
 
         /// <summary>Application.dataPath.</summary>

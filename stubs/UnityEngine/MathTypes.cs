@@ -192,14 +192,11 @@ namespace UnityEngine
             return Engine.s_random.Next(min, max);
         }
 
-        /// <summary>Float in [min, max], both ends included.</summary>
+        /// <summary>Float in [min, max], both ends included (as Unity's).</summary>
         public static float Range(float min, float max)
         {
-            return min + Unit() * (max - min);
+            return min + (float)(Engine.s_random.Next(0, 16777217) / 16777216.0) * (max - min);
         }
-
-        // [0, 1] with both ends reachable, as Unity's.
-        static float Unit() { return (float)(Engine.s_random.Next(0, 16777217) / 16777216.0); }
 
         public static int RandomRange(int min, int max) { return Range(min, max); }
     }

@@ -82,7 +82,6 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_template;      // part of a prefab made by Engine.NewPrefab: not in the scene
         internal bool m_dontDestroy;
-        string m_tag = "Untagged";
 
         public GameObject(string name)
         {
@@ -96,11 +95,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_transform; } }
 
-        public string tag
-        {
-            get { return m_tag; }
-            set { m_tag = value ?? "Untagged"; }
-        }
+        public string tag { get; set; } = "Untagged";
 
         public int layer { get; set; }
 
@@ -138,7 +133,7 @@ namespace UnityEngine
             if (was != activeInHierarchy) Engine.HierarchyActiveChanged(this, !was);
         }
 
-        public bool CompareTag(string tag) { return m_tag == tag; }
+        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
         public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType); }
