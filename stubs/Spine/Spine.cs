@@ -1,5 +1,5 @@
 // Stand-in for the Spine runtime (spine-csharp / spine-unity 3.5): per-track animation state with Complete
-// events; no skeleton data, no drawing. Every animation lasts 0.5 s of game time (30 frames at time scale 1).
+// events; no skeleton data, no drawing. Every animation lasts 0.5 s of game time (30 frames).
 using System.Collections.Generic;
 using UnityEngine;
 
