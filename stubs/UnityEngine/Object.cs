@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Cloner.Instantiate(original, false, Vector3.zero, Quaternion.identity);
+            return Cloner.Instantiate(original, false, default(Vector3), Quaternion.identity);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -68,12 +68,8 @@ namespace UnityEngine
             Engine.ScheduleDestroy(obj, t);
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject;
-            if (ReferenceEquals(go, null) && target is Component) go = ((Component)target).m_gameObject;
-            if (!ReferenceEquals(go, null)) go.m_dontDestroy = true;
-        }
+        /// <summary>Only SteamManager calls it, with its GameObject.</summary>
+        public static void DontDestroyOnLoad(Object target) { ((GameObject)target).m_dontDestroy = true; }
 
         /// <summary>Components (enabled or not) on active scene objects, or active GameObjects; the array's element type is the given type.</summary>
         public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjectsOfType(type); }
@@ -86,9 +82,6 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         internal bool m_template;      // part of a prefab made by Engine.NewPrefab: not in the scene
         internal bool m_dontDestroy;
-        string m_tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -96,29 +89,13 @@ namespace UnityEngine
             m_transform = new Transform();
             m_transform.m_gameObject = this;
             m_components.Add(m_transform);
-            Engine.RegisterObject(this);
-        }
-
-        internal override void SetName(string value)
-        {
-            string old = m_name;
-            m_name = value ?? "";
-            Engine.Reindex(this, old, m_tag);
+            Engine.s_objects.Add(this);
         }
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_transform; } }
 
-        public string tag
-        {
-            get { return m_tag; }
-            set
-            {
-                string old = m_tag;
-                m_tag = value ?? "Untagged";
-                Engine.Reindex(this, m_name, old);
-            }
-        }
+        public string tag { get; set; } = "Untagged";
 
         public int layer { get; set; }
 
@@ -156,7 +133,7 @@ namespace UnityEngine
             if (was != activeInHierarchy) Engine.HierarchyActiveChanged(this, !was);
         }
 
-        public bool CompareTag(string tag) { return m_tag == tag; }
+        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)Engine.AddComponent(this, typeof(T)); }
         public Component AddComponent(Type componentType) { return Engine.AddComponent(this, componentType); }
@@ -179,29 +156,9 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        /// <summary>This object first, then its children depth first; inactive objects are skipped.</summary>
-        public T GetComponentInChildren<T>()
-        {
-            if (!activeInHierarchy) return default(T);
-            T found = GetComponent<T>();
-            if (found != null) return found;
-            foreach (Transform child in m_transform.m_children)
-            {
-                found = child.m_gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, false); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, false, options, false); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value, true, options, false); }
 
-        public void BroadcastMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver, true); }
-        public void BroadcastMessage(string methodName, object parameter) { Engine.SendMessage(this, methodName, parameter, true, SendMessageOptions.RequireReceiver, true); }
         public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, false, options, true); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Engine.SendMessage(this, methodName, parameter, true, options, true); }
 
         /// <summary>First active scene object with exactly this name.</summary>
         public static GameObject Find(string name) { return Engine.FindByName(name); }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine runtime: the world behind Engine (object registry, Awake/OnEnable/Start/Update
-// dispatch, coroutine and Invoke timers, destroys, SendMessage by reflection, lookups by name/tag/type).
+// dispatch, coroutines, destroys, SendMessage by reflection, lookups by name/tag/type).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -17,16 +16,6 @@ namespace UnityEngine
         public bool HasTrigger;
     }
 
-    internal sealed class InvokeTimer
-    {
-        public MonoBehaviour Owner;
-        public string Method;
-        public double Due;
-        public float Rate;   // < 0: once
-        public int Frame;
-        public bool Cancelled;
-    }
-
     internal struct PendingDestroy
     {
         public Object Target;
@@ -39,67 +28,26 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         internal static readonly List<Collider2D> s_colliders = new List<Collider2D>();
         internal static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-        internal static readonly List<InvokeTimer> s_invokes = new List<InvokeTimer>();
         static List<PendingDestroy> s_destroyQueue = new List<PendingDestroy>();
         static readonly List<MonoBehaviour> s_deferred = new List<MonoBehaviour>();
-        static readonly Dictionary<string, List<GameObject>> s_byName = new Dictionary<string, List<GameObject>>();
-        static readonly Dictionary<string, List<GameObject>> s_byTag = new Dictionary<string, List<GameObject>>();
         internal static bool s_building;
 
         // ---------------------------------------------------------------- registry and lookups
 
-        internal static void RegisterObject(GameObject go)
-        {
-            s_objects.Add(go);
-            IndexAdd(s_byName, go.m_name, go);
-            IndexAdd(s_byTag, go.tag, go);
-        }
-
-        internal static void Reindex(GameObject go, string oldName, string oldTag)
-        {
-            if (go.m_destroyed) return;
-            if (oldName != go.m_name) { IndexRemove(s_byName, oldName, go); IndexAdd(s_byName, go.m_name, go); }
-            if (oldTag != go.tag) { IndexRemove(s_byTag, oldTag, go); IndexAdd(s_byTag, go.tag, go); }
-        }
-
-        static void IndexAdd(Dictionary<string, List<GameObject>> index, string key, GameObject go)
-        {
-            List<GameObject> list;
-            if (!index.TryGetValue(key, out list)) index[key] = list = new List<GameObject>();
-            int i = list.Count;
-            while (i > 0 && list[i - 1].m_id > go.m_id) i--;   // keep creation order
-            list.Insert(i, go);
-        }
-
-        static void IndexRemove(Dictionary<string, List<GameObject>> index, string key, GameObject go)
-        {
-            List<GameObject> list;
-            if (index.TryGetValue(key, out list)) list.Remove(go);
-        }
-
         internal static GameObject FindByName(string name)
         {
-            List<GameObject> list;
-            if (name == null || !s_byName.TryGetValue(name, out list)) return null;
-            foreach (GameObject go in list)
-                if (go.IsActiveInScene) return go;
-            return null;
+            return s_objects.FirstOrDefault(go => go.m_name == name && go.IsActiveInScene);
         }
 
         internal static GameObject[] FindByTag(string tag)
         {
-            List<GameObject> list;
-            if (tag == null || !s_byTag.TryGetValue(tag, out list)) return new GameObject[0];
-            return list.Where(go => go.IsActiveInScene).ToArray();
+            return s_objects.Where(go => go.tag == tag && go.IsActiveInScene).ToArray();
         }
 
         internal static Camera MainCamera()
         {
-            List<GameObject> list;
-            if (!s_byTag.TryGetValue("MainCamera", out list)) return null;
-            foreach (GameObject go in list)
+            foreach (GameObject go in FindByTag("MainCamera"))
             {
-                if (!go.IsActiveInScene) continue;
                 Camera cam = go.GetComponent<Camera>();
                 if (!ReferenceEquals(cam, null) && cam.m_enabled) return cam;
             }
@@ -116,8 +64,7 @@ namespace UnityEngine
                 foreach (Component c in go.m_components)
                     if (!c.m_destroyed && type.IsInstanceOfType(c)) found.Add(c);
             }
-            Type elementType = typeof(Object).IsAssignableFrom(type) ? type : typeof(Object);
-            Array result = Array.CreateInstance(elementType, found.Count);
+            Array result = Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
             return (Object[])result;
         }
@@ -169,16 +116,7 @@ namespace UnityEngine
         /// <summary>Called by Instantiate once the clone is complete.</summary>
         internal static void Instantiated(GameObject root)
         {
-            if (root.m_template) return;
-            if (s_building) { CollectBehaviours(root, s_deferred); return; }
             if (root.activeInHierarchy) ActiveVisit(root, true);
-        }
-
-        static void CollectBehaviours(GameObject go, List<MonoBehaviour> into)
-        {
-            foreach (Component c in go.m_components)
-                if (c is MonoBehaviour) into.Add((MonoBehaviour)c);
-            foreach (Transform child in go.m_transform.m_children) CollectBehaviours(child.m_gameObject, into);
         }
 
         static void AwakeAndEnable(MonoBehaviour b)
@@ -265,36 +203,6 @@ namespace UnityEngine
             s_coroutines.RemoveAll(c => c.m_done);
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
-        {
-            s_invokes.Add(new InvokeTimer { Owner = owner, Method = method, Due = s_time + time, Rate = rate, Frame = Frame });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            foreach (InvokeTimer t in s_invokes)
-                if (t.Owner == owner && (method == null || t.Method == method)) t.Cancelled = true;
-        }
-
-        static void RunInvokes()
-        {
-            int n = s_invokes.Count;
-            for (int i = 0; i < n; i++)
-            {
-                InvokeTimer t = s_invokes[i];
-                if (t.Cancelled) continue;
-                if (t.Owner.m_destroyed) { t.Cancelled = true; continue; }
-                if (Frame <= t.Frame || s_time + TimeEpsilon < t.Due) continue;
-                if (t.Rate < 0f) t.Cancelled = true;
-                else { t.Due += Math.Max(t.Rate, 1e-4f); t.Frame = Frame; }
-                MethodInfo mi = FindMessage(t.Owner.GetType(), t.Method, false);
-                if (mi == null || mi.GetParameters().Length != 0) { Emit("Trying to Invoke method: " + t.Owner.GetType().Name + "." + t.Method + " couldn't be called."); continue; }
-                try { InvokeUnwrapped(mi, t.Owner, null); }
-                catch (Exception e) { Report(e, t.Owner, t.Method); }
-            }
-            s_invokes.RemoveAll(t => t.Cancelled);
-        }
-
         // ---------------------------------------------------------------- destroy
 
         internal static void ScheduleDestroy(Object obj, float t)
@@ -332,22 +240,16 @@ namespace UnityEngine
                 if (!ReferenceEquals(parent, null)) parent.m_children.Remove(go.m_transform);
                 return;
             }
-            Component c = obj as Component;
-            if (c is Transform) { Emit("Destroying the transform component is not permitted."); return; }
-            if (c != null)
+            Component c = (Component)obj;   // the callers destroy objects and components other than Transform
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null && b.m_awoken)
             {
-                MonoBehaviour b = c as MonoBehaviour;
-                if (b != null && b.m_awoken)
-                {
-                    if (b.m_enabled && b.m_gameObject.IsActiveInScene) Call(b, b.m_info.OnDisable, "OnDisable");
-                    Call(b, b.m_info.OnDestroy, "OnDestroy");
-                }
-                c.m_destroyed = true;
-                c.m_gameObject.m_components.Remove(c);
-                if (b != null) b.StopAllCoroutines();
-                return;
+                if (b.m_enabled && b.m_gameObject.IsActiveInScene) Call(b, b.m_info.OnDisable, "OnDisable");
+                Call(b, b.m_info.OnDestroy, "OnDestroy");
             }
-            obj.m_destroyed = true;
+            c.m_destroyed = true;
+            c.m_gameObject.m_components.Remove(c);
+            if (b != null) b.StopAllCoroutines();
         }
 
         static void DestroyCallbacks(GameObject go)
@@ -366,8 +268,6 @@ namespace UnityEngine
         static void MarkDestroyed(GameObject go)
         {
             go.m_destroyed = true;
-            IndexRemove(s_byName, go.m_name, go);
-            IndexRemove(s_byTag, go.tag, go);
             foreach (Component c in go.m_components)
             {
                 c.m_destroyed = true;
@@ -384,7 +284,6 @@ namespace UnityEngine
             s_behaviours.RemoveAll(b => b.m_destroyed);
             s_colliders.RemoveAll(c => c.m_destroyed);
             s_coroutines.RemoveAll(c => c.m_done);
-            s_invokes.RemoveAll(t => t.Cancelled || t.Owner.m_destroyed);
         }
 
         // ---------------------------------------------------------------- messages
@@ -415,47 +314,32 @@ namespace UnityEngine
             return info;
         }
 
+        /// <summary>The types a script's or component's own members stop at, going up its base types.</summary>
+        internal static bool IsEngineBase(Type t)
+        {
+            return t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component) || t == typeof(Object) || t == typeof(object);
+        }
+
         /// <summary>
         /// The method a message of this name reaches on a script type: any visibility, most derived first, stopping
-        /// at MonoBehaviour. withArg: prefer a one-parameter method (else a parameterless one), and vice versa.
+        /// at MonoBehaviour; with one parameter (withArg) or none. The scripts' messages are void methods.
         /// </summary>
         static MethodInfo FindMessage(Type type, string name, bool withArg)
         {
             ValueTuple<Type, string, bool> key = ValueTuple.Create(type, name, withArg);
             MethodInfo found;
             if (s_messageCache.TryGetValue(key, out found)) return found;
-            MethodInfo other = null;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
-            {
-                foreach (MethodInfo mi in t.GetMethods(AllInstance))
-                {
-                    if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
-                    int n = mi.GetParameters().Length;
-                    if (n == (withArg ? 1 : 0)) { found = mi; break; }
-                    if (n <= 1 && other == null) other = mi;
-                }
-                if (found != null) break;
-            }
-            found = found ?? other;
+            for (Type t = type; found == null && !IsEngineBase(t); t = t.BaseType)
+                found = t.GetMethods(AllInstance).FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == (withArg ? 1 : 0));
             s_messageCache[key] = found;
             return found;
         }
 
         static Action<MonoBehaviour> Action0(MethodInfo mi)
         {
-            if (mi == null || mi.GetParameters().Length != 0) return null;
-            if (mi.ReturnType == typeof(void))
-            {
-                try
-                {
-                    MethodInfo make = typeof(Engine).GetMethod("MakeAction0", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(mi.DeclaringType);
-                    return (Action<MonoBehaviour>)make.Invoke(null, new object[] { mi });
-                }
-                catch (Exception) { }
-            }
-            if (typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))   // e.g. IEnumerator Start(): run as a coroutine
-                return b => { IEnumerator e = (IEnumerator)InvokeUnwrapped(mi, b, null); if (e != null) b.StartCoroutine(e); };
-            return b => InvokeUnwrapped(mi, b, null);
+            if (mi == null) return null;
+            MethodInfo make = typeof(Engine).GetMethod("MakeAction0", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(mi.DeclaringType);
+            return (Action<MonoBehaviour>)make.Invoke(null, new object[] { mi });
         }
 
         static Action<MonoBehaviour> MakeAction0<T>(MethodInfo mi) where T : class
@@ -467,9 +351,6 @@ namespace UnityEngine
         static Action<MonoBehaviour, Collider2D> Action1(MethodInfo mi)
         {
             if (mi == null) return null;
-            ParameterInfo[] ps = mi.GetParameters();
-            if (ps.Length == 0) return (b, other) => InvokeUnwrapped(mi, b, null);
-            if (!ps[0].ParameterType.IsAssignableFrom(typeof(Collider2D))) return null;
             return (b, other) => InvokeUnwrapped(mi, b, new object[] { other });
         }
 
@@ -522,15 +403,7 @@ namespace UnityEngine
                 MethodInfo mi = FindMessage(b.GetType(), method, hasArg);
                 if (mi == null) continue;
                 received = true;
-                object[] args = null;
-                ParameterInfo[] ps = mi.GetParameters();
-                if (ps.Length == 1)
-                {
-                    if (hasArg) args = new object[] { arg };
-                    else if (ps[0].HasDefaultValue) args = new object[] { ps[0].DefaultValue };
-                    else args = new object[] { ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null };
-                }
-                try { InvokeUnwrapped(mi, b, args); }
+                try { InvokeUnwrapped(mi, b, hasArg ? new object[] { arg } : null); }
                 catch (Exception e) { Report(e, b, method); }
             }
             if (broadcast)
