@@ -6,7 +6,7 @@ using System.Collections;
 /// m_frameWait フレームごとに m_cellWidth ずつずらし、m_frameCount コマで最初に戻る(ループ)。
 /// ポーズ中は止まる。
 /// </summary>
-public class AnimatedSprite : MonoBehaviour {
+public class AnimatedSprite : BaseObject {
 
 	public int m_frameCount = 1;		//コマ数
 	public int m_frameWait = 4;			//1コマのフレーム数
@@ -16,16 +16,6 @@ public class AnimatedSprite : MonoBehaviour {
 	private float m_startTopLeftX;
 	private int m_nowCell = 0;
 	private int m_waitFrame = 0;
-	private bool isStart = false;
-	private bool isPause = false;
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-
-	void OnResumeGame(){
-		isPause = false;
-	}
 
 	public void StartAni(){
 		if(isStart) return;

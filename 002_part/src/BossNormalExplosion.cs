@@ -7,7 +7,7 @@ using System.Collections;
 /// clone the previous blast for the next one, so StartExplosion resets every state it copied.
 /// The object only hides itself at the end: the boss destroys this component after 5 s.
 /// </summary>
-public class BossNormalExplosion : MonoBehaviour {
+public class BossNormalExplosion : BaseObject {
 
 	public int m_explosionFrame = 40;		//爆発にかかるフレーム数
 	public float m_startScale = 0.5f;
@@ -19,15 +19,6 @@ public class BossNormalExplosion : MonoBehaviour {
 	private SpriteRenderer m_renderer;
 	private Color m_color;
 	private int m_nowFrame = 0;
-	private bool isStart = false;
-	private bool isPause = false;
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-	void OnResumeGame(){
-		isPause = false;
-	}
 
 	public void StartExplosion(Vector3 pos){
 		m_renderer = GetComponent<SpriteRenderer> ();

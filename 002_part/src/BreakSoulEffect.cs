@@ -6,7 +6,7 @@ using System.Collections;
 /// 한꺼번에 StartEffect 를 부른다. 각 조각은 주인공 위치에서 무작위 방향으로 날아가며 느려지고 작아지다가
 /// EFFECT_FRAME 프레임 뒤에 꺼진다.
 /// </summary>
-public class BreakSoulEffect : MonoBehaviour {
+public class BreakSoulEffect : BaseObject {
 
 	private const int EFFECT_FRAME = 40;
 	private const float SLOW_RATE = 0.93f;	//프레임마다 속도에 곱함
@@ -19,20 +19,10 @@ public class BreakSoulEffect : MonoBehaviour {
 	private float m_speed;
 	private int m_dir;
 	private int m_nowFrame;
-	private bool isStart = false;
-	private bool isPause = false;
 
 	void Awake(){
 		hero = GameObject.Find("Hero").transform;
 		util = GameObject.Find("GameManager").GetComponent<Util>();
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	public void StartEffect(){

@@ -5,12 +5,10 @@ using System.Collections;
 /// 적에게 맞았을 때의 이펙트. 처음에는 꺼져 있고, StartEffect 로 그 자리에 켜져서
 /// EFFECT_FRAME 프레임(일시정지 중은 세지 않음) 뒤에 다시 꺼진다. 재생 중에 다시 부르면 그 자리에서 처음부터.
 /// </summary>
-public class EnemyHitEffect : MonoBehaviour {
+public class EnemyHitEffect : BaseObject {
 
 	private const int EFFECT_FRAME = 10;
 
-	private bool isStart = false;
-	private bool isPause = false;
 	private int m_nowFrame = 0;
 
 	void Awake(){
@@ -18,14 +16,6 @@ public class EnemyHitEffect : MonoBehaviour {
 		if(!isStart){
 			this.gameObject.SetActive(false);
 		}
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	public void StartEffect(Vector3 pos){

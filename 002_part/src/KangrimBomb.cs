@@ -5,7 +5,7 @@ using UnityEngine;
 /// ShootBomb 으로 주인공 위치에서 위로 올라가며 닿는 적에게 데미지(EnemyBase 가 태그 "Bomb" 으로 400)를 주고,
 /// 화면 위(BOMB_END_Y)를 넘으면 화면 밖에 세워 두고 충돌을 끈다. 그동안 IsShootBomb() 은 true.
 /// </summary>
-public class KangrimBomb : MonoBehaviour {
+public class KangrimBomb : BaseObject {
 
 	private const float BOMB_SPEED = 0.12f;		//프레임당 올라가는 거리
 	private const float BOMB_END_Y = 9.0f;		//여기를 넘으면 끝
@@ -18,7 +18,6 @@ public class KangrimBomb : MonoBehaviour {
 
 	private Vector3 posVec;
 	private bool isShootBomb = false;
-	private bool isPause = false;
 
 	void Start () {
 		hero = GameObject.Find("Hero").transform;
@@ -26,14 +25,6 @@ public class KangrimBomb : MonoBehaviour {
 		collision = GetComponent<BoxCollider2D>();
 
 		InitBomb();
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	public bool IsShootBomb(){

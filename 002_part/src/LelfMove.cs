@@ -5,7 +5,7 @@ using System.Collections;
 /// One leaf of the boss charge-up effect, pooled by LeafEffectManager. StartLeaf flies it from
 /// where the manager placed it to the boss, turning as it goes, and hides it on arrival.
 /// </summary>
-public class LelfMove : MonoBehaviour {
+public class LelfMove : BaseObject {
 
 	public float m_rotateSpeed = 6.0f;
 
@@ -15,19 +15,10 @@ public class LelfMove : MonoBehaviour {
 	private Vector3 m_nowPos;
 	private float m_speed = 0.0f;
 	private float m_moveDistance = 0.0f;
-	private bool isStart = false;
-	private bool isPause = false;
 
 	void Awake(){
 		m_renderer = GetComponent<Renderer> ();
 		m_renderer.enabled = false;
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	public void StartLeaf(Vector3 pos, float speed){

@@ -6,7 +6,7 @@ using System.Collections;
 /// SpriteRenderer). StartMagicCircle(start, scale, maxScale) pops it open from start to maxScale,
 /// lets it settle back to scale and keeps it turning; StopMagicCircle shrinks it away.
 /// </summary>
-public class MagicCircle : MonoBehaviour {
+public class MagicCircle : BaseObject {
 
 	public float m_rotateSpeed = 1.0f;		//1フレームの回転角度
 	public float m_scaleSpeed = 0.08f;		//1フレームの拡大量
@@ -25,19 +25,11 @@ public class MagicCircle : MonoBehaviour {
 	private float m_scale = 0.0f;
 	private float m_showScale = 1.0f;
 	private float m_maxScale = 1.0f;
-	private bool isPause = false;
 
 	void Awake(){
 		m_renderer = GetComponent<Renderer> ();
 		m_renderer.enabled = false;
 		SetScale (0.0f);
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	public void StartMagicCircle(float startScale, float scale, float maxScale){

@@ -10,7 +10,7 @@ using UnityEngine;
 /// 動きは自分の Update で行い、BulletBase と同じく主人公から 1.5 以内でだけ当たり判定を持ち、グレイズ範囲内なら
 /// 毎フレーム Hero.AddGraze を呼ぶ。"HideBullet" メッセージで消えると、その場に魂と点数を出す。
 /// </summary>
-public class SEBullet : MonoBehaviour {
+public class SEBullet : BaseObject {
 
 	/// <summary>
 	/// 1区間分の設定
@@ -57,8 +57,6 @@ public class SEBullet : MonoBehaviour {
 	private Vector3 posVec;
 	private Vector3 nextPosVec;
 
-	private bool isStart = false;
-	private bool isPause = false;
 	private bool isHideBullet = false;
 	private float m_addGrazeDistance = 0.95f;
 	private int m_addGrazeMode = 0;
@@ -73,14 +71,6 @@ public class SEBullet : MonoBehaviour {
 		if(!isStart){
 			gameObject.SetActive(false);
 		}
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	/// <summary>

@@ -6,21 +6,18 @@ using System.Collections;
 /// overrides StartPattern() to start its coroutines, runs them while isStart and fires nothing
 /// while isPause.
 /// </summary>
-public class SEPatternBase : MonoBehaviour {
+public class SEPatternBase : BaseObject {
 
 	// m_difficult の値 (PlayerPrefs "DIFFICULT")
 	public static class EPatternLevel
 	{
 		public const int e_VeryEasy = -1;
 		public const int e_Easy = 0;
-		public const int e_Normal = 1;
 		public const int e_Hard = 2;
 	}
 
 	protected SEBullet m_bullet;
 	protected BulletManager bulletManager;
-	protected bool isStart = false;
-	protected bool isPause = false;
 	protected bool isLoop = true;
 	protected int m_nowFrame = 0;
 	protected int m_difficult = 0;
@@ -47,15 +44,5 @@ public class SEPatternBase : MonoBehaviour {
 	{
 		isStart = false;
 		StopAllCoroutines ();
-	}
-
-	void OnPauseGame()
-	{
-		isPause = true;
-	}
-
-	void OnResumeGame()
-	{
-		isPause = false;
 	}
 }

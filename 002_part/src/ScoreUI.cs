@@ -7,7 +7,7 @@ using UnityEngine;
 /// 적이 죽거나 탄이 지워진 자리에는 DEAD_ENEMY_SCORE 점을 더하고, 그 숫자(m_deadScore 의 NumberRender)를
 /// DEAD_SCORE_FRAME 프레임 동안 띄워 올린다. 띄우는 숫자는 DEAD_SCORE_POOL_COUNT 개를 돌려 쓴다.
 /// </summary>
-public class ScoreUI : MonoBehaviour {
+public class ScoreUI : BaseObject {
 
 	private const int DEAD_ENEMY_SCORE = 100;
 	private const int DEAD_SCORE_POOL_COUNT = 30;
@@ -22,7 +22,6 @@ public class ScoreUI : MonoBehaviour {
 
 	private ulong m_score = 0;
 	private bool isChangeScore = false;
-	private bool isPause = false;
 
 	private GameObject[] m_deadScoreArray = new GameObject[DEAD_SCORE_POOL_COUNT];
 	private int[] m_deadScoreFrame = new int[DEAD_SCORE_POOL_COUNT];
@@ -43,14 +42,6 @@ public class ScoreUI : MonoBehaviour {
 			m_deadScoreArray[i] = (GameObject)Instantiate(m_deadScore, m_deadScore.transform.position, Quaternion.identity);
 			m_deadScoreArray[i].SetActive(false);
 		}
-	}
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-
-	void OnResumeGame(){
-		isPause = false;
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 画像アトラスの一部を切り出して表示するスプライト(UnityEngine.Sprite と名前がぶつかるので末尾に _)。
-/// 切り出し範囲はピクセル単位で、左上(m_topLeftX, m_topLeftY)から幅 m_sizeX、高さ m_sizeY。
+/// 切り出し範囲はピクセル単位で、左端 m_topLeftX から幅 m_sizeX。
 /// 表示の大きさは 100 ピクセル = 1 ユニットで、幅を変えると左端を基準に横へ伸び縮みする
 /// (BossHP の 712 ピクセルのバーは 7.12 ユニット)。
 /// </summary>
@@ -11,9 +11,7 @@ public class Sprite_ : MonoBehaviour {
 	private const float PIXEL_PER_UNIT = 100f;
 
 	public float m_topLeftX = 0f;
-	public float m_topLeftY = 0f;
 	public float m_sizeX = 0f;
-	public float m_sizeY = 0f;
 
 	private Vector3 m_scale;
 

@@ -70,7 +70,7 @@ public class Util : MonoBehaviour {
 	}
 
 	public float GetLinear(float v0, float v1, float t){
-		return v0 + (t * (v1 - v0));
+		return EnvValue.GetLinear(v0, v1, t);
 	}
 
 	/// <summary>

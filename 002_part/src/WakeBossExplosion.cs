@@ -7,7 +7,7 @@ using System.Collections;
 /// and removes itself at frame 275, in the middle of the flash; the explosion then ends and
 /// destroys itself.
 /// </summary>
-public class WakeBossExplosion : MonoBehaviour {
+public class WakeBossExplosion : BaseObject {
 
 	private const int SMALL_BLAST_FRAME = 240;		//小さい爆発が続くフレーム数
 	private const int SMALL_BLAST_INTERVAL = 12;	//小さい爆発の間隔
@@ -25,15 +25,6 @@ public class WakeBossExplosion : MonoBehaviour {
 	private Vector3 m_centerPos;
 	private Vector3 m_blastPos;
 	private int m_nowFrame = 0;
-	private bool isStart = false;
-	private bool isPause = false;
-
-	void OnPauseGame(){
-		isPause = true;
-	}
-	void OnResumeGame(){
-		isPause = false;
-	}
 
 	public void StartExplosion(Vector3 pos){
 		m_renderer = GetComponent<SpriteRenderer> ();
