@@ -10,8 +10,6 @@ public class SEPatternMaze : SEPatternBase {
 
 	private const float COLUMN_WIDTH = 0.45f;	//列の幅
 
-	int m_gapIndex = 0;
-
 	void Start () {
 		InitPattern();
 	}
@@ -41,7 +39,7 @@ public class SEPatternMaze : SEPatternBase {
 			break;
 		}
 		int columnCount = (int)((EnvValue.BULLET_END_POS_RIGHT - EnvValue.BULLET_END_POS_LEFT) / COLUMN_WIDTH);
-		m_gapIndex = (columnCount - gapWidth) / 2;
+		int gapIndex = (columnCount - gapWidth) / 2;
 
 		while (isStart) {
 			yield return null;
@@ -51,15 +49,15 @@ public class SEPatternMaze : SEPatternBase {
 
 			if (m_nowFrame % rowFrame == 0) {
 				// The gap moves at most two columns a row and never touches the screen edges.
-				m_gapIndex += Random.Range (-2, 3);
-				if (m_gapIndex < 1) {
-					m_gapIndex = 1;
+				gapIndex += Random.Range (-2, 3);
+				if (gapIndex < 1) {
+					gapIndex = 1;
 				}
-				if (m_gapIndex > columnCount - gapWidth - 1) {
-					m_gapIndex = columnCount - gapWidth - 1;
+				if (gapIndex > columnCount - gapWidth - 1) {
+					gapIndex = columnCount - gapWidth - 1;
 				}
 				for (int i = 0; i < columnCount; i++) {
-					if (i >= m_gapIndex && i < m_gapIndex + gapWidth) {
+					if (i >= gapIndex && i < gapIndex + gapWidth) {
 						continue;
 					}
 					ke.x = EnvValue.BULLET_END_POS_LEFT + COLUMN_WIDTH * (i + 0.5f);

@@ -21,7 +21,6 @@ public class SEPatternSpiderLeg : SEPatternBase {
 	{
 		isStart = true;
 		m_nowFrame = 0;
-		kd = 0;
 		StartCoroutine (ProcessPattern ());
 	}
 
@@ -50,20 +49,20 @@ public class SEPatternSpiderLeg : SEPatternBase {
 			}
 
 			if (m_nowFrame % attackFrame == 0) {
-				// kd walks the leg pairs 0..3, front to back.
+				// The leg pairs 0..3 take turns, front to back.
+				int leg = m_nowFrame / attackFrame % 4;
 				for (int side = -1; side <= 1; side += 2) {
 					throwV3 = transform.position;
-					throwV3.x -= m_legX [kd] * side;
-					throwV3.y += m_legY [kd];
+					throwV3.x -= m_legX [leg] * side;
+					throwV3.y += m_legY [leg];
 					// Left legs point 200..260, right legs mirror them to 340..280.
-					int dir = (side < 0) ? m_legDir [kd] : 540 - m_legDir [kd];
+					int dir = (side < 0) ? m_legDir [leg] : 540 - m_legDir [leg];
 					for (int i = 0; i < fanCount; i++) {
 						m_bullet = bulletManager.GetSEBullet ();
 						m_bullet.AddBulletInfo (0, 1, dir + (i - fanCount / 2) * 10, 8, 0, 0, 0, 0);
 						m_bullet.ShootBullet (throwV3);
 					}
 				}
-				kd = (kd + 1) % 4;
 			}
 
 			//Hardのみ胴体から自機狙い

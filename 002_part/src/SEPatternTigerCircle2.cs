@@ -7,8 +7,6 @@ using System.Collections;
 /// </summary>
 public class SEPatternTigerCircle2 : SEPatternBase {
 
-	int m_ringCount = 0;
-
 	void Start () {
 		InitPattern();
 	}
@@ -17,7 +15,6 @@ public class SEPatternTigerCircle2 : SEPatternBase {
 	{
 		isStart = true;
 		m_nowFrame = 0;
-		m_ringCount = 0;
 		StartCoroutine (ProcessPattern ());
 	}
 
@@ -49,7 +46,7 @@ public class SEPatternTigerCircle2 : SEPatternBase {
 			}
 
 			if (m_nowFrame % ringFrame == 0) {
-				float turn = (m_ringCount % 2 == 0) ? 1.5f : -1.5f;
+				float turn = (m_nowFrame / ringFrame % 2 == 0) ? 1.5f : -1.5f;
 				int addDir = Random.Range(0, 360 / ringBulletCount);
 				for (int i = 0; i < ringBulletCount; i++) {
 					m_bullet = bulletManager.GetSEBullet ();
@@ -58,7 +55,6 @@ public class SEPatternTigerCircle2 : SEPatternBase {
 					m_bullet.AddBulletInfo(0, 4, i * (360 / ringBulletCount) + addDir + (int)(turn * 60), 6, 0, 1.0f);
 					m_bullet.ShootBullet(transform.position);
 				}
-				m_ringCount++;
 			}
 
 			if (targetFrame > 0 && m_nowFrame % targetFrame == 0) {

@@ -8,8 +8,6 @@ using System.Collections;
 /// </summary>
 public class SEPatternTigerLine : SEPatternBase {
 
-	int m_pawIndex = 0;
-
 	void Start () {
 		InitPattern();
 	}
@@ -18,7 +16,6 @@ public class SEPatternTigerLine : SEPatternBase {
 	{
 		isStart = true;
 		m_nowFrame = 0;
-		m_pawIndex = 0;
 		StartCoroutine (ProcessPattern ());
 	}
 
@@ -51,7 +48,7 @@ public class SEPatternTigerLine : SEPatternBase {
 
 			if (m_nowFrame % lineFrame == 0) {
 				throwV3 = transform.position;
-				throwV3.x += (m_pawIndex % 2 == 0) ? -1.2f : 1.2f;
+				throwV3.x += (m_nowFrame / lineFrame % 2 == 0) ? -1.2f : 1.2f;
 				throwV3.y -= 0.5f;
 				for (int j = 0; j < lineCount; j++) {
 					// Lines 20 degrees apart, centred on the hero.
@@ -62,7 +59,6 @@ public class SEPatternTigerLine : SEPatternBase {
 						m_bullet.ShootBullet(throwV3);
 					}
 				}
-				m_pawIndex++;
 			}
 			m_nowFrame++;
 		}

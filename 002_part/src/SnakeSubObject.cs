@@ -8,7 +8,6 @@ using System.Collections;
 /// </summary>
 public class SnakeSubObject : MonoBehaviour {
 
-	private int m_state = 0;
 	private Vector3 m_targetPos;
 	private bool m_isOut = false;
 	private bool isPause = false;
@@ -25,23 +24,22 @@ public class SnakeSubObject : MonoBehaviour {
 	/// the snake's head), 11-12: the pair of the awake snake's SEPatternSnakeDownUp.
 	/// </summary>
 	public void SetSubObjectState(int state){
-		m_state = state;
 		m_targetPos = transform.position;
-		switch (m_state) {
+		switch (state) {
 		case 1:
 		case 2:
-			m_targetPos.x = (m_state == 1) ? -2.6f : 2.6f;
+			m_targetPos.x = (state == 1) ? -2.6f : 2.6f;
 			m_targetPos.y += 2.0f;
 			break;
 		case 3: case 4: case 5: case 6: case 7: case 8:
 			// 15, 45 ... 165 degrees on an arc of radius 3 around the spawn point.
-			float rad = (15 + (m_state - 3) * 30) * Mathf.PI / 180f;
+			float rad = (15 + (state - 3) * 30) * Mathf.PI / 180f;
 			m_targetPos.x += Mathf.Cos(rad) * 3.0f;
 			m_targetPos.y += Mathf.Sin(rad) * 3.0f;
 			break;
 		case 11:
 		case 12:
-			m_targetPos.x = (m_state == 11) ? -3.6f : 3.6f;
+			m_targetPos.x = (state == 11) ? -3.6f : 3.6f;
 			m_targetPos.y += 1.5f;
 			break;
 		}
