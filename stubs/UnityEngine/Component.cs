@@ -86,7 +86,11 @@ namespace UnityEngine
         /// As in Unity 5, stops only the coroutine started with this very enumerator. The callers pass a fresh
         /// one (StopCoroutine(Routine())), which matches none, so nothing is stopped.
         /// </summary>
-        public void StopCoroutine(IEnumerator routine) { }
+        public void StopCoroutine(IEnumerator routine)
+        {
+            foreach (Coroutine co in m_coroutines.ToArray())
+                if (co.m_routine == routine) co.Stop();
+        }
 
         public void StopAllCoroutines()
         {
@@ -109,7 +113,7 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal readonly MonoBehaviour m_owner;
-        readonly IEnumerator m_routine;
+        internal readonly IEnumerator m_routine;
         internal bool m_done;
         object m_wait;
         double m_resumeTime;
