@@ -474,13 +474,14 @@ public static class GameScene
 		return prefab;
 	}
 
-	// "FieldPlayer" with its seven monster prefabs (its pools are cloned at the doll's position).
+	// "FieldPlayer" with its seven monster prefabs (its pools are cloned at the doll's position, off the field).
 	public static FieldPlayer FieldPlayer()
 	{
 		FieldPlayer field = Top("FieldPlayer", typeof(FieldPlayer)).GetComponent<FieldPlayer>();
 		GameObject[] m = FieldMonsters();
 		field.m_monRedDoll = m[0]; field.m_monTree = m[1]; field.m_monGoblin = m[2]; field.m_monSchema = m[3];
 		field.m_monHanya = m[4]; field.m_monGhost = m[5]; field.m_monLight = m[6];
+		m[0].transform.position = new Vector3(999.9f, 0f, 0f);		// off the field, where EnemyBase.Init parks an enemy
 		return field;
 	}
 

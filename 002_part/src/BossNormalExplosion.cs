@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// One blast of a normal boss's death (the bosses' explosion prefab, a SpriteRenderer), centred on
-/// the position StartExplosion gets: it grows and fades over m_explosionFrame frames. The bosses
+/// One blast of a normal boss's death (the bosses' explosion prefab, a SpriteRenderer), centred where
+/// the boss instantiated it: it grows and fades over m_explosionFrame frames. The bosses
 /// clone the previous blast for the next one, so StartExplosion resets every state it copied.
 /// The object only hides itself at the end: the boss destroys this component after 5 s.
 /// </summary>
@@ -22,8 +22,6 @@ public class BossNormalExplosion : BaseObject {
 
 	public void StartExplosion(Vector3 pos){
 		m_renderer = GetComponent<SpriteRenderer> ();
-		pos.z = transform.position.z;
-		transform.position = pos;
 		m_nowFrame = 0;
 		isStart = true;
 		SetExplosion (0.0f);

@@ -190,9 +190,10 @@ public class HomingShot : MonoBehaviour {
 							startDir -= 5;
 						}
 						
-						// Once within 1 degree of the heading taken at lock-on, snap to the
-						// current heading to the target and switch to tracking every frame.
-						if(Mathf.Abs(startDir - targetDir) <= 1)
+						// Once the turning heading reaches the heading to the target (within half a
+						// turn step, across 0/360), snap to the current heading to the target and
+						// switch to tracking every frame.
+						if(Mathf.Abs(Mathf.DeltaAngle(startDir, targetDir)) <= 2.5f)
 						{
 							startDir = util.GetMoveDir(transform.position.x, transform.position.y, target.transform.position.x, target.transform.position.y);
 							shotStep++;

@@ -247,6 +247,7 @@ public class ScoreBoard : TitleBase
                     m_modePic[0].gameObject.SetActive(true);
 
                     //ランキング情報の表示
+                    m_nowMode = 0;
                     SetRankInfo(0);
 
                     m_background.transform.localScale = new Vector3(4f, 4f, 0f);

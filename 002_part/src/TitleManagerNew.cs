@@ -211,6 +211,7 @@ public class TitleManagerNew : MonoBehaviour {
 	/// </summary>
 	private IEnumerator ProcessSelectChar() {
 		titleState = TitleDefine.TITLE_CHARACTERSELECT;
+		charStep = 0;
 		while (titleState == TitleDefine.TITLE_CHARACTERSELECT) {
 			yield return null;
 			switch (charStep) {

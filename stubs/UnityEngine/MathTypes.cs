@@ -180,6 +180,12 @@ namespace UnityEngine
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        // Shortest signed turn from current to target, in -180..180.
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = ((target - current) % 360f + 360f) % 360f;
+            return d > 180f ? d - 360f : d;
+        }
     }
 
     /// <summary>UnityEngine.Random on a System.Random seeded by Engine.Seed.</summary>

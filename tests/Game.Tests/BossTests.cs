@@ -81,6 +81,10 @@ public class BossTests
 	{
 		Vector3 pos = normal.transform.position;
 		Kill(normal);
+		// its three death blasts stand where it put them: on it, at (+1,+1) and at (-1,+0.5)
+		var blasts = Until(play, () => { var b = Object.FindObjectsOfType(typeof(BossNormalExplosion)); return b.Length == 3 ? b : null; })
+			.Select(b => ((Component)b).transform.position - pos).ToArray();
+		Assert.Equal(new[] { 0f, 1f, -1f, 0f, 1f, 0.5f }, blasts.Select(d => d.x).Concat(blasts.Select(d => d.y)).Select(v => (float)Math.Round(v, 2)));
 		T awake = Fight<T>(play);
 		Assert.False(normal);		// the normal one finished its explosions and went
 		Assert.Equal(pos.x, awake.transform.position.x, 1);

@@ -51,7 +51,8 @@ public class FieldStageTests
 	static List<EnemyBase> Active() { return Object.FindObjectsOfType(typeof(EnemyBase)).Cast<EnemyBase>().ToList(); }
 
 	// Steps frames noting each enemy that comes on: (frame, enemy).
-	static List<KeyValuePair<int, EnemyBase>> Spawns(Play play, int frames)
+	// at: where each came on, if given.
+	static List<KeyValuePair<int, EnemyBase>> Spawns(Play play, int frames, List<Vector3> at = null)
 	{
 		var on = new HashSet<EnemyBase>(Active());
 		var seen = new List<KeyValuePair<int, EnemyBase>>();
@@ -60,6 +61,7 @@ public class FieldStageTests
 			play.Step(1);
 			var now = Active();
 			seen.AddRange(now.Where(e => !on.Contains(e)).Select(e => new KeyValuePair<int, EnemyBase>(Engine.Frame, e)));
+			if (at != null) at.AddRange(now.Where(e => !on.Contains(e)).Select(e => e.transform.position));
 			on = new HashSet<EnemyBase>(now);
 		}
 		return seen;
@@ -90,9 +92,11 @@ public class FieldStageTests
 		// STAGENUM 1 plays Stage2Field.xml of the repo: first five dolls (Enemies.xml "Doll"), 20 frames apart, on
 		// route 14: in at the left (-5 %, 60 %), across to (60 %, 65 %), then up off the field, where they are recycled
 		var play = Stage(1);
-		var spawns = Spawns(play, 600);
+		var at = new List<Vector3>();
+		var spawns = Spawns(play, 600, at);
 		List<int> dolls = Frames(spawns, "MonRedDoll");
 		Assert.Equal(5, dolls.Count);
+		Assert.All(at, p => Assert.Equal(999.9f, p.x, 1));				// they come on off the field, not in its middle
 		Assert.InRange(dolls[0], 124 + 320, 124 + 360);					// load end + the director's 80 + 240 frames
 		Assert.Equal(new[] { 20, 20, 20, 20 }, dolls.Skip(1).Select((f, i) => f - dolls[i]));
 		var first = spawns[0].Value;

@@ -241,6 +241,23 @@ public class HeroTests
 	}
 
 	[Fact]
+	public void HomingShotsTurnUntilTheyFaceTheTargetThenHomeOnIt()
+	{
+		// eight shots leave at 0, 45 ... 315 and turn 5 degrees a frame either way, so each one's heading
+		// reaches the target's direction within a turn, across 0/360, and locks on
+		var play = Ready();
+		Graze(play, 100);
+		play.Step(1, "Skill");
+		play.Step(60);
+		var target = Target(0f);
+		target.transform.position = Pos + new Vector3(4f, 5f, 0f);		// off the straight shots' way
+		play.Step(1, "Shoot");
+		play.Step(120);
+		// the three that leave downwards go off the field before they face it; the other five hit it
+		Assert.Equal(150f - 5 * 6f, target.hp);
+	}
+
+	[Fact]
 	public void SecondCollectFiresTheLasersAndCostsABombOrASecondGauge()
 	{
 		// mode 0: a new skill press costs a bomb; the super attack starts at frame 90

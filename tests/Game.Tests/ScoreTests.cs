@@ -44,11 +44,15 @@ public class ScoreTests
 	}
 
 	[Fact]
-	public void ScoreBoardSwitchesModes()
+	public void ScoreBoardSwitchesModesAndOpensAtTheFirstMode()
 	{
-		var play = new Play().Run("title", Menu + ",tap:Down,wait:40,tap:Shoot,wait:110,tap:Right,wait:60,tap:Right,wait:60", 900);
+		const string Open = ",tap:Down,wait:40,tap:Shoot,wait:110", ToTwo = ",tap:Right,wait:60,tap:Right,wait:60";
+		var play = new Play().Run("title", Menu + Open + ToTwo, 900);
 		Assert.Equal(1, play.Count("modePic2"));
 		Assert.Equal(0, play.Count("modePic0"));
+		// left at mode 2 and opened again: it shows mode 0, so Up goes on to mode 1
+		play.Run("title", Menu + Open + ToTwo + ",tap:SlowMove,wait:300" + Open + ",tap:Up,wait:60", 1300);
+		Assert.Equal(1, play.Count("modePic1"));
 	}
 
 	[Fact]

@@ -8,13 +8,13 @@ public class TitleNewTests
 	const string Intro = "wait:480";	// the menu takes keys from frame 473
 
 	[Fact]
-	public void StartThenConfirmLoadsGameSceneWithTheStoredHero()
+	public void StartCancelStartAgainThenConfirmLoadsGameSceneWithTheStoredHero()
 	{
-		// Shoot on "start" runs character select; Return there loads the stage. This flow has no hero
-		// switch (TitleControl never calls MoveCursor for character select), so HEROINDEX is not written
-		// and the stored one is played.
+		// Shoot on "start" runs character select; cancel goes back to the menu, and the next start begins
+		// character select anew; Return there loads the stage. This flow has no hero switch (TitleControl never
+		// calls MoveCursor for character select), so HEROINDEX is not written and the stored one is played.
 		var play = new Play(new Dictionary<string, object> { { "HEROINDEX", 1 } })
-			.Run("titleNew", Intro + ",tap:Shoot,wait:200,tap:Return,wait:100", 800);
+			.Run("titleNew", Intro + ",tap:Shoot,wait:250,tap:SlowMove,wait:250,tap:Shoot,wait:250,tap:Return,wait:100", 1600);
 		Assert.Equal(new[] { "titleNew", "gameScene" }, play.LoadedScenes());
 		Assert.Empty(play.Writes("HEROINDEX"));
 		Assert.Equal("1", play.Pref("HEROINDEX"));
