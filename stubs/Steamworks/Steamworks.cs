@@ -1,5 +1,5 @@
 // Stand-in for Steamworks.NET (the Steam SDK wrapper): achievements live in memory. Callback<T> handlers are
-// registered and never raised: the project's handlers for the stats results are empty.
+// kept by result type; StoreStats hands its UserStatsStored_t result to them at once.
 using System.Collections.Generic;
 
 namespace Steamworks
@@ -26,7 +26,9 @@ namespace Steamworks
     {
         public delegate void DispatchDelegate(T param);
 
-        public static Callback<T> Create(DispatchDelegate func) { return new Callback<T>(); }
+        internal static readonly List<DispatchDelegate> s_handlers = new List<DispatchDelegate>();
+
+        public static Callback<T> Create(DispatchDelegate func) { s_handlers.Add(func); return new Callback<T>(); }
     }
 
     public static class SteamAPI
@@ -51,7 +53,11 @@ namespace Steamworks
             return true;
         }
 
-        public static bool StoreStats() { return true; }
+        public static bool StoreStats()
+        {
+            foreach (var handler in Callback<UserStatsStored_t>.s_handlers.ToArray()) handler(new UserStatsStored_t());
+            return true;
+        }
     }
 
     public static class SteamUtils

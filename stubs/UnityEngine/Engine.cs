@@ -95,6 +95,7 @@ namespace UnityEngine
             Seed(s_seed);
             Errors.Clear();
             Steamworks.SteamUserStats.s_achievements.Clear();
+            Steamworks.Callback<Steamworks.UserStatsStored_t>.s_handlers.Clear();
             SteamManager.ResetStandIn();
         }
 

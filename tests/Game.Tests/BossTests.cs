@@ -248,7 +248,7 @@ public class BossTests
 	}
 
 	[Fact]
-	public void ThreeHeadAwakeClosesItsCircleBeforeAPlainPatternAndItsDeathRollsTheCredits()
+	public void ThreeHeadAwakeClosesItsCircleBeforeAPlainPatternAndItsDeathRollsTheCreditsToTheResult()
 	{
 		var play = Stage(4);
 		var awake = Awake<SEBoss3HeadAwake>(play, Fight<SEBoss3Head>(play));
@@ -266,7 +266,13 @@ public class BossTests
 		Kill(awake);
 		Until(play, () => GameObject.Find("Hero") == null, 800);	// the director hides the hero for the credits
 		Assert.NotNull(GameObject.Find("CreditBack"));
-		Assert.DoesNotContain("result", play.LoadedScenes());
+		play.Step(1, "Shoot").Step(1).Step(1, "Shoot").Step(350);	// keys before the scroll do nothing
+		Assert.Equal("gameScene", Engine.SceneName);
+		play.Step(1, "Up").Step(1);
+		Assert.Equal("gameScene", Engine.SceneName);				// one key is not enough
+		play.Step(1, "Shoot");										// the second ends them
+		Until(play, () => Engine.SceneName == "result", 200);
+		Assert.Equal(1, PlayerPrefs.GetInt("GAMEOVER"));
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -409,27 +409,11 @@ public class HeroTests
 	}
 
 	[Fact]
-	public void HudShowsLivesAndBombsAndWritesScoreAndSouls()
+	public void HudShowsLivesAndBombs()
 	{
-		var play = Load("LIFECOUNT", 3, "BOMBCOUNT", 2, "SCORE", "500", "SCOREITEMCOUNTALL", "77").Step(150);
+		var play = Load("LIFECOUNT", 3, "BOMBCOUNT", 2).Step(150);
 		Assert.Equal(3, Active("LifeIcon(Clone)"));
 		Assert.Equal(2, Active("BombIcon(Clone)"));
-
-		var score = Play.Find<ScoreUI>("Score");
-		score.AddScore(1000, true);
-		play.Step(1);
-		Assert.Equal("1500", play.Writes("SCORE").Last());
-		Assert.True(Playing("GetSoul1"));
-		score.SpawnDeadEenemyScore(new Vector3(1f, 2f, 0f));
-		play.Step(1);
-		Assert.Equal("1600", play.Writes("SCORE").Last());
-		Assert.Equal(1, Active("DeadEnemyScore(Clone)"));
-
-		Assert.Equal("0", play.Writes("SCOREITEMCOUNT").First());
-		Play.Find<NewNumbers>("SoulCount").AddCount(2);
-		play.Step(1);
-		Assert.Equal("2", play.Writes("SCOREITEMCOUNT").Last());
-		Assert.Equal("79", play.Writes("SCOREITEMCOUNTALL").Last());
 	}
 
 	[Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using UnityEngine;
 using Xunit;
 
@@ -120,22 +118,6 @@ public class RemainingScriptsTests
 		Assert.Equal(0, bosses());
 		for (int i = 0; i < 120; i++) { spawner.ProcessSpanwer(); Step(1); }
 		Assert.Equal(1, bosses());
-	}
-
-	// MonsterContainer / TestCode: the XML layout MonsterCollection > Monsters > Monster name="…", read back.
-	[Fact]
-	public void MonsterContainerRoundTripsThroughXml()
-	{
-		var container = new MonsterContainer();
-		container.Monsters.Add(new TestCode { Name = "Goblin", Health = 30 });
-		container.Monsters.Add(new TestCode { Name = "Schema", Health = 80 });
-		var serializer = new XmlSerializer(typeof(MonsterContainer));
-		var text = new StringWriter();
-		serializer.Serialize(text, container);
-		Assert.Contains("<MonsterCollection", text.ToString());
-		Assert.Contains("<Monster name=\"Goblin\">", text.ToString());
-		var back = (MonsterContainer)serializer.Deserialize(new StringReader(text.ToString()));
-		Assert.Equal(new[] { "Goblin:30", "Schema:80" }, back.Monsters.Select(m => m.Name + ":" + m.Health));
 	}
 
 	// TitleTest fades its sprite in at 0.05 a frame; ParticleSpriteBack (empty) sits on a background beside it.

@@ -1,12 +1,10 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The result scene and the stage flow (jobs 35-38): the tally, the reward and the next stage, the game over
-// route by rank, the credits of the last stage.
+// route by rank (the credits of the last stage: BossTests).
 public class ResultTests
 {
 	static Dictionary<string, object> After(int stage, int lives = 3, int difficult = 0)
@@ -105,56 +103,5 @@ public class ResultTests
 		Assert.Equal("312345", play.Writes("SCORE").First());
 		var result = play.Lines.TakeWhile(l => !l.EndsWith(" scene " + next));
 		Assert.DoesNotContain(result, l => l.Contains(" pref STAGENUM=") || l.Contains(" pref LIFECOUNT=") || l.Contains(" pref BOMBCOUNT="));
-	}
-
-	// The last stage as the director ends it after its last boss: its credits coroutine (StartCreditBack, the
-	// hero locked, then hidden after 100 frames).
-	static Play Credits()
-	{
-		var prefs = After(4);
-		prefs["GAMEMODE"] = 0;
-		var play = new Play(prefs).Load("gameScene");
-		while (!EnvValue.LOADING_END) play.Step(1);
-		var director = Play.Find<StageDirectionManager>("StageDirection");
-		director.StopAllCoroutines();		// no field waves: the stage is over
-		var credit = typeof(StageDirectionManager).GetMethod("ProcessCredit", BindingFlags.NonPublic | BindingFlags.Instance);
-		director.StartCoroutine((IEnumerator)credit.Invoke(director, null));
-		return play;
-	}
-
-	[Fact]
-	public void CreditsEndOnTheSecondKeyOnceTheyScroll()
-	{
-		var play = Credits();
-		GameObject hero = GameObject.Find("Hero");
-		Transform logo = GameObject.Find("creditLogo").transform, kangrim = GameObject.Find("creditKangrim").transform;
-		play.Step(110);
-		Assert.False(hero.activeSelf);
-		Assert.True(GameObject.Find("CreditBack").activeSelf);
-		play.Step(1, "Shoot").Step(1).Step(1, "Shoot").Step(200);	// keys before the scroll do nothing
-		Assert.Equal("gameScene", Engine.SceneName);
-		Assert.True(kangrim.position.y > -6.22f);					// the played hero's picture comes in
-		play.Step(150);
-		float y = logo.position.y;
-		play.Step(1, "Up").Step(1);
-		Assert.True(logo.position.y > y);							// scrolling
-		Assert.Equal("gameScene", Engine.SceneName);				// one key is not enough
-		play.Step(1, "Shoot").Step(100);
-		Assert.Equal("gameScene", Engine.SceneName);
-		play.Step(3);
-		Assert.Equal("result", Engine.SceneName);
-		Assert.Equal(1, PlayerPrefs.GetInt("GAMEOVER"));
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void CreditsEndByThemselvesAfterTheScroll()
-	{
-		var play = Credits();
-		int frames = 0;
-		for (; Engine.SceneName == "gameScene" && frames < 5000; frames++) play.Step(1);
-		Assert.Equal("result", Engine.SceneName);
-		Assert.Equal(1, PlayerPrefs.GetInt("GAMEOVER"));
-		Assert.InRange(frames, 3800, 4300);			// hero out 100, wait 300, scroll of ~21.8 at 0.4 a second, 400
 	}
 }

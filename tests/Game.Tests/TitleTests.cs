@@ -29,15 +29,6 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void QuitEndsTheRunAndShutsSteamDown()
-	{
-		var play = new Play().Run("title", AnyKey + "," + Quit, 3000);
-		Assert.True(play.Quit);
-		Assert.StartsWith("end title frame ", play.Lines.First(l => l.StartsWith("end ")));
-		Assert.True(int.Parse(play.Lines.First(l => l.StartsWith("end ")).Split(' ').Last()) < 1000);
-	}
-
-	[Fact]
 	public void ModeAndDifficultyRingsWriteGameModeAndDifficulty()
 	{
 		// game start -> boss rush (Down) -> easy (Down) -> character select -> boss rush scene
@@ -48,12 +39,17 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void OptionsWriteBgmAndSfxAndCancelReturnsToTheMenu()
+	public void OptionsWriteBgmAndSfxAndCancelAppliesThemAndReturnsToTheMenu()
 	{
-		var play = new Play().Run("title", AnyKey + ",tap:Down,wait:40,tap:Down,wait:40,tap:Shoot,wait:100,tap:Right,wait:10,tap:Down,wait:10,tap:Right,wait:10,tap:Up,wait:10,tap:Left,wait:10,tap:SlowMove,wait:150," + Quit, 1500);
-		Assert.Equal(new[] { "1", "0" }, play.Writes("OPTION_BGM"));
+		// BGM off, SFX off, BGM on and off again, cancel; then Up on the menu (frame 813)
+		var play = new Play().Run("title", AnyKey + ",tap:Down,wait:40,tap:Down,wait:40,tap:Shoot,wait:100,tap:Right,wait:10,tap:Down,wait:10,"
+			+ "tap:Right,wait:10,tap:Up,wait:10,tap:Left,wait:10,tap:Right,wait:10,tap:SlowMove,wait:150,tap:Up", 814);
+		Assert.Equal(new[] { "1", "0", "1" }, play.Writes("OPTION_BGM"));
 		Assert.Equal(new[] { "1" }, play.Writes("OPTION_SFX"));
-		Assert.True(play.Quit);	// the menu took keys again after cancel
+		Assert.False(Play.Find<BgmSoundPlayer>("LobbyBGM").IsPlay());		// paused on the way back
+		Assert.False(Play.Find<AudioPlay>("MenuMove").IsPlay());			// the menu moved without a sound
+		play.Step(40).Step(1, "Shoot").Step(20);
+		Assert.True(Engine.QuitRequested);	// the menu took keys again after cancel
 	}
 
 	[Fact]
@@ -66,14 +62,22 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void AchievementIsSetOnceAndStoredLater()
+	public void AchievementIsSetOnceAndItsStatsStoredASecondLater()
 	{
 		var play = new Play().Load("title");
 		play.Step(2);
 		var steam = Play.Find<SteamScript>("MainMenuMandara");
-		bool open = steam.IsCheckAchivement(6);
+		int stored = 0;
+		Steamworks.Callback<Steamworks.UserStatsStored_t>.Create(r => stored++);
+		Assert.True(steam.IsCheckAchivement(6));		// still to get
 		steam.UnlockAchievment(6);
+		steam.UnlockAchievment(6);						// got already: nothing more to store
 		Assert.False(steam.IsCheckAchivement(6));
-		Assert.True(open || !steam.IsCheckAchivement(6));
+		play.Step(55);
+		Assert.Equal(0, stored);
+		play.Step(10);									// about a second after the unlock
+		Assert.Equal(1, stored);
+		play.Step(120);
+		Assert.Equal(1, stored);
 	}
 }

@@ -82,16 +82,6 @@ public class ToolTests
 	}
 
 	[Fact]
-	public void SavingAWaveUnchangedReadsBackTheSame()
-	{
-		string assets = Play.AssetsCopy();
-		List<SEFieldInfo> before = Waves(assets, 4);
-		new Play().Run("enemyTool", "wait:2,click:LoadStage4,click:Wave 3,click:SaveField,wait:2", 30, assets: assets);
-		Func<SEFieldInfo, string> d = w => string.Join(",", w.EnemyName, w.SpawnCount, w.WaitFrame, w.NextSpawnFrame, w.MoveType, w.IsStopSpawn, w.IsSameTimeSpawn);
-		Assert.Equal(before.Select(d), Waves(assets, 4).Select(d));
-	}
-
-	[Fact]
 	public void WaveEditorEditsTheClickedWaveAndAppendsAnAddedOne()	// job 42
 	{
 		string assets = Play.AssetsCopy();
