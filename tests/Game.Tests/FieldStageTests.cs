@@ -60,8 +60,11 @@ public class FieldStageTests
 		{
 			play.Step(1);
 			var now = Active();
-			seen.AddRange(now.Where(e => !on.Contains(e)).Select(e => new KeyValuePair<int, EnemyBase>(Engine.Frame, e)));
-			if (at != null) at.AddRange(now.Where(e => !on.Contains(e)).Select(e => e.transform.position));
+			foreach (EnemyBase e in now.Where(n => !on.Contains(n)))
+			{
+				seen.Add(new KeyValuePair<int, EnemyBase>(Engine.Frame, e));
+				if (at != null) at.Add(e.transform.position);
+			}
 			on = new HashSet<EnemyBase>(now);
 		}
 		return seen;
