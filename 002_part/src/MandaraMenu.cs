@@ -313,6 +313,7 @@ public class MandaraMenu : MonoBehaviour {
 				nowScale -= addValue;
 				if( nowScale <= goalScale )
 				{
+					nowScale = goalScale;
 					m_isSizeTransEnd = true;
 					isLoop = false;
 				}

@@ -40,6 +40,8 @@ public class MandaraUnit : MonoBehaviour {
 		}
 
 		m_direction.StartAlpha( true, 0.06f );
+		// Update may have started the idle loop already: keep only one.
+		StopAllCoroutines();
 		StartCoroutine( RotateNormalCoroutine() );
 		
 	}
@@ -78,11 +80,12 @@ public class MandaraUnit : MonoBehaviour {
 	
 	IEnumerator RotateNormalCoroutine( float moveSpeed = 0.02f )
 	{
+		// Set even for a stopped ring, so UpdateSelectRotate ends its burst and starts no more.
+		m_isNormalStateLoop = true;
 		if( m_isStop == false )
 		{
 			// Each start picks a fresh idle speed, so rings drift at different rates.
 			m_moveSpeed = Random.Range( 0.01f, 0.06f );
-			m_isNormalStateLoop = true;
 
 			while( m_isNormalStateLoop == true )
 			{
@@ -151,8 +154,8 @@ public class MandaraUnit : MonoBehaviour {
 		}
 		
 
-		// When m_isStop is false, RotateNormalCoroutine sets m_isNormalStateLoop before its first
-		// yield, so only one idle loop starts here.
+		// RotateNormalCoroutine sets m_isNormalStateLoop before its first yield, so only one idle
+		// loop starts here.
 		if( m_selectMoveTime + 0.5f < Time.time )
 		{
 			StartCoroutine( RotateNormalCoroutine() );

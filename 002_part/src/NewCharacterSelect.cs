@@ -242,6 +242,9 @@ public class NewCharacterSelect : TitleBase
 		while(m_isArrowStart)
 		{
 			yield return null;
+			// Cleared while this waited: the arrows were hidden for the exit, so stop here.
+			if(m_isArrowStart == false)
+				break;
 			
 			// 화살표가 숨어있으면 화살표 Active 시킨다.
 			if(m_arrowLeft.gameObject.active == false)

@@ -93,6 +93,7 @@ public class NewMainUI : MonoBehaviour {
 					}
 					startTime = Time.time;
 					showState++;
+					loopFlag = false;
 					break;
 				}
 			}
@@ -124,6 +125,8 @@ public class NewMainUI : MonoBehaviour {
 	}
 
 	public void HideMainUI() {
+		// A show still running would fade these back in.
+		StopAllCoroutines();
 		for (int i = 0; i < UI_OBJECT_MAX_COUNT; ++i) {
 			m_flower[i].StartAlpha(false, 0.02f);
 			m_otherCloud[i].StartAlpha(false, 0.02f);

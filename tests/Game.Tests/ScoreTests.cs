@@ -69,6 +69,16 @@ public class ScoreTests
 	}
 
 	[Fact]
+	public void CharacterSelectCancelTakesTheArrowsAway()
+	{
+		// arcade -> normal -> character select (its HEROINDEX write), cancel: the arrows go and stay gone
+		var play = new Play().Run("title", Menu + ",tap:Return,wait:150,tap:Return,wait:150,tap:Return,wait:120,tap:SlowMove,wait:300", 1300);
+		Assert.Equal(2, play.Writes("HEROINDEX").Count);
+		Assert.Equal(0, play.Count("arrowLeft"));
+		Assert.Equal(0, play.Count("arrowRight"));
+	}
+
+	[Fact]
 	public void ArcadeCharacterSelectWritesTheHighScoreAndLoadsTheTutorial()
 	{
 		var play = new Play(new Dictionary<string, object> { { "RANK_0_0_SETTING", 1 }, { "RANK_0_0_SCORE", "9000" } });

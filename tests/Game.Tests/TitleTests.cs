@@ -62,6 +62,20 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void AStoppedRingTurnsForAMenuMoveThenRests()
+	{
+		// background ring "1" set to stop (m_isStop, an inspector value): a menu move turns it for half a second
+		var play = new Play().Load("title");
+		var ring = GameObject.Find("MainMenuMandara").transform.FindChild("1").GetComponent<MandaraUnit>();
+		ring.m_isStop = true;
+		play.Step(300).Step(1, "Pause").Step(100).Step(1, "Down").Step(60);
+		float z = ring.transform.eulerAngles.z;
+		Assert.NotEqual(0f, z);
+		play.Step(60);
+		Assert.Equal(z, ring.transform.eulerAngles.z);
+	}
+
+	[Fact]
 	public void AchievementIsSetOnceAndItsStatsStoredASecondLater()
 	{
 		var play = new Play().Load("title");
