@@ -66,6 +66,7 @@ public class BulletBase : MonoBehaviour {
 	private SBulletInfo bulletInfo1 = new SBulletInfo();
 	private SBulletInfo bulletInfo2 = new SBulletInfo();
 	private SBulletInfo bulletInfo3 = new SBulletInfo();
+	private float shotSpeed1, shotSpeed2, shotSpeed3;	// the speeds as shot, given back to a looping bullet by EndBullet
 	private float addDir = 0;	//각도건 속도건 총알에 대해서 몇번 더해질 것이냐
 	private float addValue = 0;	//각도건 속도건 총알에 대해서 몇번 더해질 것이냐
 	private float addValue2 = 0;	//각도건 속도건 총알에 대해서 몇번 더해질 것이냐
@@ -210,15 +211,20 @@ public class BulletBase : MonoBehaviour {
 		isEnd = false;
 		posVec = startPosVec;
 		posVec.z = 0;
+		shotSpeed1 = bulletInfo1.speed;
+		shotSpeed2 = bulletInfo2.speed;
+		shotSpeed3 = bulletInfo3.speed;
 		// An aimed shot turns toward the hero from the start position. A nonzero dir is an offset
 		// from that angle, and the result is cut to a whole degree.
+		int picDir = bulletInfo1.dir;
 		if(bulletInfo1.bulletType == BULLET_TYPE_TARGET){
 			float dir = util.GetHeroDir(startPosVec.x, startPosVec.y);
 			if(bulletInfo1.dir != 0)
 				dir += bulletInfo1.dir;
 			
-			// The aimed angle is stored back so the arrow sprite below faces it.
-			bulletInfo1.dir = (int)dir;
+			// dir keeps the offset for the next shot of a looping bullet; the arrow sprite below
+			// faces the aimed angle.
+			picDir = (int)dir;
 			nextPosVec.x = util.GetCosValue((int)dir) * bulletInfo1.speed;
 			nextPosVec.y = util.GetSinValue((int)dir) * bulletInfo1.speed;
 		}
@@ -227,11 +233,11 @@ public class BulletBase : MonoBehaviour {
 		// which is never turned.
 		switch(bulletInfo1.picType){
 		case 1:
-			arrowBulletPic.SetDir(bulletInfo1.dir+90);
+			arrowBulletPic.SetDir(picDir+90);
 			arrowBulletPic.GetComponent<Renderer>().enabled = true;
 			break;
 		case 2:
-			bigArrowBulletPic.SetDir(bulletInfo1.dir+90);
+			bigArrowBulletPic.SetDir(picDir+90);
 			bigArrowBulletPic.GetComponent<Renderer>().enabled = true;
 			break;
 		default:
@@ -365,6 +371,7 @@ public class BulletBase : MonoBehaviour {
 				//360도가 넘었을 경우 0도로 내림. 비교를 0~359의 값으로 하기 위함
 				if(addDir <= -360){
 					addDir = 0;
+					beforeAddDir = -1;
 				}
 				//현재의 총알각도가 이전의 각도에서 1도 이상 변했을 경우에만 새로 벡터 계산. 원래는 계산량(sin,cos계산)목적이었으나
 				//이젠 탄막에 그어진 줄이 안보이도록 하는 목적이됨
@@ -425,6 +432,7 @@ public class BulletBase : MonoBehaviour {
 					//360도가 넘었을 경우 0도로 내림. 비교를 0~359의 값으로 하기 위함
 					if(addDir <= -360){
 						addDir = 0;
+						beforeAddDir = -1;
 					}
 					//현재의 총알각도가 이전의 각도에서 1도 이상 변했을 경우에만 새로 벡터 계산. 원래는 계산량(sin,cos계산)목적이었으나
 					if(addDir - beforeAddDir <= -1f){
@@ -435,6 +443,8 @@ public class BulletBase : MonoBehaviour {
 				}		
 			}else if(bulletInfo1.bulletType == BULLET_TYPE_CHANGE_SPEED){
 				bulletInfo1.speed += bulletInfo1.addSpeed;
+				nextPosVec.x = util.GetCosValue(bulletInfo1.dir) * bulletInfo1.speed;
+				nextPosVec.y = util.GetSinValue(bulletInfo1.dir) * bulletInfo1.speed;
 			}
 		}
 		else{
@@ -468,6 +478,7 @@ public class BulletBase : MonoBehaviour {
 					//360도가 넘었을 경우 0도로 내림. 비교를 0~359의 값으로 하기 위함
 					if(addDir <= -360){
 						addDir = 0;
+						beforeAddDir = -1;
 					}
 					//현재의 총알각도가 이전의 각도에서 1도 이상 변했을 경우에만 새로 벡터 계산. 원래는 계산량(sin,cos계산)목적이었으나
 					//이젠 탄막에 그어진 줄이 안보이도록 하는 목적이됨
@@ -479,6 +490,8 @@ public class BulletBase : MonoBehaviour {
 				}		
 			}else if(bulletInfo2.bulletType == BULLET_TYPE_CHANGE_SPEED){
 				bulletInfo2.speed += bulletInfo2.addSpeed;
+				nextPosVec.x = util.GetCosValue(bulletInfo2.dir) * bulletInfo2.speed;
+				nextPosVec.y = util.GetSinValue(bulletInfo2.dir) * bulletInfo2.speed;
 			}
 		}
 		// After the switch transCount stays 0. With transTime 1 or more this block runs once, but
@@ -531,6 +544,7 @@ public class BulletBase : MonoBehaviour {
 					addDir += addValue;
 					if(addDir >= 360){
 						addDir = 0;
+						beforeAddDir = 1;
 					}
 					if(addDir - beforeAddDir >= 1f){
 						beforeAddDir = addDir;
@@ -542,6 +556,7 @@ public class BulletBase : MonoBehaviour {
 					addDir += addValue;
 					if(addDir <= -360){
 						addDir = 0;
+						beforeAddDir = -1;
 					}
 					if(addDir - beforeAddDir <= -1f){
 						beforeAddDir = addDir;
@@ -551,6 +566,8 @@ public class BulletBase : MonoBehaviour {
 				}		
 			}else if(bulletInfo1.bulletType == BULLET_TYPE_CHANGE_SPEED){
 				bulletInfo1.speed += bulletInfo1.addSpeed;
+				nextPosVec.x = util.GetCosValue(bulletInfo1.dir) * bulletInfo1.speed;
+				nextPosVec.y = util.GetSinValue(bulletInfo1.dir) * bulletInfo1.speed;
 			}
 		}
 		
@@ -563,6 +580,7 @@ public class BulletBase : MonoBehaviour {
 					addDir += addValue2;
 					if(addDir >= 360){
 						addDir = 0;
+						beforeAddDir = 1;
 					}
 					if(addDir - beforeAddDir >= 1f){
 						beforeAddDir = addDir;
@@ -574,6 +592,7 @@ public class BulletBase : MonoBehaviour {
 					addDir += addValue2;
 					if(addDir <= -360){
 						addDir = 0;
+						beforeAddDir = -1;
 					}
 					if(addDir - beforeAddDir <= -1f){
 						beforeAddDir = addDir;
@@ -592,6 +611,7 @@ public class BulletBase : MonoBehaviour {
 					addDir += addValue3;
 					if(addDir >= 360){
 						addDir = 0;
+						beforeAddDir = 1;
 					}
 					if(addDir - beforeAddDir >= 1f){
 						beforeAddDir = addDir;
@@ -603,6 +623,7 @@ public class BulletBase : MonoBehaviour {
 					addDir += addValue3;
 					if(addDir <= -360){
 						addDir = 0;
+						beforeAddDir = -1;
 					}
 					if(addDir - beforeAddDir <= -1f){
 						beforeAddDir = addDir;
@@ -753,16 +774,24 @@ public class BulletBase : MonoBehaviour {
 	}
 	
 	public void EndBullet(bool isHit = false){
-		// A looping bullet keeps its settings, and its velocity is reset to the phase-1 heading
-		// for reuse. It stays active but is no longer moved.
+		// A looping bullet gets back the speeds it was shot with (speed-change phases alter them),
+		// and its velocity and phases are reset to phase 1 for reuse. It stays active but is no
+		// longer moved.
 		if(isLoop){
 			collision.enabled = false;
 			isEnd = true;
 			isStart = false;
+			bulletInfo1.speed = shotSpeed1;
+			bulletInfo2.speed = shotSpeed2;
+			bulletInfo3.speed = shotSpeed3;
 			nextPosVec.x = util.GetCosValue(bulletInfo1.dir) * bulletInfo1.speed;
 			nextPosVec.y = util.GetSinValue(bulletInfo1.dir) * bulletInfo1.speed;
 			transCount = 0;
 			isTrans = false;
+			transCount2 = 0;
+			isTrans2 = false;
+			addDir = 0;
+			beforeAddDir = 0;
 		}
 		else{
 			collision.enabled = false;

@@ -112,7 +112,7 @@ public class GirlSubBullet : BaseObject {
 
                 transform.position = posVec;
 
-                if (this.transform.position.y >= 10.63f || this.transform.position.x > 15f || this.transform.position.x < -15f) {
+                if (this.transform.position.y >= 10.63f || this.transform.position.y <= -10.63f || this.transform.position.x > 15f || this.transform.position.x < -15f) {
                     EndBullet();
                 }
             

@@ -213,6 +213,69 @@ public class StageZeroTests
 		Assert.InRange(faster.transform.position.y, -2f + 0.64f, -2f + 0.66f);	// 0.02 + 0.02 + 0.03 + ... + 0.11
 	}
 
+	[Fact]
+	public void CircleBulletsKeepTurningPastAFullTurnAndSpeedChangesMoveThem()
+	{
+		var play = Ready();
+		BulletManager bm = Play.Find<BulletManager>("GameManager");
+		// 0.05 a frame turning 10 degrees a frame (a turn in 36 frames): one phase turning right, the first of two
+		// turning right, the first of three turning right and left; after four turns each is still on its circle
+		var start = new Vector3(-2f, 3f);
+		var circles = Enumerable.Range(0, 4).Select(i => bm.GetBullet()).ToList();
+		circles[0].SetBulletInfo(2, 0, 0, 0.05f);
+		circles[1].SetBulletInfo2(2, 0, 0, 0.05f, 1000, 0, 0, 0, 0.05f);
+		circles[2].SetBulletInfo3(2, 0, 0, 0.05f, 1000, 0, 0, 0, 0.05f, 1000, 0, 0, 0, 0.05f);
+		circles[3].SetBulletInfo3(2, 0, 0, 0.05f, 1000, 0, 0, 0, 0.05f, 1000, 0, 0, 0, 0.05f);
+		for (int i = 0; i < 4; i++) { circles[i].SetAddDir(i < 3 ? -10f : 10f); circles[i].StartShoot(start); }
+		play.Step(150);
+		Assert.All(circles, b => Assert.True(Vector3.Distance(b.transform.position, start) < 1f, b.transform.position.ToString()));
+
+		// up from 0.02, faster by 0.01 a frame: the first of two phases, the first of three, the second of two
+		// (after 5 frames at 0.02)
+		var fast = Enumerable.Range(0, 3).Select(i => bm.GetBullet()).ToList();
+		fast[0].SetBulletInfo2(3, 0, 90, 0.02f, 100, 0, 0, 90, 0.02f);
+		fast[1].SetBulletInfo3(3, 0, 90, 0.02f, 100, 0, 0, 90, 0.02f, 100, 0, 0, 90, 0.02f);
+		fast[2].SetBulletInfo2(0, 0, 90, 0.02f, 5, 3, 0, 90, 0.02f);
+		for (int i = 0; i < 3; i++) { fast[i].SetAddSpeed(i < 2 ? 0 : 1, 0.01f); fast[i].StartShoot(new Vector3(i * 2f, 0f)); }
+		play.Step(10);
+		Assert.InRange(fast[0].transform.position.y, 0.74f, 0.76f);		// 0.03 + 0.04 + ... + 0.12
+		Assert.InRange(fast[1].transform.position.y, 0.74f, 0.76f);
+		Assert.InRange(fast[2].transform.position.y, 0.34f, 0.36f);		// 5 × 0.02 + 0.03 + ... + 0.07
+	}
+
+	// Shot from start until it leaves the field: where it was after each frame.
+	static List<Vector3> Path(Play play, BulletBase b, Vector3 start)
+	{
+		b.StartShoot(start);
+		var path = new List<Vector3>();
+		for (int f = 0; f < 300 && !b.IsEndBullet(); f++) { play.Step(1); path.Add(b.transform.position); }
+		return path;
+	}
+
+	[Fact]
+	public void LoopingBulletsFlyAgainAsOnTheirFirstShot()
+	{
+		var play = Ready();
+		BulletManager bm = Play.Find<BulletManager>("GameManager");
+		// kept for the next shot (isLoop): aimed 180 degrees off the hero; circling, then curving up and out; faster
+		// and faster up, then right, then left and out
+		BulletBase aimed = bm.GetBullet(), two = bm.GetBullet(), three = bm.GetBullet();
+		aimed.SetBulletInfo(1, 0, 180, 0.2f);
+		two.SetBulletInfo2(2, 0, 0, 0.05f, 30, 2, 0, 90, 0.3f);
+		two.SetAddDir(2f, 1f);
+		three.SetBulletInfo3(3, 0, 90, 0.02f, 10, 0, 0, 0, 0.05f, 10, 0, 0, 180, 0.3f);
+		three.SetAddSpeed(0, 0.005f);
+		var start = new Vector3(-2f, 3f);
+		foreach (BulletBase b in new[] { aimed, two, three })
+		{
+			b.isLoop = true;
+			List<Vector3> first = Path(play, b, start), again = Path(play, b, start);
+			Assert.True(b.IsEndBullet());
+			Assert.Equal(first.Count, again.Count);
+			Assert.All(first.Zip(again, (p, q) => Vector3.Distance(p, q)), d => Assert.True(d < 1e-3f));
+		}
+	}
+
 	static Collider2D Hit(string tag) { return Engine.Objects().First(o => o.CompareTag(tag)).GetComponent<Collider2D>(); }
 
 	static int Active(string name) { return Engine.Objects().Count(o => o.name == name && o.activeInHierarchy); }
