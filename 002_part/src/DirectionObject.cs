@@ -226,8 +226,13 @@ public class DirectionObject : MonoBehaviour {
 			moveDistance += speed;
 				if (moveDistance > 1f) {
 					nowPosVec = targetPosVec;
-					nowPosVec.z = transform.position.z;
-					transform.position = nowPosVec;
+					if(!isLocalPos){
+						nowPosVec.z = transform.position.z;
+						transform.position = nowPosVec;
+					}else{
+						nowPosVec.z = transform.localPosition.z;
+						transform.localPosition = nowPosVec;
+					}
 					isStartMove = false;
 				}
 			}
@@ -266,15 +271,20 @@ public class DirectionObject : MonoBehaviour {
 				moveDistance += speed;
 				if (moveDistance > 1f) {
 					nowPosVec = targetPosVec;
-					nowPosVec.z = transform.position.z;
-					transform.position = nowPosVec;
+					if(!isLocalPos){
+						nowPosVec.z = transform.position.z;
+						transform.position = nowPosVec;
+					}else{
+						nowPosVec.z = transform.localPosition.z;
+						transform.localPosition = nowPosVec;
+					}
 					isStartMove = false;
 				}
 		}
 	}
 	
 	/// <summary>
-	/// Interpolates z as well, and always writes the world position, even when isLocal was passed.
+	/// Interpolates z as well, and writes the local position when isLocal was passed.
 	/// </summary>
 	IEnumerator ProcessMoveZ(){
 		while (isStartMove) {
@@ -291,13 +301,21 @@ public class DirectionObject : MonoBehaviour {
 			goalPosVec.y = GetLinear (nowPosVec.y, targetPosVec.y, moveDistance);
 			goalPosVec.z = GetLinear (nowPosVec.z, targetPosVec.z, moveDistance);
 			
-			transform.position = goalPosVec;
+			if(!isLocalPos){
+				transform.position = goalPosVec;
+			}else{
+				transform.localPosition = goalPosVec;
+			}
 			
 			
 			moveDistance += speed;
 			if (moveDistance > 1f) {
 					nowPosVec = targetPosVec;
-					transform.position = nowPosVec;
+					if(!isLocalPos){
+						transform.position = nowPosVec;
+					}else{
+						transform.localPosition = nowPosVec;
+					}
 						isStartMove = false;
 					}
 			}
@@ -334,8 +352,13 @@ public class DirectionObject : MonoBehaviour {
 				}
 			if (moveDistance > 1f) {
 				nowPosVec = targetPosVec;
-				nowPosVec.z = transform.position.z;
-				transform.position = nowPosVec;
+				if(!isLocalPos){
+					nowPosVec.z = transform.position.z;
+					transform.position = nowPosVec;
+				}else{
+					nowPosVec.z = transform.localPosition.z;
+					transform.localPosition = nowPosVec;
+				}
 				isStartMove = false;
 			}
 			}

@@ -42,19 +42,18 @@ public class DirectionUtil : MonoBehaviour {
 		isPause = false;
 	}
 	
+	// The flags are cleared here, not in Start, so a SetMover/StartMove, StartAlpha or SetRotate
+	// right after Instantiate is not undone when Start runs before the first Update.
 	void Awake(){
 		rotateTr = transform;
-	}
-	
-	public float GetLinear(float v0, float v1, float t){
-		return v0 + (t * (v1 - v0));
-	}
-
-	void Start () {
 		isMover = false;
 		isAlpha = false;
 		isRotate = false;
 		rotateDir = 0;
+	}
+	
+	public float GetLinear(float v0, float v1, float t){
+		return v0 + (t * (v1 - v0));
 	}
 
 	void Update () {

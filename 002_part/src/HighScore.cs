@@ -63,6 +63,8 @@ public class HighScore : MonoBehaviour {
     /// has three digits, so state is 2.
     /// </summary>
     public void SetNumber(ulong num) {
+        // Digits above num's length go back to 0, so a smaller score keeps no old digits.
+        for (int i = num.ToString().Length; i < 14; i++) transform.FindChild("Num" + i).GetComponent<Number>().SetNumber(0);
         // Fourteen nines is the display cap. This value and anything above it show all nines,
         // while the stored score keeps its real value.
         if (num >= 99999999999999) {
@@ -115,7 +117,7 @@ public class HighScore : MonoBehaviour {
     /// state must be the digit count of num minus one. A larger state indexes past the string and
     /// throws, and a smaller one shows the wrong digits. Digit i counted from the right goes to
     /// num_i: for 305 that is num0 = 5, num1 = 0, num2 = 3. Digit objects above num's length are
-    /// not touched, so they keep whatever they showed before.
+    /// not touched here; SetNumber sets them to 0.
     /// </summary>
     private void SetNum(int state, ulong num) {
         // An unsigned ToString gives plain digits with no sign, so each character is one digit.

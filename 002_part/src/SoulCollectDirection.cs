@@ -142,8 +142,9 @@ public class SoulCollectDirection : MonoBehaviour {
 				m_waitFrame = 0;
 				directionStep = 0;
 				Init();
+			}else{
+				m_waitFrame ++;
 			}
-			m_waitFrame ++;
 			break;
 		}
 	}

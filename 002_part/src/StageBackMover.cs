@@ -16,6 +16,7 @@ public class StageBackMover : MonoBehaviour
   Vector3 backPos;
 
   bool isPause;
+  IEnumerator moveBack;
 
   void OnPauseGame()
   {
@@ -71,9 +72,11 @@ public class StageBackMover : MonoBehaviour
   {
     speed = moveSpeed;
     isMoveBack = true;
-    // Each call adds a coroutine and every running one translates, so calling again while moving
-    // doubles the rate.
-    StartCoroutine(ProcessMoveBack());
+    // The coroutine of an earlier call is stopped, so only one translates the layers.
+    if (moveBack != null)
+      StopCoroutine(moveBack);
+    moveBack = ProcessMoveBack();
+    StartCoroutine(moveBack);
   }
 
   /// <summary>

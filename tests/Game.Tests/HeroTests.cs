@@ -241,6 +241,38 @@ public class HeroTests
 	}
 
 	[Fact]
+	public void CollectPicturesMoveInTheSpaceOfTheirParentAwayFromTheOrigin()
+	{
+		// DirectionObject's local flag with the parents at (1, 1): a move with an end speed, the soul-collect
+		// picture sliding in (StartMove) and the second-collect picture coming forward (StartMoveZ) keep to
+		// their parent's space and end on their targets there
+		var play = Ready();
+		GameObject.Find("SoulCollectMode").transform.position = new Vector3(1f, 1f, 0f);
+		GameObject.Find("SecondCollectionUI").transform.position = new Vector3(1f, 1f, 0f);
+		var ready = GameObject.Find("soulcolReady").transform;
+		ready.GetComponent<DirectionObject>().StartMove(new Vector3(-3f, 5f, 0f), 0.1f, 0.05f, true);
+		play.Step(30);
+		Assert.Equal(-3f, ready.localPosition.x, 3);
+		Assert.Equal(5f, ready.localPosition.y, 3);
+
+		Graze(play, 100);
+		Tap(play, "Skill");
+		play.Step(1, "Skill");
+		play.Step(40);
+		var pic = GameObject.Find("soulColPic").transform;
+		Assert.Equal(0.16f, pic.localPosition.x, 3);
+		Assert.Equal(3.85f, pic.localPosition.y, 3);
+		var main = GameObject.Find("mainPic").transform;
+		for (int f = 0; f < 100 && main.localPosition.z == 5f; f++) play.Step(1);
+		Assert.Equal(1f, main.position.x, 3);		// it starts where it is, no jump
+		Assert.Equal(3f, main.position.y, 3);
+		play.Step(30);
+		Assert.Equal(0f, main.localPosition.x, 3);
+		Assert.Equal(2f, main.localPosition.y, 3);
+		Assert.Equal(0f, main.localPosition.z, 3);
+	}
+
+	[Fact]
 	public void HomingShotsTurnUntilTheyFaceTheTargetThenHomeOnIt()
 	{
 		// eight shots leave at 0, 45 ... 315 and turn 5 degrees a frame either way, so each one's heading

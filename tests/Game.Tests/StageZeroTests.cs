@@ -116,6 +116,20 @@ public class StageZeroTests
 		Assert.Equal(-4.76f + 9.5f * 1.1f, boss.transform.position.x, 3);
 	}
 
+	[Fact]
+	public void AnEnemysDirectionUtilSetGoingOnItsFirstFrameMoves()
+	{
+		// a pooled enemy comes on and its DirectionUtil is given a move in that frame, before its Start
+		var play = Ready();
+		var mover = Pooled<DirectionUtil>(0);
+		mover.gameObject.SetActive(true);
+		mover.SetMover(-2f, 0f, 2f, 0f, 0.05f, 0f);
+		mover.StartMove(true);
+		play.Step(30);
+		Assert.Equal(2f, mover.transform.position.x, 3);
+		Assert.Equal(0f, mover.transform.position.y, 3);
+	}
+
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
