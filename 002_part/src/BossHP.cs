@@ -75,7 +75,7 @@ public class BossHP : MonoBehaviour {
 
         bossHp -= damage;
         // HP clamps at 0. isDead stays set until the next StartProgress.
-        if (bossHp < 0) {
+        if (bossHp <= 0) {
             bossHp = 0;
             if (!isDead) isDead = true;
         }

@@ -3,9 +3,9 @@ using System.Collections;
 
 /// <summary>
 /// One blast of a normal boss's death (the bosses' explosion prefab, a SpriteRenderer), centred where
-/// the boss instantiated it: it grows and fades over m_explosionFrame frames. The bosses
-/// clone the previous blast for the next one, so StartExplosion resets every state it copied.
-/// The object only hides itself at the end: the boss destroys this component after 5 s.
+/// the boss instantiated it: it grows and fades over m_explosionFrame frames. Each blast is a
+/// fresh clone of the prefab; StartExplosion sets every state it uses.
+/// The object only hides itself at the end: the boss destroys the object after 5 s.
 /// </summary>
 public class BossNormalExplosion : BaseObject {
 

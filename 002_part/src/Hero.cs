@@ -1145,21 +1145,22 @@ public class Hero : MonoBehaviour
 	private IEnumerator StartInvincible(int invincibleTime = 220)
 	{
 		// Frames are counted per yield, so the shield lasts invincibleTime + 1 frames. A value of
-		// 220 gives 221 frames, about 3.7 s at 60 frames per second.
+		// 220 gives 221 frames, about 3.7 s at 60 frames per second. invincibleFrame holds the frames
+		// left: a shield started while one runs only moves its end later, and the running loop counts.
+		if( invincibleFrame < invincibleTime + 1 ) invincibleFrame = invincibleTime + 1;
+		if( isInvincible ) yield break;
+		
 		isInvincible = true;
 		
 		heroShiled.gameObject.SetActive(true);
-		
-		//무끤 프레임 리셋
-		invincibleFrame = 0;
 		
 		while(isInvincible)
 		{
 			yield return null;
 			
-			invincibleFrame++;
+			invincibleFrame--;
 			
-			if( invincibleFrame > invincibleTime )
+			if( invincibleFrame <= 0 )
 			{
 				isInvincible = false;
 				heroShiled.gameObject.SetActive(false);

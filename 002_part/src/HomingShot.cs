@@ -252,6 +252,8 @@ public class HomingShot : MonoBehaviour {
 	//弾消滅
 	void EndBullet()
 	{
+		// One end countdown at a time: later calls (off screen, time out, a further hit) start none.
+		if (isEnd) return;
 		isEnd = true;
 		StartCoroutine (ProcessEndShoot ());
 	}

@@ -144,19 +144,17 @@ public class SEBoss3Head : SEBossBase {
 		// object is scheduled for destruction after 3 s.
 		switch (m_deadStep) {
 		case 0:
-			explosion = (GameObject)Instantiate(explosion, transform.position, Quaternion.identity);
-			bossExplosion = explosion.GetComponent<BossNormalExplosion>();
+			bossExplosion = ((GameObject)Instantiate(explosion, transform.position, Quaternion.identity)).GetComponent<BossNormalExplosion>();
 			bossExplosion.StartExplosion(transform.position);
-			Destroy (bossExplosion, 5.0f);
+			Destroy (bossExplosion.gameObject, 5.0f);
 			m_deadStep ++;
 			m_shootFrame = 0;
 			break;
 		case 1:
 			if (m_shootFrame > 20) {
-				explosion = (GameObject)Instantiate(explosion, new Vector3(transform.position.x + 1.0f, transform.position.y + 1.0f, transform.position.z), Quaternion.identity);
-				bossExplosion = explosion.GetComponent<BossNormalExplosion>();
+				bossExplosion = ((GameObject)Instantiate(explosion, new Vector3(transform.position.x + 1.0f, transform.position.y + 1.0f, transform.position.z), Quaternion.identity)).GetComponent<BossNormalExplosion>();
 				bossExplosion.StartExplosion(transform.position);
-				Destroy (bossExplosion, 5.0f);
+				Destroy (bossExplosion.gameObject, 5.0f);
 				m_deadStep ++;
 				m_shootFrame = 0;
 			}
@@ -164,16 +162,16 @@ public class SEBoss3Head : SEBossBase {
 			break;
 		case 2:
 			if (m_shootFrame > 20) {
-				explosion = (GameObject)Instantiate(explosion, new Vector3(transform.position.x - 1.0f, transform.position.y + 0.5f, transform.position.z), Quaternion.identity);
-				bossExplosion = explosion.GetComponent<BossNormalExplosion>();
+				bossExplosion = ((GameObject)Instantiate(explosion, new Vector3(transform.position.x - 1.0f, transform.position.y + 0.5f, transform.position.z), Quaternion.identity)).GetComponent<BossNormalExplosion>();
 				bossExplosion.StartExplosion(transform.position);
-				Destroy (bossExplosion, 5.0f);
+				Destroy (bossExplosion.gameObject, 5.0f);
 				m_deadStep ++;
 			}
 			m_shootFrame++;
 			break;
 		case 3:
 			Destroy (gameObject, 3.0f);
+			m_deadStep ++;
 			break;
 		case 4:
 			m_deadStep ++;

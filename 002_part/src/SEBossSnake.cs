@@ -172,22 +172,19 @@ public class SEBossSnake : SEBossBase {
 	void ProcessDead(){
 		switch (m_deadStep) {
 		case 0:
-			// Sub-objects are cleared first so they do not outlive the boss. Every explosion here
-			// is centred 3 units above the boss.
+			// Sub-objects are cleared first so they do not outlive the boss.
 			DestroySubObject();
-			explosion = (GameObject)Instantiate(explosion, transform.position, Quaternion.identity);
-			bossExplosion = explosion.GetComponent<BossNormalExplosion>();
+			bossExplosion = ((GameObject)Instantiate(explosion, transform.position, Quaternion.identity)).GetComponent<BossNormalExplosion>();
 			bossExplosion.StartExplosion(new Vector3 (transform.position.x, transform.position.y + 3.0f, 0.0f));
-			Destroy (bossExplosion, 5.0f);
+			Destroy (bossExplosion.gameObject, 5.0f);
 			m_deadStep ++;
 			m_shootFrame = 0;
 			break;
 		case 1:
 			if (m_shootFrame > 20) {
-				explosion = (GameObject)Instantiate(explosion, new Vector3(transform.position.x + 1.0f, transform.position.y + 1.0f, transform.position.z), Quaternion.identity);
-				bossExplosion = explosion.GetComponent<BossNormalExplosion>();
+				bossExplosion = ((GameObject)Instantiate(explosion, new Vector3(transform.position.x + 1.0f, transform.position.y + 1.0f, transform.position.z), Quaternion.identity)).GetComponent<BossNormalExplosion>();
 				bossExplosion.StartExplosion(new Vector3 (transform.position.x, transform.position.y + 3.0f, 0.0f));
-				Destroy (bossExplosion, 5.0f);
+				Destroy (bossExplosion.gameObject, 5.0f);
 				m_deadStep ++;
 				m_shootFrame = 0;
 			}
@@ -195,16 +192,16 @@ public class SEBossSnake : SEBossBase {
 			break;
 		case 2:
 			if (m_shootFrame > 20) {
-				explosion = (GameObject)Instantiate(explosion, new Vector3(transform.position.x - 1.0f, transform.position.y + 0.5f, transform.position.z), Quaternion.identity);
-				bossExplosion = explosion.GetComponent<BossNormalExplosion>();
+				bossExplosion = ((GameObject)Instantiate(explosion, new Vector3(transform.position.x - 1.0f, transform.position.y + 0.5f, transform.position.z), Quaternion.identity)).GetComponent<BossNormalExplosion>();
 				bossExplosion.StartExplosion(new Vector3 (transform.position.x, transform.position.y + 3.0f, 0.0f));
-				Destroy (bossExplosion, 5.0f);
+				Destroy (bossExplosion.gameObject, 5.0f);
 				m_deadStep ++;
 			}
 			m_shootFrame++;
 			break;
 		case 3:
 			Destroy (gameObject, 3.0f);
+			m_deadStep ++;
 			break;
 		case 4:
 			m_deadStep ++;

@@ -143,24 +143,20 @@ public class SEBossSpider : SEBossBase
 		switch ( m_deadStep )
 		{
 			case 0:
-				// explosion is overwritten with the new instance, so later Instantiate calls clone
-				// that instance.
-				explosion			=	Instantiate ( explosion, transform.position, Quaternion.identity ) as GameObject;
-				bossExplosion		=	explosion.GetComponent <BossNormalExplosion>();
+				bossExplosion		=	( Instantiate ( explosion, transform.position, Quaternion.identity ) as GameObject ).GetComponent <BossNormalExplosion>();
 				bossExplosion.StartExplosion ( transform.position );
-				Destroy ( bossExplosion, 5f );
+				Destroy ( bossExplosion.gameObject, 5f );
 				m_deadStep++;
 				m_shootFrame		=	0;
 				break;
 			case 1:
 				if ( m_shootFrame > 20 )
 				{
-					explosion			=	Instantiate ( explosion, 
+					bossExplosion		=	( Instantiate ( explosion, 
 						new Vector3 ( transform.position.x + 1f, transform.position.y + 1f, transform.position.z ), 
-						Quaternion.identity ) as GameObject;
-					bossExplosion		=	explosion.GetComponent <BossNormalExplosion>();
+						Quaternion.identity ) as GameObject ).GetComponent <BossNormalExplosion>();
 					bossExplosion.StartExplosion ( transform.position );
-					Destroy ( bossExplosion, 5f );
+					Destroy ( bossExplosion.gameObject, 5f );
 					m_deadStep++;
 					m_shootFrame		=	0;
 				}
@@ -169,20 +165,19 @@ public class SEBossSpider : SEBossBase
 			case 2:
 				if ( m_shootFrame > 20 )
 				{
-					explosion			=	Instantiate ( explosion, 
+					bossExplosion		=	( Instantiate ( explosion, 
 						new Vector3 ( transform.position.x - 1f, transform.position.y + 0.5f, transform.position.z ), 
-						Quaternion.identity ) as GameObject;
-					bossExplosion		=	explosion.GetComponent <BossNormalExplosion>();
+						Quaternion.identity ) as GameObject ).GetComponent <BossNormalExplosion>();
 					bossExplosion.StartExplosion ( transform.position );
-					Destroy ( bossExplosion, 5f );
+					Destroy ( bossExplosion.gameObject, 5f );
 					m_deadStep++;
 				}
 				m_shootFrame++;
 				break;
-			// This step is not advanced, so it repeats every frame. The object goes away 3 seconds
-			// after the first call.
+			// The object goes away 3 seconds after this step.
 			case 3:
 				Destroy ( gameObject, 3f );
+				m_deadStep++;
 				break;
 			case 4:
 				m_deadStep++;

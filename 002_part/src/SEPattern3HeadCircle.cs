@@ -92,9 +92,9 @@ public class SEPattern3HeadCircle : SEPatternBase {
 							{
 								//弾
 								m_bullet = bulletManager.GetSEBullet ();
-								// Integer division: on HARD 360/16 = 22, so the 16 headings span
-								// 0..330 and are not spread evenly.
-								m_bullet.AddBulletInfo(0,0,(int)i * (360 / firstCount) ,4,80,1.7f,0,0);
+								// Multiplied before the integer division, so 16 headings (HARD)
+								// still spread evenly round the circle.
+								m_bullet.AddBulletInfo(0,0,(int)i * 360 / firstCount ,4,80,1.7f,0,0);
 								m_bullet.AddBulletInfo(0,1,(int)j * (360 / secondCount) ,5,70,1.5f,0,0);
 								m_bullet.AddBulletInfo(0,2,(int)k * (360 / thirdCount) ,6,80,1f,0,0);
 								m_bullet.AddBulletInfo(0,2,(int)k * (360 / thirdCount) ,0,30,1f,0,0);

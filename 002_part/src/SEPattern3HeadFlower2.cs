@@ -142,7 +142,7 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 					
 					//格納弾と加速弾
 					m_bullet = bulletManager.GetSEBullet ();
-					m_bullet.AddBulletInfo(0,5,(int)i * (360 / shootBulletCount)  + m_addDir2,17,0,1f,0,1f);
+					m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount  + m_addDir2,17,0,1f,0,1f);
 					m_bullet.ShootBullet(transform.position);
 					
 				}
@@ -161,7 +161,7 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 					
 					//格納弾と加速弾
 					m_bullet = bulletManager.GetSEBullet ();
-					m_bullet.AddBulletInfo(0,5,(int)i * (360 / shootBulletCount)  - m_addDir2,17,0,1f,0,-1f);
+					m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount  - m_addDir2,17,0,1f,0,-1f);
 					m_bullet.ShootBullet(transform.position);
 					
 				}
@@ -204,11 +204,11 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 				m_bullet = bulletManager.GetSEBullet ();
 				// A mirrored pair per heading, sharing m_addDir2 with the spinning rings so their
 				// angle continues from theirs.
-				m_bullet.AddBulletInfo(0,5,(int)i * (360 / shootBulletCount2)  + m_addDir2,8,0,1.2f,0,0.5f);
+				m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount2  + m_addDir2,8,0,1.2f,0,0.5f);
 				m_bullet.ShootBullet(transform.position);
 				
 				m_bullet = bulletManager.GetSEBullet ();
-				m_bullet.AddBulletInfo(0,5,(int)i * (360 / shootBulletCount2)  - m_addDir2,8,0,1.2f,0,-0.5f);
+				m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount2  - m_addDir2,8,0,1.2f,0,-0.5f);
 				m_bullet.ShootBullet(transform.position);
 			}
 			

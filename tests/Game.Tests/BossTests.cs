@@ -296,4 +296,19 @@ public class BossTests
 		Assert.NotEqual(fired, SeBulletIndex);
 		Assert.True((int)Engine.Get(snake, "m_waitFrame") > wait);
 	}
+
+	[Fact]
+	public void APauseInTheDeathBlastsHoldsThemAndTheyGoOnAfterIt()
+	{
+		// paused 6 s after the first blast (its object goes 5 s after it came), the other two come after the resume
+		// and the awake form follows
+		var play = Stage(1);
+		var spider = Fight<SEBossSpider>(play);
+		Kill(spider);
+		Until(play, () => Any<BossNormalExplosion>() != null);
+		play.Step(1, "Pause").Step(360).Step(1, "Pause");
+		Until(play, () => Object.FindObjectsOfType(typeof(BossNormalExplosion)).Length == 2, 100);
+		Fight<SEBossSpiderAwake>(play);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -325,6 +325,20 @@ public class HeroTests
 	}
 
 	[Fact]
+	public void ABombDuringTheBossShieldKeepsTheShieldToItsEnd()
+	{
+		// the director's 1000-frame shield when a boss falls (1001 frames), then a bomb's 220 inside it
+		var play = Ready();
+		Hero.BossDeadInvincible();
+		play.Step(100);
+		Tap(play, "Skill");
+		play.Step(1000 - 102 - 5);
+		Assert.Equal(1, Active("HeroShield"));
+		play.Step(10);
+		Assert.Equal(0, Active("HeroShield"));
+	}
+
+	[Fact]
 	public void AnEnemyBulletCostsALifeClearsTheBulletsKnocksBackAndShields()
 	{
 		// the waves' aimed shots reach the hero standing still at frame 716
