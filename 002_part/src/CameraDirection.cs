@@ -165,8 +165,9 @@ public class CameraDirection : BaseObject
     /// </summary>
     private void ProcessLongShake()
     {
-        // Only y oscillates. x is read back from the camera, so a zoom or move on x can run during
-        // a long shake.
+        // Only y oscillates. x and z are read back from the camera, so a zoom, or a move on x or z,
+        // can run during a long shake.
+        nowPosVec.z = nowCamera.transform.position.z;
         if (moveState == 0)
         {
             nowPosVec.x = nowCamera.transform.position.x;
@@ -283,8 +284,15 @@ public class CameraDirection : BaseObject
         }
         else
         {
-            bOn = false;
-            nowCamera.transform.position = posCamera;
+            // Without a running shake nothing moves, so an idle call leaves the camera where it
+            // is. A running one stops where ShakeOn found the camera, and the next starts anew.
+            if (bOn == true)
+            {
+                bOn = false;
+                moveState = 0;
+                moveDistance = 0;
+                nowCamera.transform.position = posCamera2;
+            }
         }
     }
 
@@ -339,10 +347,14 @@ public class CameraDirection : BaseObject
     /// <param name="speed">이동 스피드</param>
     public void StartMoveCamera(int moveType, Vector3 moveValue, float speed)
     {
-        // moveValue is the absolute target, and the move ends with the camera exactly on it.
+        // For type 0 moveValue is the absolute target, for type 1 an offset from where the camera
+        // is; the move ends with the camera exactly on it.
         cameraMoveState = moveType;
         movePos = moveValue;
         orgPos = nowCamera.transform.position;
+        if (cameraMoveState == 1)
+            movePos = orgPos + moveValue;
+        cameraMoveDistance = 0;
         cameraMoveSpeed = speed;
         isMoveStart = true;
     }

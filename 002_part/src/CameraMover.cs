@@ -144,7 +144,9 @@ public class CameraMover : BaseObject
     /// </summary>
     private void ProcessLongShake()
     {
-        // Only y oscillates. x follows the camera, so a zoom or move can run during a long shake.
+        // Only y oscillates. x and z follow the camera, so a zoom, or a move on x or z, can run
+        // during a long shake.
+        nowPosVec.z = camera.transform.position.z;
         if (moveState == 0)
         {
             nowPosVec.x = camera.transform.position.x;
@@ -261,11 +263,13 @@ public class CameraMover : BaseObject
         else
         {
             // Without a running shake nothing moves, so an idle call leaves the camera where it
-            // is.
+            // is. A running one stops where ShakeOn found the camera, and the next starts anew.
             if (bOn == true)
             {
                 bOn = false;
-                camera.transform.position = posCamera;
+                moveState = 0;
+                moveDistance = 0;
+                camera.transform.position = posCamera2;
             }
         }
     }
@@ -320,10 +324,14 @@ public class CameraMover : BaseObject
     /// <param name="speed">이동 스피드</param>
     public void StartMoveCamera(int moveType, Vector3 moveValue, float speed)
     {
-        // moveValue is the absolute target position, and the camera ends exactly on it.
+        // For type 0 moveValue is the absolute target position, for type 1 an offset from where the
+        // camera is; the camera ends exactly on it.
         cameraMoveState = moveType;
         movePos = moveValue;
         orgPos = camera.transform.position;
+        if (cameraMoveState == 1)
+            movePos = orgPos + moveValue;
+        cameraMoveDistance = 0;
         cameraMoveSpeed = speed;
         isMoveStart = true;
     }

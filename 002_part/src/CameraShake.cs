@@ -142,10 +142,11 @@ public class CameraShake : BaseObject
     /// </summary>
     private void ProcessLongShake()
     {
+        nowPosVec.z = Camera.main.transform.position.z;
         if (moveState == 0)
         {
-            // Only y oscillates. x follows the camera, so a zoom or move can run during a long
-            // shake.
+            // Only y oscillates. x and z follow the camera, so a zoom, or a move on x or z, can
+            // run during a long shake.
             nowPosVec.x = Camera.main.transform.position.x;
             nowPosVec.y = GetLinear(posCamera.y, posLeft.y, moveDistance);
             
@@ -267,8 +268,15 @@ public class CameraShake : BaseObject
         }
         else
         {
-            bOn = false;
-            Camera.main.transform.position = posCamera;
+            // Without a running shake nothing moves, so an idle call leaves the camera where it
+            // is. A running one stops where ShakeOn found the camera, and the next starts anew.
+            if (bOn == true)
+            {
+                bOn = false;
+                moveState = 0;
+                moveDistance = 0;
+                Camera.main.transform.position = posCamera2;
+            }
         }
     }
 
@@ -322,10 +330,14 @@ public class CameraShake : BaseObject
     /// <param name="speed">이동 스피드</param>
     public void StartMoveCamera(int moveType, Vector3 moveValue, float speed)
     {
-        // moveValue is the absolute target, and the camera ends exactly on it.
+        // For type 0 moveValue is the absolute target, for type 1 an offset from where the camera
+        // is; the camera ends exactly on it.
         cameraMoveState = moveType;
         movePos = moveValue;
         orgPos = Camera.main.transform.position;
+        if (cameraMoveState == 1)
+            movePos = orgPos + moveValue;
+        cameraMoveDistance = 0;
         cameraMoveSpeed = speed;
         isMoveStart = true;
     }

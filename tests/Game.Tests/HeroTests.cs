@@ -297,6 +297,81 @@ public class HeroTests
 		Assert.Empty(play.Writes("BOMBCOUNT"));
 	}
 
+	static Vector3 Cam(string name) { return GameObject.Find(name).transform.position; }
+
+	[Fact]
+	public void SoulModeShakesLeaveTheMainCameraInPlaceAndTheStageEndZoomRunsThroughThem()
+	{
+		// the second collect pressed while the collect's short shake runs (its long shake is refused): the
+		// stop at frame 90 leaves the main camera where it was
+		var play = Ready();
+		Graze(play, 100);
+		Tap(play, "Skill");
+		play.Step(1, "Skill");
+		play.Step(95);
+		Assert.Equal(new Vector3(0f, 0.9f, -10f), Cam("Main Camera"));
+
+		// stage 1 ends while the collect (UI camera) and the second collect (main camera) shake long: both zoom in
+		play = Ready("STAGENUM", 1);
+		Graze(play, 100);
+		Tap(play, "Skill");
+		play.Step(10);
+		play.Step(1, "Skill");
+		Play.Find<GameManager>("GameManager").StageEnd();
+		play.Step(60);
+		Assert.True(Cam("Main Camera").z > -8f);
+		Assert.True(Cam("UICamera").z > -8f);
+	}
+
+	[Fact]
+	public void ShakesStoppedMidwayEndWhereTheyStartedAndZoomsAndMovesRunThroughALongShake()
+	{
+		// a short shake stopped after its first leg and started again ends where the camera was: the main
+		// camera's, and the UI camera's by the HUD's result shake (MoveBackUI 5: stop, then shake) and by CameraMover
+		var play = Ready();
+		var hud = Play.Find<InGameUI>("InGameUI");
+		var main = Play.Find<CameraShake>("GameManager");
+		var mover = Play.Find<CameraMover>("GameManager");
+		var dir = Play.Find<CameraDirection>("GameManager");
+		main.ShakeOn(0);
+		hud.MoveBackUI(5);
+		play.Step(3);
+		main.ShakeOff();
+		main.ShakeOn(0);
+		hud.MoveBackUI(5);
+		play.Step(3);
+		Assert.Equal(0.1f, Cam("Main Camera").x);		// the new shake starts at its first leg
+		Assert.Equal(0.1f, Cam("UICamera").x);
+		play.Step(7);
+		Assert.Equal(new Vector3(0f, 0.9f, -10f), Cam("Main Camera"));
+		Assert.Equal(new Vector3(0f, 0.9f, -10f), Cam("UICamera"));
+		mover.ShakeOn(0);
+		play.Step(3);
+		mover.ShakeOff();
+		mover.ShakeOn(0);
+		play.Step(3);
+		Assert.Equal(0.1f, Cam("UICamera").x);
+		play.Step(7);
+		Assert.Equal(new Vector3(0f, 0.9f, -10f), Cam("UICamera"));
+
+		// the HUD's long shake (MoveBackUI 6) keeps a zoom, a stop with no shake running too; a type 1 move adds
+		// to where the camera is
+		hud.MoveBackUI(6);
+		dir.StartZoom(0.1f, -5f);
+		main.StartZoom(0.1f, -5f);
+		play.Step(12);
+		main.ShakeOff();
+		Assert.Equal(-5f, Cam("UICamera").z);
+		Assert.Equal(-5f, Cam("Main Camera").z);
+		hud.MoveBackUI(5);
+		play.Step(10);
+		dir.StartMoveCamera(1, new Vector3(1f, 0f, 0f), 0.5f);
+		play.Step(3);
+		dir.StartMoveCamera(1, new Vector3(1f, 0f, 0f), 0.5f);
+		play.Step(3);
+		Assert.Equal(new Vector3(2f, 0.9f, -5f), Cam("UICamera"));
+	}
+
 	[Fact]
 	public void SkillThrowsABombWhileBombsLastAndNotWhileOneFlies()
 	{
