@@ -56,6 +56,7 @@ public class EnemyMoverNew : MonoBehaviour
     private bool isPause = false;
 
     private bool m_isStart = true;
+    private int moverCount = 0;
 
     void OnPauseGame()
     {
@@ -97,10 +98,12 @@ public class EnemyMoverNew : MonoBehaviour
     }
 
     /// <summary>
-    /// Call this before adding a new route. It clears the entry list and any jitter state.
+    /// Call this before adding a new route. It clears the entry list and any jitter state, and
+    /// undoes StopMove.
     /// </summary>
     public void InitMove()
     {
+        m_isStart = true;
         moveIndex = 0;
         nowWaitCount = 0;
         moveStep = 0;
@@ -303,10 +306,13 @@ public class EnemyMoverNew : MonoBehaviour
     /// </summary>
     private IEnumerator ProcessMover()
     {
+        // A loop ends once a newer one has started, so a leg never runs beside the hop before it.
+        int myCount = ++moverCount;
         while (isStartMove)
         {
             yield return null;
 
+            if (myCount != moverCount) yield break;
             if (isPause) continue;
 
             if (moveDistance > 1)

@@ -110,6 +110,9 @@ public class FieldPlayer : BaseObject
 		// Both XML files are read from disk again on every restart. The pools are not re-created.
 		EnemyDataMapping();
 		LoadFieldData();
+		// A first entry flagged for same-time spawn starts its partner here, as ProcessSpawn does for later ones.
+		if( m_fieldInfo.IsSameTimeSpawn == true )
+			StartCoroutine(SameTimeSpawn(m_fieldContainer.SEFieldInfos[m_nowSpawnIndex+1]));
 		StartFieldEnemySpawn();
 	}
 	
@@ -267,7 +270,7 @@ public class FieldPlayer : BaseObject
 						GameObject enemy = GetEnemy(enemyInfo.EnemyType);
 						
 						//각각의 처리 코드는 일반 스폰과 동일
-						enemy.GetComponent<SEEnemyMove>().SetMovePattern(m_fieldContainer.SEFieldInfos[m_nowSpawnIndex+1].MoveType);
+						enemy.GetComponent<SEEnemyMove>().SetMovePattern(fieldInfo.MoveType);
 						enemy.GetComponent<SEEnemyAttack>().SetAttackPattern(enemyInfo.AttackPattern,enemyInfo.WaitAttackFrame); 
 						enemy.GetComponent<EnemyBase>().SetEnemyInfo(enemyInfo.EnemyHP,enemyInfo.EnemySoul,enemyInfo.isClearScreen);
 						enemy.transform.localScale = new Vector3(enemyInfo.enemySize,enemyInfo.enemySize,enemyInfo.enemySize);

@@ -41,10 +41,11 @@ public class SEAttack4SMidBoss : SEPatternBase {
     }
 
     /// <summary>
-    /// This runs once, not as a loop. It only launches Pattenr1.
+    /// This runs once, not as a loop. It only launches Pattenr1, on the first unpaused frame.
     /// </summary>
     IEnumerator ProcessPattern() {
         yield return null;	//1フレーム（次のフレームトップからまたがってループ）待つ
+        while (isPause == true) yield return null;	// a pause on that frame only puts the start off
         if (isPause == false) {	//止まっていないなら
             StartCoroutine(Pattenr1());
             m_nowFrame++;

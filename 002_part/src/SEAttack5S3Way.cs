@@ -71,7 +71,7 @@ public class SEAttack5S3Way : SEPatternBase {
                 }
 
                 m_nowFrame++;	//フレームを1進める
-                if (m_bulletCount > bulletCountMax) {
+                if (m_bulletCount >= bulletCountMax) {
                     isStart = false;	//OKならパターン終了
                 }
             }

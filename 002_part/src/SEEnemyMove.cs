@@ -225,6 +225,8 @@ public class SEEnemyMove : EnemyMoverNew
                 AddMove(nextPos, 0.03F, 120, -0.0005f);
                 nextPos.x = Random.Range(1.1f, 1.85f); nextPos.y = Random.Range(2.3f, 3.3f);//ランダム移動
 				AddMove(nextPos, 0.01F, 120, 0f);
+                nextPos.x = -6.82f; nextPos.y = 6.32f;//左上に消える
+                AddMove(nextPos, 0.01F, 0, 0f);
 				break;
 
             // 20 左斜めを通る 改

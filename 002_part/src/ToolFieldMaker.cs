@@ -61,6 +61,10 @@ public class ToolFieldMaker : MonoBehaviour {
 	//스테이지 파일 불러오기
 	private void LoadFieldData(int stageNum = 2) {
 
+		// A pick from another stage's list is no pick in this one.
+		if(stageNum != m_nowStage) {
+			m_selectedIndex = INVALID_INDEX;
+		}
 		//현재 쓰는 스테이지 알려주기
 		m_nowStage = stageNum;
 
@@ -149,8 +153,8 @@ public class ToolFieldMaker : MonoBehaviour {
 
 		//필드에 선택한게 아무것도 없을 때
 		if(m_selectedIndex == INVALID_INDEX) {
-			// m_selectedIndex is set only by clicking an entry button. It is not reset when
-			// another stage loads, so it then indexes the newly loaded list.
+			// m_selectedIndex is set only by clicking an entry button, and reset when another
+			// stage loads.
 			return;
 		}
 
@@ -174,6 +178,11 @@ public class ToolFieldMaker : MonoBehaviour {
 
 	//필드를 추가함 (주의사항 : 현재 실행하고 있는 스테이지 적 데이터에 추가됨)
 	public void AddField() {
+
+		//스테이지를 불러오지 않았을 때
+		if(m_fieldContainer == null) {
+			return;
+		}
 
 		// Always appended at the end of the stage currently loaded.
 		SEFieldInfo newInfo = new SEFieldInfo();

@@ -56,7 +56,7 @@ public class ToolMoverView : MonoBehaviour {
 			enemyInfoList.Add(ENEMY_TYPE_SCHEMA);
 		}
 
-		print(hanyaTogle.isOn);
+		print(hanyaTogle && hanyaTogle.isOn);
 	}
 
 	public void LoadStage() {

@@ -63,6 +63,10 @@ public class Zaco1 : MonoBehaviour {
                 nextPos.x = Random.Range(1.1f, 1.85f);
                 nextPos.y = Random.Range(2.3f, 3.3f);
                 mover.AddMove(nextPos, 0.01f, 120);
+
+                nextPos.x = -6.82f;
+                nextPos.y = 6.32f;
+                mover.AddMove(nextPos, 0.01f,0);
                 break;
             case 2:
                 nextPos.x = -4.17f;

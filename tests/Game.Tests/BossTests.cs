@@ -139,6 +139,21 @@ public class BossTests
 		Assert.IsType<SEPatternSpiderUpDown>(Engine.Get(spider, "m_attackPattern"));
 	}
 
+	// A move pattern stopped (StopAttackPattern) and started again (StartAttackPattern) runs its route anew, at its speed.
+	[Fact]
+	public void SpiderMoveStoppedAndStartedAgainRunsItsRouteOnce()
+	{
+		var play = Stage(1);
+		var spider = Fight<SEBossSpider>(play);
+		var move = spider.GetComponent<SEMoveSpiderLR>();
+		play.Step(10);						// on its way to the route's first point
+		move.StopMove();
+		move.StartMove();
+		int start = Engine.Frame;
+		Until(play, () => Vector3.Distance(spider.transform.position, new Vector3(0f, -0.87f, spider.transform.position.z)) < 1e-3f, 200);
+		Assert.InRange(Engine.Frame - start, 50, 60);	// 0.032 a frame, slowing by 0.0005: about 55 frames
+	}
+
 	[Fact]
 	public void SpiderAwakeTakesOverRunsOnlyItsFinalPatternBelowFortyPercentAndItsDeathShowsTheResult()
 	{

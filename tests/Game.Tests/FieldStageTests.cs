@@ -152,6 +152,21 @@ public class FieldStageTests
 	}
 
 	[Fact]
+	public void ASameTimeEntryOutlastingTheEntryBeforeItKeepsItsOwnMove()
+	{
+		// the goblin entry is over at once; its partner's three schemas come 30 frames apart, on their own move 3
+		var play = Stage(1, Assets(Enemies, Entry("Doll", 1, 0, 0, 46), Entry("Goblin", 1, 0, 0, 46, sameTime: true),
+			Entry("Schema", 3, 30, 0, 3), Entry("Tree", 1, 0, 0, 46)));
+		var at = new List<Vector3>();
+		var spawns = Spawns(play, 600, at);
+		var schemas = spawns.Select((s, i) => new { s, p = at[i] }).Where(x => x.s.Value.name == "MonSchema(Clone)").ToList();
+		Assert.Equal(3, schemas.Count);
+		Assert.All(schemas, x => Assert.Equal(-3.69f, x.p.x, 2));	// move 3: straight down at x -3.69
+		Assert.True(schemas[0].s.Key > Frames(spawns, "MonTree").Single());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ANameMissingFromEnemiesFailsAtItsSpawn()
 	{
 		var play = Stage(1, Assets(Enemies, Entry("Nobody", 1, 0, 0, 0)));
@@ -234,6 +249,40 @@ public class FieldStageTests
 		play.Step(150);
 		Assert.Equal(fired, SeBulletIndex);
 		Until(play, () => SeBulletIndex != fired, 150);
+	}
+
+	[Fact]
+	public void MidBossFourStartsWhenAPauseFallsOnItsFirstFrame()
+	{
+		var play = Idle();
+		var pattern = Spawn(46, 16).GetComponent<SEAttack4SMidBoss>();
+		Until(play, () => (bool)Engine.Get(pattern, "isStart"), 10);
+		int fired = SeBulletIndex;
+		play.Step(1, "Pause");		// the frame it would launch its first part
+		play.Step(30);
+		play.Step(1, "Pause");
+		Until(play, () => SeBulletIndex != fired, 30);
+	}
+
+	// Attack 18 fires its volleys (4 on normal) and then ends, as its siblings do, instead of looping on empty.
+	[Fact]
+	public void FifthStageThreeWayEndsAfterItsVolleys()
+	{
+		var play = Idle();
+		var pattern = Spawn(46, 18).GetComponent<SEAttack5S3Way>();
+		Until(play, () => (int)Engine.Get(pattern, "m_bulletCount") == 4, 100);
+		Until(play, () => !(bool)Engine.Get(pattern, "isStart"), 10);
+	}
+
+	// Move 19 mirrors move 18: two points on the right, then off the field, where it is recycled.
+	[Fact]
+	public void MovesEighteenAndNineteenLeaveTheField()
+	{
+		var play = Idle();
+		GameObject left = Spawn(18, 0), right = Spawn(19, 0);
+		Until(play, () => !left.activeSelf, 1000);
+		Until(play, () => !right.activeSelf, 100);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]

@@ -95,10 +95,11 @@ public class StageZeroTests
 	public void RoutesReachTheirPercentPointJitterAndRecycleOffTheField()
 	{
 		var play = Ready();
-		Zaco1 zaco = Pooled<Zaco1>(0), boss = Pooled<Zaco1>(1);
+		Zaco1 zaco = Pooled<Zaco1>(0), boss = Pooled<Zaco1>(1), right = Pooled<Zaco1>(2);
 		boss.GetComponent<EnemyMoverNew>().isBoss = true;
 		zaco.SetMoveInfo(4);		// from (-4.17, 7.72) to 15 % / 80 %, jitter 300 frames, out to 110 % / 0 %
 		boss.SetMoveInfo(4);
+		right.SetMoveInfo(1);		// from the right, two points, out to the left as route 0 goes out to the right
 		Assert.Equal(new Vector3(-4.17f, 7.72f, 0f), zaco.transform.position);
 		var point = new Vector3(-4.76f + 9.5f * 0.15f, -4.47f + 10.8f * 0.8f, 0f);
 		int arrived = 0;
@@ -108,12 +109,19 @@ public class StageZeroTests
 		for (int f = 0; f < 280; f++) { play.Step(1); seen.Add(zaco.transform.position); }
 		Assert.True(seen.Distinct().Count() > 10);	// it jitters...
 		Assert.All(seen, p => Assert.True((p - point).magnitude < 1.5f));	// ...around the point
+		// the jitter ends mid-hop; the way out at 0.002 a frame takes its 500 frames
+		var bossMover = boss.GetComponent<EnemyMoverNew>();
+		while ((int)Engine.Get(bossMover, "moveIndex") < 2) play.Step(1);
+		int outStart = Engine.Frame;
+		while (boss.transform.position.x < -4.76f + 9.5f * 1.1f - 1e-3f && Engine.Frame < outStart + 700) play.Step(1);
+		Assert.InRange(Engine.Frame - outStart, 495, 510);
 		play.Step(700);
 		Assert.False(zaco.gameObject.activeSelf);	// past x 5.6: parked and off
 		Assert.Equal(999.9f, zaco.transform.position.x);
 		Assert.Equal(20f, zaco.GetComponent<EnemyBase>().hp);
 		Assert.True(boss.gameObject.activeSelf);	// a boss route keeps its enemy
 		Assert.Equal(-4.76f + 9.5f * 1.1f, boss.transform.position.x, 3);
+		Assert.False(right.gameObject.activeSelf);	// route 1 left the field too
 	}
 
 	[Theory]

@@ -98,6 +98,17 @@ public class ToolTests
 		Assert.Equal(waves[1].WaitFrame, added.WaitFrame);
 	}
 
+	// A wave picked in one stage is no pick in the next one loaded: save then writes nothing over its waves.
+	[Fact]
+	public void SaveAfterLoadingAnotherStageLeavesItsWaves()
+	{
+		string assets = Play.AssetsCopy();
+		string stage3 = File.ReadAllText(Path.Combine(assets, "Stage3Field.xml"));
+		var play = new Play().Run("enemyTool", "wait:2,click:LoadStage2,click:Wave 1,click:LoadStage3,click:SaveField,wait:2", 30, assets: assets);
+		Assert.False(play.Has("exception"));
+		Assert.Equal(stage3, File.ReadAllText(Path.Combine(assets, "Stage3Field.xml")));
+	}
+
 	[Fact]
 	public void StartReplaysTheSavedWavesFromTheTypedIndex()	// jobs 42-43
 	{
