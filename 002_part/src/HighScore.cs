@@ -64,7 +64,8 @@ public class HighScore : MonoBehaviour {
     /// </summary>
     public void SetNumber(ulong num) {
         // Digits above num's length go back to 0, so a smaller score keeps no old digits.
-        for (int i = num.ToString().Length; i < 14; i++) transform.FindChild("Num" + i).GetComponent<Number>().SetNumber(0);
+        for (int i = num.ToString().Length; i < 14; i++)
+            transform.FindChild("Num" + i).GetComponent<Number>().SetNumber(0);
         // Fourteen nines is the display cap. This value and anything above it show all nines,
         // while the stored score keeps its real value.
         if (num >= 99999999999999) {
