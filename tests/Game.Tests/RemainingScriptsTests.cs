@@ -137,7 +137,7 @@ public class RemainingScriptsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	// RotateParticles (001_part) turns its object mprSpeed degrees about y every frame.
+	// RotateParticles turns its object mprSpeed degrees about y every frame.
 	[Fact]
 	public void RotateParticlesTurnsAboutY()
 	{
