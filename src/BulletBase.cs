@@ -646,27 +646,27 @@ public class BulletBase : MonoBehaviour {
 			}
 		}
 		else if(isTrans && !isTrans2){
-			float SINGLE_TRANS_DIR = bulletInfo2.dir;	//target dir을 그대로 저장해둠
+			float transDir = bulletInfo2.dir;	//target dir을 그대로 저장해둠
 			if(bulletInfo2.bulletType == BULLET_TYPE_TARGET){
 
 				// transCount is 0 right after the switch. Setting it to 1 makes the hero aim
 				// happen only once in phase 2.
 				if(transCount == 0){
-					SINGLE_TRANS_DIR=util.GetHeroDir(transform.position.x, transform.position.y);
+					transDir=util.GetHeroDir(transform.position.x, transform.position.y);
 					if(bulletInfo2.dir != 0)
-						SINGLE_TRANS_DIR += bulletInfo2.dir;
+						transDir += bulletInfo2.dir;
 
-					nextPosVec.x = util.GetCosValue((int)SINGLE_TRANS_DIR) * bulletInfo2.speed;
-					nextPosVec.y = util.GetSinValue((int)SINGLE_TRANS_DIR) * bulletInfo2.speed;
+					nextPosVec.x = util.GetCosValue((int)transDir) * bulletInfo2.speed;
+					nextPosVec.y = util.GetSinValue((int)transDir) * bulletInfo2.speed;
 	
 					//tr phase의 항목을 target dir으로 변경 시 1번만 실행
 					transCount = 1;
 					switch(bulletInfo1.picType){
 						case 1:
-						arrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+						arrowBulletPic.SetDir(transDir+90);
 						break;
 						case 2:
-						bigArrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+						bigArrowBulletPic.SetDir(transDir+90);
 						break;
 					}					
 				}
@@ -678,10 +678,10 @@ public class BulletBase : MonoBehaviour {
 			if(transCount == 0){
 				switch(bulletInfo1.picType){
 					case 1:
-					arrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+					arrowBulletPic.SetDir(transDir+90);
 					break;
 					case 2:
-					bigArrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+					bigArrowBulletPic.SetDir(transDir+90);
 					break;
 				}
 			}
@@ -697,26 +697,26 @@ public class BulletBase : MonoBehaviour {
 			}
 		}
 		else{
-			float SINGLE_TRANS_DIR = bulletInfo3.dir;	//target dir을 그대로 저장해둠
+			float transDir = bulletInfo3.dir;	//target dir을 그대로 저장해둠
 			if(bulletInfo3.bulletType == BULLET_TYPE_TARGET){
 				// transCount2 was reset to 0 when phase 3 began, and it is reused here as the
 				// aim-once flag.
 				if(transCount2 == 0){
-					SINGLE_TRANS_DIR=util.GetHeroDir(transform.position.x, transform.position.y);
+					transDir=util.GetHeroDir(transform.position.x, transform.position.y);
 					if(bulletInfo3.dir != 0)
-						SINGLE_TRANS_DIR += bulletInfo3.dir;
+						transDir += bulletInfo3.dir;
 
-					nextPosVec.x = util.GetCosValue((int)SINGLE_TRANS_DIR) * bulletInfo3.speed;
-					nextPosVec.y = util.GetSinValue((int)SINGLE_TRANS_DIR) * bulletInfo3.speed;
+					nextPosVec.x = util.GetCosValue((int)transDir) * bulletInfo3.speed;
+					nextPosVec.y = util.GetSinValue((int)transDir) * bulletInfo3.speed;
 	
 					//tr phase의 항목을 target dir으로 변경 시 1번만 실행
 					transCount2 = 1;
 					switch(bulletInfo1.picType){
 						case 1:
-						arrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+						arrowBulletPic.SetDir(transDir+90);
 						break;
 						case 2:
-						bigArrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+						bigArrowBulletPic.SetDir(transDir+90);
 						break;
 					}					
 				}
@@ -728,10 +728,10 @@ public class BulletBase : MonoBehaviour {
 			if(transCount2 == 0){
 				switch(bulletInfo1.picType){
 					case 1:
-					arrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+					arrowBulletPic.SetDir(transDir+90);
 					break;
 					case 2:
-					bigArrowBulletPic.SetDir(SINGLE_TRANS_DIR+90);
+					bigArrowBulletPic.SetDir(transDir+90);
 					break;
 				}
 			}
@@ -837,7 +837,7 @@ public class BulletBase : MonoBehaviour {
 
 	}
 	
-	public void DisalbeSpawnSoul(){
+	public void DisableSpawnSoul(){
 				
 	}
 	
@@ -848,7 +848,7 @@ public class BulletBase : MonoBehaviour {
 		// The soul and the score appear where the bullet was cleared, before EndBullet moves it
 		// away.
 		soulManager.SpawnScoreSoul(transform.position, 0);
-		scoreUI.SpawnDeadEenemyScore(transform.position);
+		scoreUI.SpawnDeadEnemyScore(transform.position);
 		
 		EndBullet();
 		isHideBullet = false;

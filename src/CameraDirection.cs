@@ -47,7 +47,7 @@ public class CameraDirection : BaseObject
     private bool isZoomStart = false;
     private float zoomSpeed = 0.0f;
     private float zoomValue = 0.0f;
-    private float zoomDistacne = 0.0f;
+    private float zoomDistance = 0.0f;
 
     private int moveState = 0;
 
@@ -222,7 +222,7 @@ public class CameraDirection : BaseObject
     /// <param name="x"></param>
     /// <param name="y"></param>
     /// <param name="z"></param>
-    public void SetCamaera(float x, float y, float z)
+    public void SetCamera(float x, float y, float z)
     {
         setPos.x = x;
         setPos.y = y;
@@ -305,7 +305,7 @@ public class CameraDirection : BaseObject
     {
         // value is an absolute z, not an offset. speed is the fraction covered per frame, so 0.1
         // arrives in about ten frames; a speed of 0 or less never finishes.
-        zoomDistacne = 0;
+        zoomDistance = 0;
         // posCamera is also the shake's leg start, so starting a zoom during a shake replaces it.
         posCamera = nowCamera.transform.position;
 
@@ -325,13 +325,13 @@ public class CameraDirection : BaseObject
         // x and y are read from the camera, so a shake or move on those axes is kept.
         zoomPosVec.x = nowCamera.transform.position.x;
         zoomPosVec.y = nowCamera.transform.position.y;
-        zoomPosVec.z = GetLinear(posCamera.z, zoomValue, zoomDistacne);
+        zoomPosVec.z = GetLinear(posCamera.z, zoomValue, zoomDistance);
 
         nowCamera.transform.position = zoomPosVec;
-        zoomDistacne = zoomDistacne + zoomSpeed;
+        zoomDistance = zoomDistance + zoomSpeed;
 
         // The last lerped frame used a t below 1, so this snap sets z exactly to zoomValue.
-        if (zoomDistacne >= 1.0f)
+        if (zoomDistance >= 1.0f)
         {
             isZoomStart = false;
             zoomPosVec.z = zoomValue;

@@ -37,7 +37,7 @@ public class CameraMover : BaseObject
     private bool isZoomStart = false;
     private float zoomSpeed = 0.0f;
     private float zoomValue = 0.0f;
-    private float zoomDistacne = 0.0f;
+    private float zoomDistance = 0.0f;
 
     private int moveState = 0;
 
@@ -201,7 +201,7 @@ public class CameraMover : BaseObject
     /// <param name="x"></param>
     /// <param name="y"></param>
     /// <param name="z"></param>
-    public void SetCamaera(float x, float y, float z)
+    public void SetCamera(float x, float y, float z)
     {
         setPos.x = x;
         setPos.y = y;
@@ -283,7 +283,7 @@ public class CameraMover : BaseObject
     {
         // value is an absolute z. speed is the fraction covered per frame, so 0.1 takes about ten
         // frames; 0 or less never ends. posCamera is shared with the shake and gets replaced here.
-        zoomDistacne = 0;
+        zoomDistance = 0;
         posCamera = camera.transform.position;
 
         zoomSpeed = speed;
@@ -302,13 +302,13 @@ public class CameraMover : BaseObject
         // x and y come from the camera, so a shake or move on them is kept.
         zoomPosVec.x = camera.transform.position.x;
         zoomPosVec.y = camera.transform.position.y;
-        zoomPosVec.z = GetLinear(posCamera.z, zoomValue, zoomDistacne);
+        zoomPosVec.z = GetLinear(posCamera.z, zoomValue, zoomDistance);
 
         camera.transform.position = zoomPosVec;
-        zoomDistacne = zoomDistacne + zoomSpeed;
+        zoomDistance = zoomDistance + zoomSpeed;
 
         // The last lerped frame used a t below 1, so this snap lands exactly on zoomValue.
-        if (zoomDistacne >= 1.0f)
+        if (zoomDistance >= 1.0f)
         {
             isZoomStart = false;
             zoomPosVec.z = zoomValue;

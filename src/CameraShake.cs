@@ -35,7 +35,7 @@ public class CameraShake : BaseObject
     private bool isZoomStart = false;
     private float zoomSpeed = 0.0f;
     private float zoomValue = 0.0f;
-    private float zoomDistacne = 0.0f;
+    private float zoomDistance = 0.0f;
 
     private int moveState = 0;
 
@@ -199,7 +199,7 @@ public class CameraShake : BaseObject
     /// <param name="x"></param>
     /// <param name="y"></param>
     /// <param name="z"></param>
-    public void SetCamaera(float x, float y, float z)
+    public void SetCamera(float x, float y, float z)
     {
         setPos.x = x;
         setPos.y = y;
@@ -289,7 +289,7 @@ public class CameraShake : BaseObject
     {
         // value is an absolute z. speed is the fraction covered per frame, so 0.1 takes about ten
         // frames; 0 or less never ends. posCamera is shared with the shake and gets replaced here.
-        zoomDistacne = 0;
+        zoomDistance = 0;
         posCamera = Camera.main.transform.position;
 
         zoomSpeed = speed;
@@ -308,13 +308,13 @@ public class CameraShake : BaseObject
         // x and y come from the camera, so a shake or move on them is kept.
         zoomPosVec.x = Camera.main.transform.position.x;
         zoomPosVec.y = Camera.main.transform.position.y;
-        zoomPosVec.z = GetLinear(posCamera.z, zoomValue, zoomDistacne);
+        zoomPosVec.z = GetLinear(posCamera.z, zoomValue, zoomDistance);
 
         Camera.main.transform.position = zoomPosVec;
-        zoomDistacne = zoomDistacne + zoomSpeed;
+        zoomDistance = zoomDistance + zoomSpeed;
 
         // The last lerped frame used a t below 1, so this snap sets z exactly.
-        if (zoomDistacne >= 1.0f)
+        if (zoomDistance >= 1.0f)
         {
             isZoomStart = false;
             zoomPosVec.z = zoomValue;

@@ -17,7 +17,7 @@ public class DirectionObject : MonoBehaviour {
 	const float SCREEN_START_X = -10.3f;
 	const float SCREEN_START_Y = -4.9f;
 
-	const float SCREEN_WIDHT = 20.6f;
+	const float SCREEN_WIDTH = 20.6f;
 	const float SCREEN_HEIGHT = 11.6f;
 	
 	float speed;
@@ -62,7 +62,7 @@ public class DirectionObject : MonoBehaviour {
 		moveDistance = 0f;
 		// Percentages map onto the screen rectangle. For example, xPer 50 gives -10.3 + 20.6 * 0.5
 		// = 0, yPer 0 gives -4.9 and yPer 100 gives 6.7.
-		targetPosVec.x = SCREEN_START_X + SCREEN_WIDHT * (xPer / 100f);
+		targetPosVec.x = SCREEN_START_X + SCREEN_WIDTH * (xPer / 100f);
 		targetPosVec.y = SCREEN_START_Y + SCREEN_HEIGHT * (yPer / 100f);
 		targetPosVec.z = 0f;
 		

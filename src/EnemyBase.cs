@@ -26,7 +26,7 @@ public class EnemyBase : MonoBehaviour {
     public float hp;
     public int soulCount = 1;
     private float orgHp;
-    private float eneymDaamge;
+    private float enemyDamage;
     private bool m_isClearBullet = false;
     private int m_addGrazeMode;
     private int m_heroIndex = 0;
@@ -90,29 +90,29 @@ public class EnemyBase : MonoBehaviour {
         //場に出る爆弾
         if (other.CompareTag("Bomb"))
         {
-            eneymDaamge = 400f;
-            hp -= eneymDaamge;
+            enemyDamage = 400f;
+            hp -= enemyDamage;
             EnemyDamage();
         }
         //通常
         if (other.CompareTag("HeroBullet"))
         {
-            eneymDaamge = m_normalShootDamage;
-            hp -= eneymDaamge;
+            enemyDamage = m_normalShootDamage;
+            hp -= enemyDamage;
             EnemyDamage();
         }
         //溜め撃ち
         if (other.CompareTag("SoulColBullet"))
         {
-            eneymDaamge = m_soulColShootDamage;
-            hp -= eneymDaamge;
+            enemyDamage = m_soulColShootDamage;
+            hp -= enemyDamage;
             EnemyDamage();
         }
         //ボムの当たり判定
         if (other.CompareTag("HeroLaser"))
         {
-            eneymDaamge = m_soulColShootDamage;
-            hp -= eneymDaamge;
+            enemyDamage = m_soulColShootDamage;
+            hp -= enemyDamage;
             EnemyDamage();
         }
     }
@@ -163,7 +163,7 @@ public class EnemyBase : MonoBehaviour {
         {
             bossHp = GameObject.Find("BossHP").GetComponent<BossHP>();
         }
-        bossHp.SetBossHpGauge(eneymDaamge);
+        bossHp.SetBossHpGauge(enemyDamage);
     }
 
     private void DeadEnemy()
@@ -191,7 +191,7 @@ public class EnemyBase : MonoBehaviour {
         StartExplosion();
 
         // Must run before Init, which moves the enemy to x 999.9.
-        scoreUI.SpawnDeadEenemyScore(transform.position);
+        scoreUI.SpawnDeadEnemyScore(transform.position);
         Init();
     }
 
@@ -205,17 +205,17 @@ public class EnemyBase : MonoBehaviour {
             {
                 //通常
                 case 1:
-                    Explosion m_explosion = m_normalExplosion.GetComponent<Explosion>();
-                    m_explosion.StartExplosion(transform.position, 0, true);
+                    Explosion explosion = m_normalExplosion.GetComponent<Explosion>();
+                    explosion.StartExplosion(transform.position, 0, true);
                     break;
                 //中くらいのやつ
                 case 2:
-                    MiddelExplosion m_middelExplosion = m_midExplosion.GetComponent<MiddelExplosion>();
-                    m_middelExplosion.StartExplosion(transform.position);
+                    MiddelExplosion middelExplosion = m_midExplosion.GetComponent<MiddelExplosion>();
+                    middelExplosion.StartExplosion(transform.position);
                     break;
                 case 3:
-                    CrossExplosion m_crossExplosion = this.m_crossExplosion.GetComponent<CrossExplosion>();
-                    m_crossExplosion.StartExplosion(transform.position);
+                    CrossExplosion crossExplosion = this.m_crossExplosion.GetComponent<CrossExplosion>();
+                    crossExplosion.StartExplosion(transform.position);
                     break;
             }
         }

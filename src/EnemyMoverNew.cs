@@ -44,7 +44,7 @@ public class EnemyMoverNew : MonoBehaviour
     /// </summary>
     private const float SCREEN_START_X = -4.76f;
     private const float SCREEN_START_Y = -4.47f;
-    private const float SCREEN_WIDHT = 9.5f;
+    private const float SCREEN_WIDTH = 9.5f;
     private const float SCREEN_HEIGHT = 10.8f;
 
     private ArrayList moveInfoList = new ArrayList();
@@ -149,7 +149,7 @@ public class EnemyMoverNew : MonoBehaviour
         // Percent of the rectangle, from the bottom-left corner. For example, (50, 50) gives x =
         // -4.76 + 4.75 = -0.01 and y = -4.47 + 5.4 = 0.93.
         SMoveInfo info = new SMoveInfo();
-        info.pos.x = SCREEN_START_X + (SCREEN_WIDHT * (xPer / 100.0f));
+        info.pos.x = SCREEN_START_X + (SCREEN_WIDTH * (xPer / 100.0f));
         info.pos.y = SCREEN_START_Y + (SCREEN_HEIGHT * (yPer / 100.0f));
         info.pos.z = 0;
         info.speed = speed;

@@ -31,9 +31,9 @@ public class EnemyPic : MonoBehaviour {
         isStartDeadRotate = true;
 
         //時計回り反時計回りランダムに回る
-        int a = Random.Range(1, 100);
+        int randomValue = Random.Range(1, 100);
         // Of the values 1–99, 49 are even, so the two spin directions are close to equally likely.
-        if (a % 2 == 0)
+        if (randomValue % 2 == 0)
         {
             rotValue = Random.Range(0.01f, 0.07f);
         }

@@ -94,13 +94,13 @@ public class GameManager : MonoBehaviour
     void Update()
     {
         //グレイズ計算
-        PorcessGraze();
+        ProcessGraze();
     }
 
     public void AddGraze()
     {
         // A graze counts only once nowGrazeFrame has passed 3, so a burst of grazes within a few
-        // frames adds one. PorcessGraze also wraps the counter to 0 after 60, so a graze right
+        // frames adds one. ProcessGraze also wraps the counter to 0 after 60, so a graze right
         // after the wrap is dropped even if none came before it.
         if (grazeFrame < nowGrazeFrame)
         {
@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// グレイズカウントを計算します
     /// </summary>
-    private void PorcessGraze()
+    private void ProcessGraze()
     {
         nowGrazeFrame++;
         if (nowGrazeFrame > 60)

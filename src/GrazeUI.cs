@@ -34,7 +34,7 @@ public class GrazeUI : MonoBehaviour {
         m_grazeGaugeUI.SetGrazeCount(grazeCount);
     }
 
-    public void SetSecondSoulGague(int secondSoulGauge) {
+    public void SetSecondSoulGauge(int secondSoulGauge) {
         m_secondProgress.SetProgress(secondSoulGauge);
         m_grazeGaugeUI.SetSecondGrazeCount(secondSoulGauge);
     }

@@ -35,7 +35,7 @@ public class Hero : MonoBehaviour
 	
 	//캐릭터 머리위에 들어오는 이펙트
 	private Transform soulColOkEff;
-	private Transform heroShiled;
+	private Transform heroShield;
 	
 	//위쪽 방향키를 누를 시에 총구 부분(발사 지점)에 빛나는 이펙트
 	private Transform fireStart1;
@@ -239,9 +239,9 @@ public class Hero : MonoBehaviour
 		
 
         
-        heroShiled = transform.FindChild("HeroShield");
+        heroShield = transform.FindChild("HeroShield");
         soulColOkEff = transform.FindChild("GrazeWidthEff");
-        heroShiled.gameObject.SetActive(false);
+        heroShield.gameObject.SetActive(false);
         soulColOkEff.gameObject.SetActive(false);
         
         if( heroIndex == 0 )
@@ -502,7 +502,7 @@ public class Hero : MonoBehaviour
 					
 					// The UI is refreshed on every graze call, even when the frame gate skips the
 					// increment.
-					grazeUI.SetSecondSoulGague(m_secondSoulGauge);
+					grazeUI.SetSecondSoulGauge(m_secondSoulGauge);
 					
 				}
 			}
@@ -522,7 +522,7 @@ public class Hero : MonoBehaviour
 		}
 	}
 	//게이지 사용, 및 애니메이션 처리
-	private void PorcessGraze()
+	private void ProcessGraze()
 	{
 		nowGrazeFrame++;
 		m_attackSoulColFrame++;
@@ -595,7 +595,7 @@ public class Hero : MonoBehaviour
 				{
 					grazeCount = m_secondSoulGauge;
 					m_secondSoulGauge = 0;
-					grazeUI.SetSecondSoulGague(m_secondSoulGauge);
+					grazeUI.SetSecondSoulGauge(m_secondSoulGauge);
 					
 					if( m_secondSoulColState == SECOND_SOUL_COL_STATE_FULL )
 					{
@@ -690,7 +690,7 @@ public class Hero : MonoBehaviour
 		ProcessInput();
 		
 		//그레이즈 게이지 처리
-		PorcessGraze();
+		ProcessGraze();
 		
 	}
 
@@ -1152,7 +1152,7 @@ public class Hero : MonoBehaviour
 		
 		isInvincible = true;
 		
-		heroShiled.gameObject.SetActive(true);
+		heroShield.gameObject.SetActive(true);
 		
 		while(isInvincible)
 		{
@@ -1163,7 +1163,7 @@ public class Hero : MonoBehaviour
 			if( invincibleFrame <= 0 )
 			{
 				isInvincible = false;
-				heroShiled.gameObject.SetActive(false);
+				heroShield.gameObject.SetActive(false);
 			}
 		}
 	}
@@ -1235,11 +1235,11 @@ public class Hero : MonoBehaviour
 				if( m_secondSoulColMode == 1 )
 				{
 					m_secondSoulGauge = 0;
-					grazeUI.SetSecondSoulGague(0);
+					grazeUI.SetSecondSoulGauge(0);
 				}
 				
 				// Refilling the main gauge gives the super attack its full drain time in
-				// PorcessGraze.
+				// ProcessGraze.
 				grazeCount = (int)m_soulColGaugeMax;
 				
 				//이펙트 생성!
@@ -1872,7 +1872,7 @@ public class Hero : MonoBehaviour
 		//효과 초기화
 		grazeUI.SetGrazeMaxEff(false);
 		soulColOkEff.gameObject.SetActive(false);
-		grazeUI.SetSecondSoulGague(0);
+		grazeUI.SetSecondSoulGauge(0);
 		
 		//효과 비활성화
 		spiritGem.EndSoulCollect();

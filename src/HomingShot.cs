@@ -102,23 +102,23 @@ public class HomingShot : MonoBehaviour {
 	void SearchTarget()
 	{
 		//エネミータグで検索
-		GameObject[] obj = GameObject.FindGameObjectsWithTag ("Enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 		
-		if(obj.Length <= 0)
+		if(enemies.Length <= 0)
 		{
 			isSetTarget = false;
 			return;
 		}
 		
-		if(obj.Length == 1)
+		if(enemies.Length == 1)
 		{
-			target = obj[0];
+			target = enemies[0];
 		}
 		else
 		{
 			// The int overload of Random.Range excludes the maximum, so the index stays in
 			// 0..Length-1.
-			target = obj[(int)Random.Range(0,obj.Length)];
+			target = enemies[Random.Range(0,enemies.Length)];
 		}
 		
 		//ターゲットがいなければ終了

@@ -12,7 +12,7 @@ public class LeafEffectManager : MonoBehaviour
     private ArrayList m_leafEffList = new ArrayList();
     private LelfMove m_leafEff;
     private Vector3 m_leafPos;
-    private GameObject obj;
+    private GameObject leafObj;
     /// <summary>
     /// StartBulletPatternEffect uses exactly 100 leaves, 25 rounds of 4, so the loop count and this
     /// size must change together.
@@ -25,8 +25,8 @@ public class LeafEffectManager : MonoBehaviour
         //エフェクトリスト作成.
         for (int i = 0; i < LEAF_COUNT_MAX; i++)
         {
-            obj = Instantiate(leftEffect, leftEffect.transform.position, Quaternion.identity) as GameObject;
-            m_leafEff = obj.GetComponent<LelfMove>();
+            leafObj = Instantiate(leftEffect, leftEffect.transform.position, Quaternion.identity) as GameObject;
+            m_leafEff = leafObj.GetComponent<LelfMove>();
             m_leafEffList.Add(m_leafEff);
         }
 

@@ -41,7 +41,7 @@ public class MandaraMenu : MonoBehaviour {
 	DirectionObject m_mover;
 
 	MandaraUnit[]	m_menuMandaraArray = new MandaraUnit[MAIN_MANDARA_COUNT];
-	DirectionObject[]	m_meneListArray = new DirectionObject[MENU_LIST];
+	DirectionObject[]	m_menuListArray = new DirectionObject[MENU_LIST];
 
 	Vector3	m_posVec;
 	Vector3	m_beforePosVec;
@@ -67,7 +67,7 @@ public class MandaraMenu : MonoBehaviour {
 		for( int i = 0; i < MENU_LIST; i++ )
 		{
 			string txt = "Menu" + i.ToString();
-			m_meneListArray[i] = transform.FindChild( txt ).GetComponent<DirectionObject>();
+			m_menuListArray[i] = transform.FindChild( txt ).GetComponent<DirectionObject>();
 		}
 
 		m_mover = this.GetComponent<DirectionObject>();
@@ -131,7 +131,7 @@ public class MandaraMenu : MonoBehaviour {
 
 		menuState += add;
 
-		m_meneListArray[menuState].gameObject.SetActive( true );
+		m_menuListArray[menuState].gameObject.SetActive( true );
 
 		m_menuState = menuState;
 	}
@@ -146,7 +146,7 @@ public class MandaraMenu : MonoBehaviour {
 	{
 		for( int i = 0; i < MENU_LIST; i++ )
 		{
-			m_meneListArray[i].gameObject.SetActive( false );
+			m_menuListArray[i].gameObject.SetActive( false );
 		}
 	}
 	

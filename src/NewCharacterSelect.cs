@@ -406,8 +406,8 @@ public class NewCharacterSelect : TitleBase
 					isLoop = false;
 			
 					// 하이 스코어 갱신.
-					string testScore = m_scoreManager.GetHighScore(PlayerPrefs.GetInt("GAMEMODE"));
-					PlayerPrefs.SetString("HIGHSCORE", testScore);
+					string highScore = m_scoreManager.GetHighScore(PlayerPrefs.GetInt("GAMEMODE"));
+					PlayerPrefs.SetString("HIGHSCORE", highScore);
 					
 					// Mode 1 loads boss rush, and mode 0 loads the tutorial with its gauge and
 					// life modes reset. Any other value loads the main stage. A missing GAMEMODE

@@ -418,9 +418,9 @@ public class NewNumbers : MonoBehaviour {
     /// <summary>
     /// Moves and shows one digit. An index outside 0 to 13 is ignored.
     /// </summary>
-    private void SetNumPos(int numCount, Vector3 pos)
+    private void SetNumPos(int numIndex, Vector3 pos)
     {
-        switch(numCount)
+        switch(numIndex)
         {
             case 0:
                 num0.transform.localPosition = pos;

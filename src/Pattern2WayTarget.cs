@@ -32,7 +32,7 @@ public class Pattern2WayTarget : PatternBase {
 
 				// The counter starts at 0, so the first fan fires on the first unpaused frame and
 				// then every 120 frames.
-				if(nowWaitFrmae % 120 == 0)
+				if(nowWaitFrame % 120 == 0)
 				{
 					for(int i = 0 ; i < 4 ;i++)
 					{
@@ -52,15 +52,15 @@ public class Pattern2WayTarget : PatternBase {
 						bullet.StartShoot(transform.position);
 					}
 
-					nowWaitFrmae = 0;
+					nowWaitFrame = 0;
 				}
 
 
-				nowWaitFrmae++;
+				nowWaitFrame++;
 				
 				// A burst of five shots 15 frames apart. As in SEAttack2WayTarget, the count resets
-				// once nowWaitFrmae2 reaches 100, so the next burst starts 105 frames later.
-				if(nowWaitFrmae2 % 15 == 0 && bulletCount < 5)
+				// once nowWaitFrame2 reaches 100, so the next burst starts 105 frames later.
+				if(nowWaitFrame2 % 15 == 0 && bulletCount < 5)
 				{
 						bullet = bulletManager.GetBullet ();
 						bullet.SetSize(1f,0,0);
@@ -68,12 +68,12 @@ public class Pattern2WayTarget : PatternBase {
 						bullet.StartShoot(transform.position);
 
 						bulletCount++;
-						nowWaitFrmae2 = 0;
+						nowWaitFrame2 = 0;
 
 				}
-				if(nowWaitFrmae2 >= 100 && bulletCount >= 5) bulletCount = 0;
+				if(nowWaitFrame2 >= 100 && bulletCount >= 5) bulletCount = 0;
 				
-				nowWaitFrmae2++;
+				nowWaitFrame2++;
 			}
 		}
 	}

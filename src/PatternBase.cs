@@ -10,8 +10,8 @@ public class PatternBase : MonoBehaviour {
 	protected BulletManager bulletManager;
 	protected bool isPause = false;
 	protected bool isStart = false;
-	protected int nowWaitFrmae = 0;
-	protected int nowWaitFrmae2 = 0;
+	protected int nowWaitFrame = 0;
+	protected int nowWaitFrame2 = 0;
 	protected int waitShoot = 0;
 	protected Vector3 shootVec;
 

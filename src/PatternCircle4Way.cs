@@ -32,7 +32,7 @@ public class PatternCircle4Way : PatternBase {
 				//画面外に出ると消えるので、
 			} else {
 				
-			if(nowWaitFrmae % 20 == 0)
+			if(nowWaitFrame % 20 == 0)
 			{
 				for(int i = 0 ; i < 4 ;i++)
 				{
@@ -46,15 +46,15 @@ public class PatternCircle4Way : PatternBase {
 				//弾角度変更
 				addDir += 13;
 			
-				nowWaitFrmae = 0;
+				nowWaitFrame = 0;
 
 				
 			}
 			
 			
-			nowWaitFrmae++;
+			nowWaitFrame++;
 			
-			if(nowWaitFrmae2 % 80 == 0)
+			if(nowWaitFrame2 % 80 == 0)
 			{
 				
 				for(int i = 0 ; i < 15 ;i++)
@@ -68,10 +68,10 @@ public class PatternCircle4Way : PatternBase {
 				}
 				
 				// Restarts the ring counter, as SEAttackCircle4Way does.
-				nowWaitFrmae2 = 0;
+				nowWaitFrame2 = 0;
 			}
 			
-			nowWaitFrmae2++;
+			nowWaitFrame2++;
 
 			}
 		}		

@@ -26,7 +26,7 @@ public class PatternCircleTrans : PatternBase {
 				//画面外に出ると消えるので、
 			} else {
 				
-			if(nowWaitFrmae % 10 == 0)
+			if(nowWaitFrame % 10 == 0)
 			{
 				// Every 10 frames, nine bullets 40 degrees apart (a full circle) spawn 1 unit left
 				// of the emitter.
@@ -44,11 +44,11 @@ public class PatternCircleTrans : PatternBase {
 					bullet.StartShoot(shootVec);
 				}
 
-				nowWaitFrmae = 0;
+				nowWaitFrame = 0;
 			}
 			
 			
-			nowWaitFrmae++;
+			nowWaitFrame++;
 
 			}
 		}		

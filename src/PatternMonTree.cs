@@ -24,7 +24,7 @@ public class PatternMonTree : PatternBase {
 
 			} else {
 				
-			if(nowWaitFrmae % 120 == 0)
+			if(nowWaitFrame % 120 == 0)
 			{	
 				// Five arms 72 degrees apart with jitter -5..4. Each arm has seven bullets at
 				// speeds 0.05 to 0.11, so they string out into a line.
@@ -40,9 +40,9 @@ public class PatternMonTree : PatternBase {
 						bullet.StartShoot(transform.position);
 					}
 				}
-				nowWaitFrmae = 0;
+				nowWaitFrame = 0;
 			}
-			nowWaitFrmae++;
+			nowWaitFrame++;
 			}
 		}		
 	}

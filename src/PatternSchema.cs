@@ -23,7 +23,7 @@ public class PatternSchema : PatternBase {
 			} else {
 				
 			//10度ずつ増加して撃つ
-			if(nowWaitFrmae % 120 == 0)
+			if(nowWaitFrame % 120 == 0)
 			{	
 				// 12 bullets 30 degrees apart at speed 0.09, followed by a slower ring.
 				for(int i = 0 ; i < 12; i++)
@@ -46,9 +46,9 @@ public class PatternSchema : PatternBase {
 					
 				}
 
-				nowWaitFrmae = 0;
+				nowWaitFrame = 0;
 			}
-			nowWaitFrmae++;
+			nowWaitFrame++;
 			}
 		}		
 	}

@@ -27,7 +27,7 @@ public class PatternSoulGoblin : PatternBase {
 				//敵3人のうち2人が円状、1人が扇形状に速射弾(速めに射出して行動範囲を制限)
 
 				
-				if(nowWaitFrmae % 5 == 0)
+				if(nowWaitFrame % 5 == 0)
 				{	
 					for(int i = 0 ; i < 4;i++)
 					{
@@ -41,11 +41,11 @@ public class PatternSoulGoblin : PatternBase {
 						
 				
 					}
-					nowWaitFrmae = 0;
+					nowWaitFrame = 0;
 				}
 
 				
-				nowWaitFrmae++;
+				nowWaitFrame++;
 			}
 		}		
 	}

@@ -25,7 +25,7 @@ public class PatternTargetLine : PatternBase {
 
 			} else {
 				
-				if(nowWaitFrmae % 30 == 0)
+				if(nowWaitFrame % 30 == 0)
 				{
 					
 					for(int i = 0 ; i < 5;i++)
@@ -39,11 +39,11 @@ public class PatternTargetLine : PatternBase {
 						
 					}
 	
-					nowWaitFrmae = 0;
+					nowWaitFrame = 0;
 				}
 				
 				
-				nowWaitFrmae++;
+				nowWaitFrame++;
 			}
 		}
 	}

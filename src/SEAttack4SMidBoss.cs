@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Pattenr1 and Pattenr2 each start the other when they finish, so the attack cycles indefinitely.
+/// Pattern1 and Pattern2 each start the other when they finish, so the attack cycles indefinitely.
 /// </summary>
 public class SEAttack4SMidBoss : SEPatternBase {
     /// <summary>
@@ -41,18 +41,18 @@ public class SEAttack4SMidBoss : SEPatternBase {
     }
 
     /// <summary>
-    /// This runs once, not as a loop. It only launches Pattenr1, on the first unpaused frame.
+    /// This runs once, not as a loop. It only launches Pattern1, on the first unpaused frame.
     /// </summary>
     IEnumerator ProcessPattern() {
         yield return null;	//1フレーム（次のフレームトップからまたがってループ）待つ
         while (isPause == true) yield return null;	// a pause on that frame only puts the start off
         if (isPause == false) {	//止まっていないなら
-            StartCoroutine(Pattenr1());
+            StartCoroutine(Pattern1());
             m_nowFrame++;
         }
     }
 
-    IEnumerator Pattenr1() {
+    IEnumerator Pattern1() {
         // This local shadows the inherited isStart field.
         bool isStart = true;
         int nowFrame = 0;
@@ -126,15 +126,15 @@ public class SEAttack4SMidBoss : SEPatternBase {
                     state = 1;
                 } else {
                     isStart = false;
-                    StopCoroutine(Pattenr1());
-                    StartCoroutine(Pattenr2());
+                    StopCoroutine(Pattern1());
+                    StartCoroutine(Pattern2());
                 }
             }
             nowFrame++;
         }
     }
 
-    IEnumerator Pattenr2() {
+    IEnumerator Pattern2() {
         bool isLoopStart = true;
         int nowFrame = 0;
         int bulletCount = 0;
@@ -173,12 +173,12 @@ public class SEAttack4SMidBoss : SEPatternBase {
                 }
             }
 
-            // After 360 frames it returns to Pattenr1, which re-reads the difficulty and starts
+            // After 360 frames it returns to Pattern1, which re-reads the difficulty and starts
             // again at state 0.
             if (nowFrame > 360) {
                 isLoopStart = false;
-                StopCoroutine(Pattenr2());
-                StartCoroutine(Pattenr1());
+                StopCoroutine(Pattern2());
+                StartCoroutine(Pattern1());
             }
             nowFrame++;
         }

@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Fires a single volley, then clears isStart and isLoop, so StartPattern will not restart it.
 /// </summary>
-public class SeAttack4SShootDown : SEPatternBase {
+public class SEAttack4SShootDown : SEPatternBase {
 
     /// <summary>
     /// 球の数（MAXで終了）

@@ -29,7 +29,7 @@ public class SEBoss3HeadAwake : SEBossBase {
 	private bool m_isPatternEffect = false;
 
 	private bool m_isStartDeadProcess = false;
-	private bool m_isStartPatnter = false;
+	private bool m_isStartPattern = false;
 
 	private bool m_isCheckScreenBullet = false;
 	// Use this for initialization
@@ -119,10 +119,10 @@ public class SEBoss3HeadAwake : SEBossBase {
 		}
 
 		if (m_isDead) {
-			// The flag makes the death sequence start only once. Clearing m_isStartPatnter ends
+			// The flag makes the death sequence start only once. Clearing m_isStartPattern ends
 			// the ProcessPattern loop on its next pass.
 			if (!m_isStartDeadProcess) {
-				m_isStartPatnter = false;
+				m_isStartPattern = false;
 				m_isStartDeadProcess = true;
 				StartCoroutine(ProcessDead());
 				StopCoroutine(ProcessPattern());
@@ -145,8 +145,8 @@ public class SEBoss3HeadAwake : SEBossBase {
 	}
 
 	IEnumerator ProcessPattern(){
-		m_isStartPatnter = true;
-		while (m_isStartPatnter) {
+		m_isStartPattern = true;
+		while (m_isStartPattern) {
 			yield return null;
 			if (isPause) {
 			} else {				

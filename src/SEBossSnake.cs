@@ -144,7 +144,7 @@ public class SEBossSnake : SEBossBase {
 		case 3:
 			m_isPatternEffect = true;
 			m_attackPattern = GetComponent<SEPatternSnakeSubCircle>();
-			for(int i = 0, totoalFrame = 6; i < totoalFrame; i ++){
+			for(int i = 0, subObjectCount = 6; i < subObjectCount; i ++){
 				GameObject go = (GameObject)Instantiate (m_subObject, new Vector3 (transform.position.x, transform.position.y + 3), Quaternion.identity);
 				go.GetComponent<SnakeSubObject> ().SetSubObjectState (i + 3);
 			}

@@ -17,7 +17,7 @@ public class SEBossSnakeAwake : SEBossBase
 
 	bool					m_isLastPattern;
 	bool					m_isStartDeadProcess;
-	bool					m_isStartPatnter;
+	bool					m_isStartPattern;
 	bool					m_isPatternEffect;
 
 	public GameObject		m_subObject;
@@ -61,7 +61,7 @@ public class SEBossSnakeAwake : SEBossBase
 
 	public void	StartBossFight()
 	{
-		m_isStartPatnter	=	true;
+		m_isStartPattern	=	true;
 		StartCoroutine (ProcessPattern());
 	}
 
@@ -76,7 +76,7 @@ public class SEBossSnakeAwake : SEBossBase
 	/// </summary>
 	IEnumerator	ProcessPattern()
 	{
-		while ( m_isStartPatnter )
+		while ( m_isStartPattern )
 		{
 			yield return null;
 			if ( isPause )
@@ -97,7 +97,7 @@ public class SEBossSnakeAwake : SEBossBase
 			{
 				if ( !m_isStartDeadProcess )
 				{
-					m_isStartPatnter		=	false;
+					m_isStartPattern		=	false;
 					m_isStartDeadProcess	=	true;
 					StartCoroutine (ProcessDead());
 					StopCoroutine (ProcessPattern());

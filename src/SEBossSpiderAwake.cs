@@ -31,7 +31,7 @@ public class SEBossSpiderAwake : SEBossBase
 
 	bool			m_isPatternEffect;
 	bool			m_isStartDeadProcess;
-	bool			m_isStartPatnter;
+	bool			m_isStartPattern;
 	BossHP			m_bossHp;
 
 	void		Start()
@@ -57,7 +57,7 @@ public class SEBossSpiderAwake : SEBossBase
 	}	
 
 	/// <summary>
-	/// Update only starts death handling. Clearing m_isStartPatnter ends the ProcessPattern loop.
+	/// Update only starts death handling. Clearing m_isStartPattern ends the ProcessPattern loop.
 	/// </summary>
 	void	Update()
 	{
@@ -67,7 +67,7 @@ public class SEBossSpiderAwake : SEBossBase
 		{
 			if ( !m_isStartDeadProcess )
 			{
-				m_isStartPatnter		=	false;
+				m_isStartPattern		=	false;
 				m_isStartDeadProcess	=	true;
 				StartCoroutine (ProcessDead());
 				StopCoroutine (ProcessPattern());
@@ -83,8 +83,8 @@ public class SEBossSpiderAwake : SEBossBase
 
 	IEnumerator	ProcessPattern()
 	{
-		m_isStartPatnter		=	true;
-		while ( m_isStartPatnter )
+		m_isStartPattern		=	true;
+		while ( m_isStartPattern )
 		{
 			yield return null;
 			if ( isPause )
@@ -112,7 +112,7 @@ public class SEBossSpiderAwake : SEBossBase
 			// On death the current attack and move stop, and the loop exits after this frame.
 			if ( m_isDead )
 			{
-				m_isStartPatnter		=	false;
+				m_isStartPattern		=	false;
 				if ( m_attackPattern )
 					m_attackPattern.StopPattern();
 				if ( m_movePattern )

@@ -28,7 +28,7 @@ public class SEBossTigerAwake : SEBossBase
 
 	bool			m_isPatternEffect;
 	bool			m_isStartDeadProcess;
-	bool			m_isStartPatnter;
+	bool			m_isStartPattern;
 
 	void	Start()
 	{
@@ -121,7 +121,7 @@ public class SEBossTigerAwake : SEBossBase
 		{
 			if ( !m_isStartDeadProcess )
 			{
-				m_isStartPatnter		=	false;
+				m_isStartPattern		=	false;
 				m_isStartDeadProcess	=	true;
 				StartCoroutine (ProcessDead());
 				StopCoroutine (ProcessPattern());
@@ -136,12 +136,12 @@ public class SEBossTigerAwake : SEBossBase
 	}
 
 	/// <summary>
-	/// There is no death check here. The loop ends when Update clears m_isStartPatnter.
+	/// There is no death check here. The loop ends when Update clears m_isStartPattern.
 	/// </summary>
 	IEnumerator	ProcessPattern()
 	{
-		m_isStartPatnter		=	true;
-		while ( m_isStartPatnter )
+		m_isStartPattern		=	true;
+		while ( m_isStartPattern )
 		{
 			yield return null;
 			if ( isPause )

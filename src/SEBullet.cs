@@ -241,7 +241,7 @@ public class SEBullet : BaseObject {
 
 	private void ProcessHideBullet(){
 		soulManager.SpawnScoreSoul(transform.position, 0);
-		scoreUI.SpawnDeadEenemyScore(transform.position);
+		scoreUI.SpawnDeadEnemyScore(transform.position);
 
 		EndBullet();
 	}

@@ -81,7 +81,7 @@ public class SEEnemyAttack : BaseObject
 			m_attackPattern = this.gameObject.AddComponent<SEAttack3SMidBoss>();
 			break;
 		case 12:
-			m_attackPattern = this.gameObject.AddComponent<SeAttack4SShootDown>();
+			m_attackPattern = this.gameObject.AddComponent<SEAttack4SShootDown>();
 			break;
 		case 13:
 			m_attackPattern = this.gameObject.AddComponent<SEAttack4SMidTarget>();

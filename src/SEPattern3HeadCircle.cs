@@ -41,7 +41,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 		int firstCount = 12;   //最初に撃つ弾数
 		int secondCount = 10;    //2列目に撃つ弾数
 		int thirdCount = 8;    //最後に撃つ弾数
-		int circleShotFrmae = 120;
+		int circleShotFrame = 120;
 		int circleShootCount = 18;   //一度に撃つ弾数
 		
 		//難易度により異なる弾幕
@@ -59,7 +59,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 			firstCount = 16;
 			secondCount = 10;
 			thirdCount = 8;
-			circleShotFrmae = 120;
+			circleShotFrame = 120;
 			break;
 		}
 		
@@ -117,9 +117,9 @@ public class SEPattern3HeadCircle : SEPatternBase {
 				//周囲四方向から自機に偏る円状に弾を発射
 				if(m_difficult > (int)DIFFICULT.EASY)
 				{
-					// circleShotFrmae is 120 on every difficulty. Frame 0 also matches, so the
+					// circleShotFrame is 120 on every difficulty. Frame 0 also matches, so the
 					// first clusters fire together with the big burst.
-					if(m_nowFrame % circleShotFrmae == 0)
+					if(m_nowFrame % circleShotFrame == 0)
 					{
 
 						//停止状態から自機に向かって撃ち、そのタイミングでこっちも撃って相殺

@@ -136,7 +136,7 @@ public class ScoreCoin : MonoBehaviour
         //通常
         if (moveState == 0)
         {
-            PorcessSpawnMotion();
+            ProcessSpawnMotion();
         }
         //主人公へ
         else
@@ -152,7 +152,7 @@ public class ScoreCoin : MonoBehaviour
     /// Rises while speed is positive, then falls back. Speed drops by a fixed 0.06 per call. From a
     /// start of 1.0–2.0 it takes about 59–75 calls to reach -2.5 and switch to homing.
     /// </summary>
-    private void PorcessSpawnMotion()
+    private void ProcessSpawnMotion()
     {
         transform.Translate(Vector3.up * speed * Time.smoothDeltaTime);
         speed -= 0.06f;

@@ -73,7 +73,7 @@ public class ScoreUI : BaseObject {
 		m_scoreNumber.SetScore(m_score);
 	}
 
-	public void SpawnDeadEenemyScore(Vector3 pos){
+	public void SpawnDeadEnemyScore(Vector3 pos){
 		AddScore(DEAD_ENEMY_SCORE, false);
 
 		posVec = pos;

@@ -18,7 +18,7 @@ public class StageBackManager : MonoBehaviour
   Vector3 posVec;
   public GameObject stage1Object0;
   public GameObject stage1Object1;
-  int waitFrmae;
+  int waitFrame;
 
   int state;
 
@@ -161,15 +161,15 @@ public class StageBackManager : MonoBehaviour
       if (isPause)
         continue;
 
-      // waitFrmae counts unpaused frames: the first object launches on the first counted frame,
+      // waitFrame counts unpaused frames: the first object launches on the first counted frame,
       // the second 300 counted frames later.
-      if (waitFrmae == 0)
+      if (waitFrame == 0)
       {
         Vector3 pos = new Vector3(stage1Object0.transform.position.x, -9.5f, 0f);
         stage1Object0.GetComponent<BackObject>().StartObject(pos, 0.0015f);
       }
 
-      if (waitFrmae == 300)
+      if (waitFrame == 300)
       {
         Vector3 pos = new Vector3(stage1Object1.transform.position.x, -9.5f, 0f);
         stage1Object1.GetComponent<BackObject>().StartObject(pos, 0.0015f);
@@ -177,12 +177,12 @@ public class StageBackManager : MonoBehaviour
         // Leaving state 3 ends this loop; state 0 is set directly, so the stars are not
         // deactivated as SetBackState(0) would do.
         state = 0;
-        waitFrmae = 0;
+        waitFrame = 0;
 
         m_soulCountUI.SetAttackGauge(false);
       }
 
-      waitFrmae++;
+      waitFrame++;
     }
 
     yield break;

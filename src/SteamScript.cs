@@ -71,7 +71,7 @@ public class SteamScript : MonoBehaviour {
 			if( !isUnlocked )
 			{
 				SteamUserStats.SetAchievement(achievementName);
-				StartCoroutine(SoreStatsCoroutine());
+				StartCoroutine(StoreStatsCoroutine());
 			}
 		}
 	}
@@ -80,7 +80,7 @@ public class SteamScript : MonoBehaviour {
 	/// Waits until a little over one second of game time has passed, then stores stats once. Each
 	/// new unlock starts its own coroutine.
 	/// </summary>
-	IEnumerator SoreStatsCoroutine()
+	IEnumerator StoreStatsCoroutine()
 	{
 		bool isLoop = true;
 		float m_nowTime = Time.time;

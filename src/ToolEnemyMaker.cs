@@ -225,19 +225,19 @@ public class ToolEnemyMaker : MonoBehaviour {
 		//이름을 찾는다
 		for(int i=0; i < m_enemyContainer.EnemyInfos.Count; i++) {
 			// Only the first entry with the clicked name is shown.
-			EnemyInfo build = m_enemyContainer.EnemyInfos[i];
-			if(build.EnemyName == name) {
+			EnemyInfo info = m_enemyContainer.EnemyInfos[i];
+			if(info.EnemyName == name) {
 				
 				//인풋 필드
 				m_inputEnemyName.text = name;
-				m_inputEnemyType.text = build.EnemyType.ToString();
-				m_inputEnemyMoveNum.text = build.MovePattern.ToString();
-				m_inputEnemyAttackNum.text = build.AttackPattern.ToString();
-				m_inputEnemyAttackWaitTimeNum.text = build.WaitAttackFrame.ToString();
-				m_inputEnemyHp.text = build.EnemyHP.ToString();
-				m_inputEnemySoul.text = build.EnemySoul.ToString();
-				m_inputEnemySize.text = build.enemySize.ToString();
-				m_toggleClearScreen.isOn = build.isClearScreen;
+				m_inputEnemyType.text = info.EnemyType.ToString();
+				m_inputEnemyMoveNum.text = info.MovePattern.ToString();
+				m_inputEnemyAttackNum.text = info.AttackPattern.ToString();
+				m_inputEnemyAttackWaitTimeNum.text = info.WaitAttackFrame.ToString();
+				m_inputEnemyHp.text = info.EnemyHP.ToString();
+				m_inputEnemySoul.text = info.EnemySoul.ToString();
+				m_inputEnemySize.text = info.enemySize.ToString();
+				m_toggleClearScreen.isOn = info.isClearScreen;
 				break;
 			}
 		}

@@ -178,7 +178,7 @@ public class FieldStageTests
 
 	static readonly Type[] AttackTable = { typeof(SEAttackOneTarget), typeof(SEAttackPatternSoulGoblin), typeof(SEAttackSchema),
 		typeof(SEAttackMonTree), typeof(SEAttackCircle4Way), typeof(SEAttack2WayTarget), typeof(SEAttackTargetLine), typeof(SEAttack2S3Way),
-		typeof(SEAttack2SMidBoss), typeof(SEAttack3S4Way), typeof(SEAttack3SOneTarget), typeof(SEAttack3SMidBoss), typeof(SeAttack4SShootDown),
+		typeof(SEAttack2SMidBoss), typeof(SEAttack3S4Way), typeof(SEAttack3SOneTarget), typeof(SEAttack3SMidBoss), typeof(SEAttack4SShootDown),
 		typeof(SEAttack4SMidTarget), typeof(SEAttack4SMidCircle), typeof(SEAttack4SMidCricle2), typeof(SEAttack4SMidBoss),
 		typeof(SEAttack4SMidFlower), typeof(SEAttack5S3Way), typeof(SEattack5S4Way), typeof(SEAttack5SCircle), typeof(SEAttack5SMidBoss) };
 

@@ -81,7 +81,7 @@ public class RemainingScriptsTests
 	{
 		EnemyMovePattern mover = null;
 		Scene(() => mover = Build.Obj("Zaco", (Transform)null, typeof(SpriteRenderer), typeof(DirectionUtil), typeof(EnemyMovePattern)).GetComponent<EnemyMovePattern>());
-		mover.SetZacoTypePattenr(0);
+		mover.SetZacoTypePattern(0);
 		Assert.Equal(new Vector3(-4.17f, 7.72f, 0f), mover.transform.position);
 		Step(200);
 		Vector3 p = mover.transform.position;
