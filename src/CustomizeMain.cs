@@ -105,8 +105,7 @@ public class CustomizeMain : TitleBase {
 		{
 			// Option pairs per step are (value 0 / value 1): step 0 uses menus 0/3, step 1 uses
 			// 5/2, step 2 uses 4/1. Each press writes the preference at once.
-			int addGauge = m_nowMenuSelect;
-			switch( addGauge )
+			switch( m_nowMenuSelect )
 			{
 			case 0:
 				m_customizeMenuArray[3].SelectMenu(true);

@@ -157,8 +157,7 @@ public class FxSoundPlayer : MonoBehaviour {
 			}else if(!heroShot3.IsPlay()){
 				heroShot3.PlayFxSound();
 			}else{
-				int r = Random.Range(0, 3);
-				switch(r){
+				switch(Random.Range(0, 3)){
 				case 1:
 					heroShot2.PlayFxSound();
 					break;
@@ -182,8 +181,7 @@ public class FxSoundPlayer : MonoBehaviour {
 			}else{
 				// Here 1 maps to explosion2 and 2 to explosion1; each player is still picked about
 				// a third of the time.
-				int r = Random.Range(0, 3);
-				switch(r){
+				switch(Random.Range(0, 3)){
 				case 1:
 					explosion2.PlayFxSound();
 					break;

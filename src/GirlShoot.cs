@@ -61,17 +61,17 @@ public class GirlShoot : MonoBehaviour {
         control = this.GetComponent<HeroControl>();
 
         GameObject newfunnel = Instantiate(funnel, this.transform.position, Quaternion.identity) as GameObject;
-        leftOption = newfunnel.GetComponent<Funnel>() as Funnel;
+        leftOption = newfunnel.GetComponent<Funnel>();
         leftOption.SetFunnelState(0);
 
         newfunnel = Instantiate(funnel, this.transform.position, Quaternion.identity) as GameObject;
-        rightOption = newfunnel.GetComponent<Funnel>() as Funnel;
+        rightOption = newfunnel.GetComponent<Funnel>();
         rightOption.SetFunnelState(1);
 
         // 약소울 
         for (int index = 0; index < SOUL_COL_FUNNEL_MAX_NUM; ++index) {
             newfunnel = Instantiate(funnel, this.transform.position, Quaternion.identity) as GameObject;
-            soulColFunnel[index] = newfunnel.GetComponent<Funnel>() as Funnel;
+            soulColFunnel[index] = newfunnel.GetComponent<Funnel>();
             soulColFunnel[index].gameObject.SetActive(false);
         }
     }
@@ -341,8 +341,7 @@ public class GirlShoot : MonoBehaviour {
             bulletPos = util.GetCirclePosition(this.transform.position.x + 1f, this.transform.position.y, 1.5f, circleDir);
             circleDir += 10;
         
-            int i = 50;
-            subBullet = (GirlSubBullet)girlSubBulletList[i + index];
+            subBullet = (GirlSubBullet)girlSubBulletList[50 + index];
             subBullet.transform.position = bulletPos;
         }
 
@@ -357,8 +356,7 @@ public class GirlShoot : MonoBehaviour {
             bulletPos.y = posY;
             bulletPos.x += index * 0.2f;
 
-            int i = 70;
-            subBullet = (GirlSubBullet)girlSubBulletList[i + index];
+            subBullet = (GirlSubBullet)girlSubBulletList[70 + index];
             subBullet.transform.position = bulletPos;
         }
     }

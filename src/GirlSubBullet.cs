@@ -32,7 +32,7 @@ public class GirlSubBullet : BaseObject {
         rotateTr.rotation = Quaternion.identity;
         rotateTr.rotation = Quaternion.Euler(0, 0, startDir);
 
-        collision = GetComponent<BoxCollider2D>() as BoxCollider2D;
+        collision = GetComponent<BoxCollider2D>();
         // Hits stay off until ShootBullet, so bullets in formation deal no damage.
         collision.enabled = false;
 

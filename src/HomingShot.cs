@@ -172,7 +172,7 @@ public class HomingShot : MonoBehaviour {
 						// because case 2 only steers when target is set.
 						if(!isSetTarget || target == null)
 						{
-							startDir = (int)Random.Range(0,360);
+							startDir = Random.Range(0,360);
 							shotStep++;
 							break;
 						}

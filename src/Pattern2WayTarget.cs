@@ -40,7 +40,7 @@ public class Pattern2WayTarget : PatternBase {
 						bullet.SetSize(1.5f,0,0);
 						// The jitter is -15..14 (int Range). The speeds 0.05 to 0.08 make each fan
 						// spread out along its path.
-						bullet.SetBulletInfo(1,2,(int)40 + (int)Random.Range(-15,15),0.05f + i * 0.01f);
+						bullet.SetBulletInfo(1,2,40 + Random.Range(-15,15),0.05f + i * 0.01f);
 						bullet.StartShoot(transform.position);
 					}
 
@@ -48,7 +48,7 @@ public class Pattern2WayTarget : PatternBase {
 					{
 						bullet = bulletManager.GetBullet ();
 						bullet.SetSize(1.5f,0,0);
-						bullet.SetBulletInfo(1,2,-40 + (int)Random.Range(-15,15),0.05f + i * 0.01f);
+						bullet.SetBulletInfo(1,2,-40 + Random.Range(-15,15),0.05f + i * 0.01f);
 						bullet.StartShoot(transform.position);
 					}
 
@@ -64,7 +64,7 @@ public class Pattern2WayTarget : PatternBase {
 				{
 						bullet = bulletManager.GetBullet ();
 						bullet.SetSize(1f,0,0);
-						bullet.SetBulletInfo(1,1,(int)Random.Range(-5,5),0.08f);
+						bullet.SetBulletInfo(1,1,Random.Range(-5,5),0.08f);
 						bullet.StartShoot(transform.position);
 
 						bulletCount++;

@@ -39,7 +39,7 @@ public class PatternCircle4Way : PatternBase {
 					//ショット
 					bullet = bulletManager.GetBullet ();
 					bullet.SetSize(3,0,0);
-					bullet.SetBulletInfo(0,2,(int)i * 90 + addDir,0.04f);
+					bullet.SetBulletInfo(0,2,i * 90 + addDir,0.04f);
 					bullet.StartShoot(transform.position);
 				}
 
@@ -63,7 +63,7 @@ public class PatternCircle4Way : PatternBase {
 					bullet = bulletManager.GetBullet ();
 					bullet.SetSize(3,0,0);
 					// 15 bullets 24 degrees apart cover 360 degrees.
-					bullet.SetBulletInfo(0,2,(int)i * 24,0.04f);
+					bullet.SetBulletInfo(0,2,i * 24,0.04f);
 					bullet.StartShoot(transform.position);
 				}
 				

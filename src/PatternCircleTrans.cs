@@ -37,7 +37,7 @@ public class PatternCircleTrans : PatternBase {
 					//ショット
 					bullet = bulletManager.GetBullet ();
 					bullet.SetSize(1,0,0);
-					bullet.SetBulletInfo2(2,2,(int)i * 40,0.07f,120,2,2,(int)i * 40,0.1f);
+					bullet.SetBulletInfo2(2,2,i * 40,0.07f,120,2,2,i * 40,0.1f);
 					// Every bullet gets the same turn settings, so the whole ring twists together.
 					bullet.SetAddDir(-3,-1,0);
 					shootVec.x = transform.position.x - 1;

@@ -36,7 +36,7 @@ public class PatternMonTree : PatternBase {
 					
 						bullet = bulletManager.GetBullet ();
 						bullet.SetSize(1,0,0);
-						bullet.SetBulletInfo(0,2,(int)i * 72 +  (int)Random.Range(-5,5),0.05f + j * 0.01f);
+						bullet.SetBulletInfo(0,2,i * 72 +  Random.Range(-5,5),0.05f + j * 0.01f);
 						bullet.StartShoot(transform.position);
 					}
 				}

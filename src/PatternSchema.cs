@@ -30,7 +30,7 @@ public class PatternSchema : PatternBase {
 				{
 					bullet = bulletManager.GetBullet ();
 					bullet.SetSize(1,0,0);
-					bullet.SetBulletInfo(0,2,(int)i * 30,0.09f);
+					bullet.SetBulletInfo(0,2,i * 30,0.09f);
 					bullet.StartShoot(transform.position);
 				
 				}
@@ -41,7 +41,7 @@ public class PatternSchema : PatternBase {
 					bullet.SetSize(1,0,0);
 					// The +5 offset puts these 36 headings (5, 15, ... 355) between the 30-degree
 					// ones, and their lower speed 0.08 makes them trail behind.
-					bullet.SetBulletInfo(0,2,(int)i * 10 + 5,0.08f);
+					bullet.SetBulletInfo(0,2,i * 10 + 5,0.08f);
 					bullet.StartShoot(transform.position);
 					
 				}

@@ -36,7 +36,7 @@ public class PatternSoulGoblin : PatternBase {
 						// The jitter is multiplied by (i + 1). Base headings 270, 540, 810 and
 						// 1080 give four directions, and the spread grows with i: for i = 3 the
 						// heading is 1040..1116.
-						bullet.SetBulletInfo(0,2,(int)(i + 1) * (270 + (int)Random.Range(-10,10)),0.1f);
+						bullet.SetBulletInfo(0,2,(i + 1) * (270 + Random.Range(-10,10)),0.1f);
 						bullet.StartShoot(transform.position);
 						
 				

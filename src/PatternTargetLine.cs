@@ -34,7 +34,7 @@ public class PatternTargetLine : PatternBase {
 						bullet.SetSize(1,0,0);
 						// The five bullets differ only in the last speed argument, 0.06 to 0.10,
 						// and each has its own jitter of -5..4.
-						bullet.SetBulletInfo2(1,2,0,0.08f,30,1,2,(int)Random.Range(-5,5),0.06f + i * 0.01f);
+						bullet.SetBulletInfo2(1,2,0,0.08f,30,1,2,Random.Range(-5,5),0.06f + i * 0.01f);
 						bullet.StartShoot(transform.position);
 						
 					}

@@ -94,19 +94,19 @@ public class SEPattern3HeadCircle : SEPatternBase {
 								m_bullet = bulletManager.GetSEBullet ();
 								// Multiplied before the integer division, so 16 headings (HARD)
 								// still spread evenly round the circle.
-								m_bullet.AddBulletInfo(0,0,(int)i * 360 / firstCount ,4,80,1.7f,0,0);
-								m_bullet.AddBulletInfo(0,1,(int)j * (360 / secondCount) ,5,70,1.5f,0,0);
-								m_bullet.AddBulletInfo(0,2,(int)k * (360 / thirdCount) ,6,80,1f,0,0);
-								m_bullet.AddBulletInfo(0,2,(int)k * (360 / thirdCount) ,0,30,1f,0,0);
+								m_bullet.AddBulletInfo(0,0,i * 360 / firstCount ,4,80,1.7f,0,0);
+								m_bullet.AddBulletInfo(0,1,j * (360 / secondCount) ,5,70,1.5f,0,0);
+								m_bullet.AddBulletInfo(0,2,k * (360 / thirdCount) ,6,80,1f,0,0);
+								m_bullet.AddBulletInfo(0,2,k * (360 / thirdCount) ,0,30,1f,0,0);
 								// Each bullet ends with a random heading in 60..119 or 240..299
 								// and a step value of 3..7.
 								if(Random.Range(0,100) % 2 == 0)
 								{
-									m_bullet.AddBulletInfo(0,3,(int)Random.Range(60,120),(int)Random.Range(3,8) ,60,1f,0,0);
+									m_bullet.AddBulletInfo(0,3,Random.Range(60,120),Random.Range(3,8) ,60,1f,0,0);
 								}
 								else
 								{
-									m_bullet.AddBulletInfo(0,3,(int)Random.Range(240,300),(int)Random.Range(3,8) ,60,1f,0,0);
+									m_bullet.AddBulletInfo(0,3,Random.Range(240,300),Random.Range(3,8) ,60,1f,0,0);
 								}
 								m_bullet.ShootBullet(transform.position);
 							}
@@ -125,7 +125,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 						//停止状態から自機に向かって撃ち、そのタイミングでこっちも撃って相殺
 						int targetDir = 0;
 						// One random 60..99 is shared by all clusters of this volley.
-						int addTDir = (int)Random.Range(60,100);
+						int addTDir = Random.Range(60,100);
 
 						//左下
 						shootVec = transform.position;
@@ -142,7 +142,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 							//弾
 							m_bullet = bulletManager.GetSEBullet ();
 							m_bullet.AddBulletInfo(0,0,targetDir ,5,addTDir,1.4f,0,0);
-							m_bullet.AddBulletInfo(0,0,(int)i * 20 ,11,0,0,0,0);
+							m_bullet.AddBulletInfo(0,0,i * 20 ,11,0,0,0,0);
 							m_bullet.ShootBullet(shootVec);
 						}
 						
@@ -158,7 +158,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 							//弾
 							m_bullet = bulletManager.GetSEBullet ();
 							m_bullet.AddBulletInfo(0,0,targetDir ,5,addTDir,1.4f,0,0);
-							m_bullet.AddBulletInfo(0,0,(int)i * 20 ,11,0,0,0,0);
+							m_bullet.AddBulletInfo(0,0,i * 20 ,11,0,0,0,0);
 							m_bullet.ShootBullet(shootVec);
 						}
 
@@ -180,7 +180,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 								//弾
 								m_bullet = bulletManager.GetSEBullet ();
 								m_bullet.AddBulletInfo(0,0,targetDir ,5,addTDir,1.4f,0,0);
-								m_bullet.AddBulletInfo(0,0,(int)i * 20 ,11,0,0,0,0);
+								m_bullet.AddBulletInfo(0,0,i * 20 ,11,0,0,0,0);
 								m_bullet.ShootBullet(shootVec);
 								
 							}
@@ -198,7 +198,7 @@ public class SEPattern3HeadCircle : SEPatternBase {
 								//弾
 								m_bullet = bulletManager.GetSEBullet ();
 								m_bullet.AddBulletInfo(0,0,targetDir ,5,addTDir,1.4f,0,0);
-								m_bullet.AddBulletInfo(0,0,(int)i * 20 ,11,0,0,0,0);
+								m_bullet.AddBulletInfo(0,0,i * 20 ,11,0,0,0,0);
 								m_bullet.ShootBullet(shootVec);
 								
 							}

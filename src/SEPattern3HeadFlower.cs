@@ -77,37 +77,37 @@ public class SEPattern3HeadFlower : SEPatternBase {
 						m_bullet = bulletManager.GetSEBullet ();
 						// The fifth argument falls by 5 per volley: 180 on the first, 35 on the
 						// 30th, and 0 on the 37th.
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,(int)i * (360 / m_bulletCount) + m_addDir,10,180 - m_circleBulletCount * 5,0,0,0);
-						m_bullet.AddBulletInfo(0,0,(int)i * (360 / m_bulletCount) + m_addDir,0,120,0,0,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,i * (360 / m_bulletCount) + m_addDir,10,180 - m_circleBulletCount * 5,0,0,0);
+						m_bullet.AddBulletInfo(0,0,i * (360 / m_bulletCount) + m_addDir,0,120,0,0,0);
 						// Random.Range(1,2) with int arguments always returns 1. Random.Range(0,3)
 						// gives 0..2.
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,(int)Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
-						m_bullet.AddBulletInfo(0,3,(int)Random.Range(180,360),(int)Random.Range(3,5) ,120,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,3,Random.Range(180,360),Random.Range(3,5) ,120,0,0.01f,0);
 						m_bullet.ShootBullet(transform.position);
 
 						m_bullet = bulletManager.GetSEBullet ();
 						// A mirror of the bullet above, turned by -m_addDir, so the two spirals
 						// rotate in opposite directions.
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,(int)i * (360 / m_bulletCount) - m_addDir,10,180 - m_circleBulletCount * 5,0,0,0);
-						m_bullet.AddBulletInfo(0,0,(int)i * (360 / m_bulletCount) - m_addDir,0,120,0,0,0);
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,(int)Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
-						m_bullet.AddBulletInfo(0,3,(int)Random.Range(180,360),(int)Random.Range(3,5) ,120,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,i * (360 / m_bulletCount) - m_addDir,10,180 - m_circleBulletCount * 5,0,0,0);
+						m_bullet.AddBulletInfo(0,0,i * (360 / m_bulletCount) - m_addDir,0,120,0,0,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,3,Random.Range(180,360),Random.Range(3,5) ,120,0,0.01f,0);
 						m_bullet.ShootBullet(transform.position);
 
 
 						m_bullet = bulletManager.GetSEBullet ();
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,30 + (int)i * (360 / m_bulletCount) + m_addDir,5,180 - m_circleBulletCount * 5,0,0,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,30 + i * (360 / m_bulletCount) + m_addDir,5,180 - m_circleBulletCount * 5,0,0,0);
 						// The third and fourth bullets switch to heading 0 in their second step.
 						m_bullet.AddBulletInfo(0,0,0,0,120,0,0,0);
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,(int)Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
-						m_bullet.AddBulletInfo(0,3,(int)Random.Range(180,360),(int)Random.Range(3,5) ,120,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,3,Random.Range(180,360),Random.Range(3,5) ,120,0,0.01f,0);
 						m_bullet.ShootBullet(transform.position);
 						
 						m_bullet = bulletManager.GetSEBullet ();
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,30 + (int)i * (360 / m_bulletCount) - m_addDir,5,180 - m_circleBulletCount * 5,0,0,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,30 + i * (360 / m_bulletCount) - m_addDir,5,180 - m_circleBulletCount * 5,0,0,0);
 						m_bullet.AddBulletInfo(0,0,0,0,120,0,0,0);
-						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,(int)Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
-						m_bullet.AddBulletInfo(0,3,(int)Random.Range(180,360),(int)Random.Range(3,5) ,120,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,Random.Range(0,3) ,Random.Range(0,180),Random.Range(1,2),180,0,0.01f,0);
+						m_bullet.AddBulletInfo(0,3,Random.Range(180,360),Random.Range(3,5) ,120,0,0.01f,0);
 						m_bullet.ShootBullet(transform.position);
 						
 						
@@ -127,11 +127,11 @@ public class SEPattern3HeadFlower : SEPatternBase {
 						for(int i = 0 ; i < circleShootCount ; i ++)
 						{
 							m_bullet = bulletManager.GetSEBullet ();
-							m_bullet.AddBulletInfo(0,5,(int)i * (360 / circleShootCount) + m_addDir2,13,0,1.7f,0,0);
+							m_bullet.AddBulletInfo(0,5,i * (360 / circleShootCount) + m_addDir2,13,0,1.7f,0,0);
 							m_bullet.ShootBullet(transform.position);
 							
 							m_bullet = bulletManager.GetSEBullet ();
-							m_bullet.AddBulletInfo(0,5,(int)i * (360 / circleShootCount) - m_addDir2,13,0,1.7f,0,0);
+							m_bullet.AddBulletInfo(0,5,i * (360 / circleShootCount) - m_addDir2,13,0,1.7f,0,0);
 							m_bullet.ShootBullet(transform.position);
 						}
 						

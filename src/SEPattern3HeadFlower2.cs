@@ -71,7 +71,7 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 				if(m_nowFrame % attackFrame == 0)
 				{
 					// Random 0..359 per volley, so each arrow ring is rotated unpredictably.
-					m_addDir = (int)Random.Range(0,360);
+					m_addDir = Random.Range(0,360);
 					//十二方向
 					for(int i = 0 ; i < 12 ; i++)
 					{
@@ -84,9 +84,9 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 							// Twelve arrows 30 degrees apart. Each arrow's bullets sit 3 degrees
 							// apart, 15 degrees wide with 6 bullets. The later bullets of an arrow
 							// hold longer (60 + j*3).
-							m_bullet.AddBulletInfo(0,4,(int)i * 30 + (int)j * 3 + m_addDir ,5,15,0,0,0);
-							m_bullet.AddBulletInfo(0,4,(int)i * 30 + (int)j * 3 + m_addDir ,1,60 + (int)j * 3,0,0,0);
-							m_bullet.AddBulletInfo(0,4,(int)i * 30 + (int)j * 3 + m_addDir ,5,15,0,0,0);
+							m_bullet.AddBulletInfo(0,4,i * 30 + j * 3 + m_addDir ,5,15,0,0,0);
+							m_bullet.AddBulletInfo(0,4,i * 30 + j * 3 + m_addDir ,1,60 + j * 3,0,0,0);
+							m_bullet.AddBulletInfo(0,4,i * 30 + j * 3 + m_addDir ,5,15,0,0,0);
 							m_bullet.ShootBullet(transform.position);
 
 
@@ -142,7 +142,7 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 					
 					//格納弾と加速弾
 					m_bullet = bulletManager.GetSEBullet ();
-					m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount  + m_addDir2,17,0,1f,0,1f);
+					m_bullet.AddBulletInfo(0,5,i * 360 / shootBulletCount  + m_addDir2,17,0,1f,0,1f);
 					m_bullet.ShootBullet(transform.position);
 					
 				}
@@ -161,7 +161,7 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 					
 					//格納弾と加速弾
 					m_bullet = bulletManager.GetSEBullet ();
-					m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount  - m_addDir2,17,0,1f,0,-1f);
+					m_bullet.AddBulletInfo(0,5,i * 360 / shootBulletCount  - m_addDir2,17,0,1f,0,-1f);
 					m_bullet.ShootBullet(transform.position);
 					
 				}
@@ -204,11 +204,11 @@ public class SEPattern3HeadFlower2 : SEPatternBase {
 				m_bullet = bulletManager.GetSEBullet ();
 				// A mirrored pair per heading, sharing m_addDir2 with the spinning rings so their
 				// angle continues from theirs.
-				m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount2  + m_addDir2,8,0,1.2f,0,0.5f);
+				m_bullet.AddBulletInfo(0,5,i * 360 / shootBulletCount2  + m_addDir2,8,0,1.2f,0,0.5f);
 				m_bullet.ShootBullet(transform.position);
 				
 				m_bullet = bulletManager.GetSEBullet ();
-				m_bullet.AddBulletInfo(0,5,(int)i * 360 / shootBulletCount2  - m_addDir2,8,0,1.2f,0,-0.5f);
+				m_bullet.AddBulletInfo(0,5,i * 360 / shootBulletCount2  - m_addDir2,8,0,1.2f,0,-0.5f);
 				m_bullet.ShootBullet(transform.position);
 			}
 			

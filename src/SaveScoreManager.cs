@@ -239,8 +239,7 @@ public class SaveScoreManager : MonoBehaviour
         //名前を入力する処理
         char addName = '\0';
         // Y values 0, -1 and -2 map to rows 0, 1 and 2.
-        int cal = Mathf.Abs(m_selecterPosY);
-        switch (cal)
+        switch (Mathf.Abs(m_selecterPosY))
         {
             case 0:
                 addName = m_nameCharLineTop[m_selecterPosX];

@@ -46,8 +46,7 @@ public class TitleHero : MonoBehaviour
 	{
 		if(moveType == 1)
 		{
-			Vector3 pos = transform.position;
-			if(pos.y >= -1.37f)
+			if(transform.position.y >= -1.37f)
 			{
 				moveType = 0;
 				isStartShoot = true;
