@@ -15,7 +15,7 @@ public class BGMPlayer : MonoBehaviour {
 
 	void Start () {
 		int stage = PlayerPrefs.GetInt("STAGENUM");
-		if(PlayerPrefs.GetInt("GAMEMODE") == 1){
+		if(PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_BOSSRUSH){
 			stage = 0;
 		}
 

@@ -95,7 +95,7 @@ public class BaseSpawner : MonoBehaviour
         switch (enemyType)
         {
             //人形.
-            case 0:
+            case ENEMY_TYPE_DOLL:
                 // This is round-robin and wraps after the 50th doll, with no check that the reused
                 // doll is idle.
                 enemyObject = EnemyDollList[EnemyDollIndex] as GameObject;

@@ -21,14 +21,14 @@ public class BossRushManager : BaseObject
 	{
 		// Awake runs before any Start in the scene, so scripts that read GAMEMODE in their own
 		// Start already see boss-rush mode.
-		PlayerPrefs.SetInt("GAMEMODE",1);	//게임모드를 보스러시로 지정한다.
+		PlayerPrefs.SetInt("GAMEMODE",EnvValue.GAME_MODE_BOSSRUSH);	//게임모드를 보스러시로 지정한다.
 	}
 
 	void Start ()
 	{
 		PlayerPrefs.SetInt("STAGENUM",m_stageNum); //시작보스를 0번 보스로 설정
-		PlayerPrefs.SetInt("LIFECOUNT",4);			//보유한 기회(목숨) 4개
-		PlayerPrefs.SetInt("BOMBCOUNT",4);			//보유한 폭탄 4개
+		PlayerPrefs.SetInt("LIFECOUNT",EnvValue.BASE_LIFE_COUNT);			//보유한 기회(목숨) 4개
+		PlayerPrefs.SetInt("BOMBCOUNT",EnvValue.BASE_BOMB_COUNT);			//보유한 폭탄 4개
 		StartCoroutine(HeroSpawnCoroutine());		//보스러시 주인공 등장 코루틴 실행
 	}
 

@@ -123,7 +123,7 @@ public class CustomizeMain : TitleBase {
 				PlayerPrefs.SetInt("LIFETYPEMODE", 1);
 				break;
 			}
-			sfx.PlayFxSound (25);
+			sfx.PlayFxSound ((int)TITLE_SOUND.SELECT);
 		}
 		if ( m_keyControl.GetDownKey() ||
 		    m_keyControl.GetLeftKey())
@@ -146,7 +146,7 @@ public class CustomizeMain : TitleBase {
 				PlayerPrefs.SetInt("LIFETYPEMODE", 0);
 				break;
 			}
-			sfx.PlayFxSound (25);
+			sfx.PlayFxSound ((int)TITLE_SOUND.SELECT);
 		}
 		if( m_keyControl.GetCancelKey() )
 		{
@@ -159,7 +159,7 @@ public class CustomizeMain : TitleBase {
 			}
 			m_nowMenuSelect--;
 			MoveSelectPosition();
-			sfx.PlayFxSound (26);
+			sfx.PlayFxSound ((int)TITLE_SOUND.CANCEl);
 			for( int i = 0; i < MAIN_MANDARA_COUNT; i++ )
 			{
 				m_mainMandaraArray[i].MoveMenu(false);
@@ -170,7 +170,7 @@ public class CustomizeMain : TitleBase {
 			// This must run before the step advances, because it reads m_nowMenuSelect.
 			SelectCustomizeInfo();
 			m_nowMenuState++;
-			sfx.PlayFxSound (20);
+			sfx.PlayFxSound ((int)TITLE_SOUND.RELEASE);
 			// Confirming the last step clamps the state to 2, blocks input and starts the hide
 			// sequence.
 			if( m_nowMenuState > 2 )

@@ -163,7 +163,7 @@ public class CustomizeMenu : MonoBehaviour {
 				if( isShow )
 				{
 					// Layers 0 and 6 are skipped so they keep whatever SelectMenu set.
-					if( mandaraIndex == 0 || mandaraIndex == 6 )
+					if( mandaraIndex == SELECT_LAYER_INNER || mandaraIndex == SELECT_LAYER_OUTER )
 					{
 						// マンダラ内と外のマンダラは非表示を維持.
 					}

@@ -76,7 +76,7 @@ public class EnemyManager : MonoBehaviour
         }
 
         // Boss rush mode (GAMEMODE 1) skips the scripted waves as well.
-        if (PlayerPrefs.GetInt("GAMEMODE") == 1)
+        if (PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_BOSSRUSH)
         {
             enabled = false;
             return;

@@ -72,7 +72,7 @@ public class EnemyShoot : MonoBehaviour {
     {
         switch (m_difficult)
         {
-            case -1:
+            case SEPatternBase.EPatternLevel.e_VeryEasy:
                 // Integer 0–99 above 70 gives a 29% chance of firing. The next case, above 50,
                 // gives 49%.
                 if (Random.Range(0, 100) > 70)
@@ -84,7 +84,7 @@ public class EnemyShoot : MonoBehaviour {
                     bullet.StartShoot(this.transform.position);
                 }
                 break;
-            case 0:
+            case SEPatternBase.EPatternLevel.e_Easy:
                 if (Random.Range(0, 100) > 50)
                 {
                     bullet = bulletManager.GetBullet();
@@ -94,7 +94,7 @@ public class EnemyShoot : MonoBehaviour {
                     bullet.StartShoot(this.transform.position);
                 }
                 break;
-            case 2:
+            case SEPatternBase.EPatternLevel.e_Hard:
                 for (int i = 0; i < 3; i++)
                 {
                     bullet = bulletManager.GetBullet();
@@ -132,7 +132,7 @@ public class EnemyShoot : MonoBehaviour {
     {
         int shootLimit = 3;
         //ハードモードだけ違う
-        if (m_difficult == 2)
+        if (m_difficult == SEPatternBase.EPatternLevel.e_Hard)
         {
             shootLimit = 15;
         }
@@ -143,7 +143,7 @@ public class EnemyShoot : MonoBehaviour {
             {
                 // Difficulty 0 and below skip the fan but still count its steps, so the pairs
                 // start at the same time.
-                if (m_difficult > 0)
+                if (m_difficult > SEPatternBase.EPatternLevel.e_Easy)
                 {
                     for (int i = 0; i < 3; i++)
                     {

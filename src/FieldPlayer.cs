@@ -60,7 +60,7 @@ public class FieldPlayer : BaseObject
 	bool m_isLoadEnd = false;
 	
 	//진행중인 스테이지 번호
-	int m_stageNum = 2;
+	int m_stageNum = EnvValue.STAGE_2;
 	
 	
 	void Start () 
@@ -94,7 +94,7 @@ public class FieldPlayer : BaseObject
 	/// </summary>
 	/// <param name="playStageNum">Play stage number.</param>
 	/// <param name="startIndex">Start index.</param>
-	public void RestartField(int playStageNum = 2,int startIndex = 0)
+	public void RestartField(int playStageNum = EnvValue.STAGE_2,int startIndex = 0)
 	{
 		m_stageNum = playStageNum;
 		m_isStartSpawn 		= false;
@@ -332,13 +332,13 @@ public class FieldPlayer : BaseObject
 		// Any stage number other than 3, 4 or 5 uses the stage 2 layout file.
 		switch(m_stageNum)
 		{
-		case 3:
+		case EnvValue.STAGE_3:
 			path = Application.dataPath+"\\Stage3Field.xml";
 			break;
-		case 4:
+		case EnvValue.STAGE_4:
 			path = Application.dataPath+"\\Stage4Field.xml";
 			break;
-		case 5:
+		case EnvValue.STAGE_5:
 			path = Application.dataPath+"\\Stage5Field.xml";
 			break;
 		default:	//2스테이지
@@ -432,7 +432,7 @@ public class FieldPlayer : BaseObject
 		// Types 1 to 6 pick their own pools. Type 0 and any unknown value use the doll pool.
 		switch (enemyType) {
 		//도깨비 불
-		case 6:
+		case EnvValue.ENEMY_TYPE_LIGHT:
 			m_enemyObject = m_enemyLightList[m_enemyLightIndex] as GameObject;
 			m_enemyLightIndex++;
 			// Objects are handed out in turn without checking whether they are active. For
@@ -443,7 +443,7 @@ public class FieldPlayer : BaseObject
 			}
 			break;
 		//요괴나무
-		case 1:
+		case EnvValue.ENEMY_TYPE_TREE:
 			m_enemyObject = m_enemyTreeList[m_enemyTreeIndex] as GameObject;
 			m_enemyTreeIndex++;
 			if( m_enemyTreeIndex >= m_enemyTreeList.Count)
@@ -452,7 +452,7 @@ public class FieldPlayer : BaseObject
 			}
 			break;
 		//도깨비
-		case 2:
+		case EnvValue.ENEMY_TYPE_GOBLIN:
 			m_enemyObject = m_enemyGoblinList[m_enemyGoblinIndex] as GameObject;
 			m_enemyGoblinIndex++;
 			if( m_enemyGoblinIndex >= m_enemyGoblinList.Count)
@@ -461,7 +461,7 @@ public class FieldPlayer : BaseObject
 			}
 			break;
 		//스키마
-		case 3:
+		case EnvValue.ENEMY_TYPE_SCHEMA:
 			m_enemyObject = m_enemySchemaList[m_enemySchemaIndex] as GameObject;
 			m_enemySchemaIndex++;
 			if( m_enemySchemaIndex >= m_enemySchemaList.Count)
@@ -470,7 +470,7 @@ public class FieldPlayer : BaseObject
 			}
 			break;
 		//하냐
-		case 4:
+		case EnvValue.ENEMY_TYPE_HANNYA:
 			m_enemyObject = m_enemyHanyaList[m_enemyHanyaIndex] as GameObject;
 			m_enemyHanyaIndex++;
 			if( m_enemyHanyaIndex >= m_enemyHanyaList.Count)
@@ -479,7 +479,7 @@ public class FieldPlayer : BaseObject
 			}
 			break;
 		//로리귀신
-		case 5:
+		case EnvValue.ENEMY_TYPE_GHOST:
 			m_enemyObject = m_enemyGhostList[m_enemyGhostIndex] as GameObject;
 			m_enemyGhostIndex++;
 			if( m_enemyGhostIndex >= m_enemyGhostList.Count)

@@ -142,7 +142,7 @@ public class FxSoundPlayer : MonoBehaviour {
 
 	public void PlayFxSound(int num){
 		// Only the value 1 mutes; any other value plays.
-		if (m_optionPlaySFX == 1) {
+		if (m_optionPlaySFX == EnvValue.SFX_OFF) {
 			return;
 		}
 		// Codes outside 1..26 match no case and play nothing.

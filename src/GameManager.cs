@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour
         soulCollectDrection = GameObject.Find("SoulCollectMode").GetComponent<SoulCollectDirection>();
         hero = GameObject.Find("Hero").GetComponent<Hero>();
 
-        if (PlayerPrefs.GetInt("GAMEMODE") == 1)
+        if (PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_BOSSRUSH)
         {
             m_bossRushManager = GameObject.Find("BossRushManager").GetComponent<BossRushManager>();
         }

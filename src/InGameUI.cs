@@ -63,7 +63,7 @@ public class InGameUI : MonoBehaviour
         spawnPos.y = -4.5f;
 
         //ライフ生成.
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < LIFE_MAX_COUNT; i++)
         {
             var startLife = Instantiate(m_life, spawnPos, Quaternion.identity) as GameObject;
             m_lifeArray[i] = startLife.transform;
@@ -75,7 +75,7 @@ public class InGameUI : MonoBehaviour
         spawnPos.x = 0.38f;
         spawnPos.y = -4.3f;
 
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < BOMB_MAX_COUNT; i++)
         {
             var startBomb = Instantiate(m_bomb, spawnPos, Quaternion.identity) as GameObject;
             m_bombArray[i] = startBomb.transform;
@@ -133,7 +133,7 @@ public class InGameUI : MonoBehaviour
 
         this.lifeCount = count;
 
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < LIFE_MAX_COUNT; i++)
         {
             if (i < count)
             {
@@ -163,7 +163,7 @@ public class InGameUI : MonoBehaviour
         }
         this.bombCount = count;
 
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < BOMB_MAX_COUNT; i++)
         {
             if (i < count)
             {

@@ -138,7 +138,7 @@ public class MainMenuMandara : TitleBase {
 	void ShowMainTitle( int state )
 	{
 		//全部消す
-		for( int i = 0; i < 3; i++ )
+		for( int i = 0; i < TITLE_COUNT; i++ )
 		{
 			m_menuTitle[i].StartAlpha( false, 0.02f );
 		}
@@ -318,13 +318,13 @@ public class MainMenuMandara : TitleBase {
 				PlayerPrefs.SetInt( "GAMEMODE", GAME_MODE_CUSTOMIZE );
 				break;
 			case	7:		//ノーマル
-				PlayerPrefs.SetInt( "DIFFICULT", 0 );
+				PlayerPrefs.SetInt( "DIFFICULT", (int)DIFFICULT.NORMAL );
 				break;
 			case	8:		//イージー
-				PlayerPrefs.SetInt( "DIFFICULT", -1 );
+				PlayerPrefs.SetInt( "DIFFICULT", (int)DIFFICULT.EASY );
 				break;
 			case	9:		//ハード
-				PlayerPrefs.SetInt( "DIFFICULT", 1 );
+				PlayerPrefs.SetInt( "DIFFICULT", (int)DIFFICULT.HARD );
 				break;
 			case	4:		//アーケード
 				m_gameMode = GAME_MODE_NORMAL;
@@ -513,7 +513,7 @@ public class MainMenuMandara : TitleBase {
 				mandaraIndex++;
 				// 7 - mandaraIndex runs from 6 down to 0, hiding the background rings in the
 				// reverse of showing order.
-				m_mainMandaraArray[7-mandaraIndex].HideMandara();
+				m_mainMandaraArray[MAIN_MANDARA_COUNT-mandaraIndex].HideMandara();
 				startTime = Time.time;
 
 				if( mandaraIndex == MAIN_MANDARA_COUNT )

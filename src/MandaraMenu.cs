@@ -165,27 +165,27 @@ public class MandaraMenu : MonoBehaviour {
 
 		switch( state )
 		{
-			case 0:
+			case MENU_TYPE_TOP:
 				m_posVec.x = -5.01f;
 				m_posVec.y = 7.93f;
 				break;
 			
-			case 1:
+			case MENU_TYPE_UP:
 				m_posVec.x = -1.36f;
 				m_posVec.y = 4.57f;
 				break;
 			
-			case 2:
+			case MENU_TYPE_SELECT:
 				m_posVec.x = 0.43f;
 				m_posVec.y = 0.22f;
 				break;
 			
-			case 3:
+			case MENU_TYPE_DOWN:
 				m_posVec.x = 0.10f;
 				m_posVec.y = -(4.56f - 0.28f);
 				break;
 			
-			case 4:
+			case MENU_TYPE_BOTTOM:
 				m_posVec.x = -3.43f;
 				m_posVec.y = -8.17f;
 				break;

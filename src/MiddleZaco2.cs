@@ -79,7 +79,7 @@ public class MiddleZaco2 : MonoBehaviour {
                     bullet.SetSize(1.3f);
                     bullet.SetBulletInfo(0, 0, i * 20 + 2 + addDir, 0.05f);
                     bullet.StartShoot(transform.position);
-                    if (m_difficult > 0) {
+                    if (m_difficult > SEPatternBase.EPatternLevel.e_Easy) {
                         bullet = bulletManager.GetBullet();
                         bullet.SetSize(1.3f);
                         bullet.SetBulletInfo(0, 0, i * 20 + 4 + addDir, 0.05f);
@@ -90,7 +90,7 @@ public class MiddleZaco2 : MonoBehaviour {
 
             // Hard only: one extra bullet every unpaused frame, at a random whole angle from 0 to
             // 359.
-            if ((m_difficult == 2) && (nowShootFrame % 1 == 0)) {
+            if ((m_difficult == SEPatternBase.EPatternLevel.e_Hard) && (nowShootFrame % 1 == 0)) {
                 bullet = bulletManager.GetBullet();
                 bullet.SetSize(1.0f);
                 bullet.SetBulletInfo(0, 2, UnityEngine.Random.RandomRange(0, 360), Random.Range(0.05f, 0.11f));

@@ -47,7 +47,7 @@ public class MiddleZaco3 : MonoBehaviour {
         int bulletCount = 4;
         int bulletCount2 = 5;
         int shotFrame = 30;
-        if (m_difficult == 2) {
+        if (m_difficult == SEPatternBase.EPatternLevel.e_Hard) {
             bulletCount = 8;
             bulletCount2 = 10;
             shotFrame = 10;
@@ -75,7 +75,7 @@ public class MiddleZaco3 : MonoBehaviour {
             // difficulty is above 0. shootCount2 counts these slots even when no ring fires, so
             // the cycle length is the same at every difficulty.
             if (nowShootFrame >= 230 && nowShootFrame % 10 == 0) {
-                if (m_difficult > 0) {
+                if (m_difficult > SEPatternBase.EPatternLevel.e_Easy) {
                     for (int i = 0; i < 8; i++) {
                         bullet = bulletManager.GetBullet();
                         bullet.SetBulletInfo(0, 0, i * 45, 0.09f);

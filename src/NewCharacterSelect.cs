@@ -146,7 +146,7 @@ public class NewCharacterSelect : TitleBase
 			StartCoroutine(SelectCharacter(1));
 
 			// 캐릭터 전환 효과음 재생.
-			m_sfx.PlayFxSound(25);
+			m_sfx.PlayFxSound((int)TITLE_SOUND.SELECT);
 		} 
 		else if(m_keyControl.GetDownKey() || m_keyControl.GetLeftKey())
 		{
@@ -154,7 +154,7 @@ public class NewCharacterSelect : TitleBase
 			StartCoroutine(SelectCharacter(0));
 
 			// 캐릭터 전환 효과음 재생.
-			m_sfx.PlayFxSound(25);
+			m_sfx.PlayFxSound((int)TITLE_SOUND.SELECT);
 		}
 		else if(m_keyControl.GetSelectKey())
 		{
@@ -164,7 +164,7 @@ public class NewCharacterSelect : TitleBase
 			StartCoroutine(HideCharacterSelect(true));
 
 			// 캐릭터 선택 효과음 재생.
-			m_sfx.PlayFxSound(20);
+			m_sfx.PlayFxSound((int)TITLE_SOUND.RELEASE);
 		}
 		else if(m_keyControl.GetCancelKey())
 		{
@@ -172,7 +172,7 @@ public class NewCharacterSelect : TitleBase
 			StartCoroutine(HideCharacterSelect(false));
 
 			// 돌아가기 효과음 재생.
-			m_sfx.PlayFxSound(26);
+			m_sfx.PlayFxSound((int)TITLE_SOUND.CANCEl);
 		}
 	}
 

@@ -15,12 +15,12 @@ public class ResultLife : MonoBehaviour {
 	private int m_lifeCount;
 	private int m_soulCount;
 	private ulong m_totalLifeScore;
-	private Transform[] m_lifeArray = new Transform[6];
+	private Transform[] m_lifeArray = new Transform[LIFE_COUNT];
 
 	// Use this for initialization
 	void Start () {
 
-		for(int i=0;i<6;i++){
+		for(int i=0;i<LIFE_COUNT;i++){
 			string lifeName = "UILife"+i;
 			m_lifeArray[i]=transform.FindChild(lifeName);
 		}

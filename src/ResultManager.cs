@@ -205,9 +205,9 @@ public class ResultManager : MonoBehaviour {
 					break;
 				case RESULT_DIFFICULT_SCORE:
 					switch(m_difficult){
-					case -1:m_lifeScoreNum *= 1000;break;
-					case 0:m_lifeScoreNum *= 2500;break;
-					case 1:m_lifeScoreNum *= 5000;break;
+					case (int)DIFFICULT.EASY:m_lifeScoreNum *= 1000;break;
+					case (int)DIFFICULT.NORMAL:m_lifeScoreNum *= 2500;break;
+					case (int)DIFFICULT.HARD:m_lifeScoreNum *= 5000;break;
 					}
 					m_difficultScore.SetNumber(m_lifeScoreNum);
 					break;

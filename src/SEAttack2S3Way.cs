@@ -43,19 +43,19 @@ public class SEAttack2S3Way : SEPatternBase
 
 		switch (m_difficult)
 		{
-			case -1:
+			case SEPatternBase.EPatternLevel.e_VeryEasy:
 				maxBulletCount = 3;
 				maxBulletCount2 = 5;
 				randRange = 2;
 				break;
 
-			case 0:
+			case SEPatternBase.EPatternLevel.e_Easy:
 				maxBulletCount = 5;
 				maxBulletCount2 = 8;
 				randRange = 2;
 				break;
 
-			case 2:
+			case SEPatternBase.EPatternLevel.e_Hard:
 				maxBulletCount = 10;
 				maxBulletCount2 = 18;
 				randRange = 10;
@@ -79,7 +79,7 @@ public class SEAttack2S3Way : SEPatternBase
 				{
 					for (int i = 0; i < 3; i++)
 					{
-						if (m_difficult <= 0)
+						if (m_difficult <= SEPatternBase.EPatternLevel.e_Easy)
 						{
 							if (i != 1)
 							{

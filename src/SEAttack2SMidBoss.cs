@@ -77,17 +77,17 @@ public class SEAttack2SMidBoss : SEPatternBase
 		// The difficulty is read on every call, so a change takes effect from the next frame.
 		switch (m_difficult)
 		{
-			case -1:
+			case SEPatternBase.EPatternLevel.e_VeryEasy:
 				randRange = 0;
 				nowBulletCount = 5;
 				break;
 
-			case 0:
+			case SEPatternBase.EPatternLevel.e_Easy:
 				randRange = 0;
 				nowBulletCount = 6;
 				break;
 
-			case 2:
+			case SEPatternBase.EPatternLevel.e_Hard:
 				randRange = 5;
 				break;
 		}
@@ -121,7 +121,7 @@ public class SEAttack2SMidBoss : SEPatternBase
 				m_bulletCount2++;
 			}
 
-			if (m_difficult > -1)
+			if (m_difficult > SEPatternBase.EPatternLevel.e_VeryEasy)
 			{
 				for (int i = 0; i < 2; i++)
 				{
@@ -155,17 +155,17 @@ public class SEAttack2SMidBoss : SEPatternBase
 
 		switch (m_difficult)
 		{
-			case -1:
+			case SEPatternBase.EPatternLevel.e_VeryEasy:
 				speedChangeFrame = 35;
 				speedChangeFrame2 = 12;
 				break;
 
-			case 0:
+			case SEPatternBase.EPatternLevel.e_Easy:
 				speedChangeFrame = 35;
 				speedChangeFrame2 = 15;
 				break;
 
-			case 2:
+			case SEPatternBase.EPatternLevel.e_Hard:
 				speedChangeFrame = 10;
 				randSpeed = 0.3f;
 				break;

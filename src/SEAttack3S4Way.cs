@@ -39,16 +39,16 @@ public class SEAttack3S4Way : SEPatternBase
 		int targetBulletCount = 6;
 		switch (m_difficult)
 		{
-			case -1:
+			case SEPatternBase.EPatternLevel.e_VeryEasy:
 				bulletNum = 2;
 				targetBulletCount = 3;
 				break;
 
-			case 0:
+			case SEPatternBase.EPatternLevel.e_Easy:
 				bulletNum = 4;
 				break;
 
-			case 2:
+			case SEPatternBase.EPatternLevel.e_Hard:
 				bulletNum = 10;
 				break;
 		}
@@ -120,7 +120,7 @@ public class SEAttack3S4Way : SEPatternBase
 						m_isReverse = !m_isReverse;
 						m_bulletCount = 0;
 						m_bulletCount2++;
-						if (m_difficult == 2)
+						if (m_difficult == SEPatternBase.EPatternLevel.e_Hard)
 						{
 							for (int i = 0; i < 20; i++)
 							{

@@ -73,14 +73,14 @@ public class SEAttack3SMidBoss : SEPatternBase {
         // gives 25 volleys on easy, 50 on normal and 200 on hard.
         int oneShootFrame = 2;
         switch (m_difficult) {
-        case -1:                                    //イージー
+        case SEPatternBase.EPatternLevel.e_VeryEasy: //イージー
             oneShootFrame = 8;
             break;
-        case 0:                                     //ノーマル
+        case SEPatternBase.EPatternLevel.e_Easy:    //ノーマル
             oneShootFrame = 4;
             break;
 
-        case 2:                                     //ハード
+        case SEPatternBase.EPatternLevel.e_Hard:    //ハード
             oneShootFrame = 1;
             break;
         }
@@ -119,7 +119,7 @@ public class SEAttack3SMidBoss : SEPatternBase {
                     m_bullet.ShootBullet(transform.position);
 
                     // On hard this runs every frame, so every third frame doubles the spread.
-                    if (m_difficult == 2) {
+                    if (m_difficult == SEPatternBase.EPatternLevel.e_Hard) {
                         if (m_nowFrame % 3 == 0) {
                             m_bullet = bulletManager.GetSEBullet();
                             m_bullet.AddBulletInfo(0, 5, 18 + i * 36, 20, 20);
@@ -157,7 +157,7 @@ public class SEAttack3SMidBoss : SEPatternBase {
             // bullets, with the last one on local frame 25.
             if (nowFrame % 5 == 0) {
                 switch (m_difficult) {
-                case 2:	//hardの時
+                case SEPatternBase.EPatternLevel.e_Hard:	//hardの時
                 {
                     // The range is -3..2. On other difficulties addRandDir stays 0.
                     addRandDir = Random.Range(-3, 3);
@@ -190,10 +190,10 @@ public class SEAttack3SMidBoss : SEPatternBase {
             // covers hard and any other value.
             int num = 6;
             switch (m_difficult) {
-            case -1:
+            case SEPatternBase.EPatternLevel.e_VeryEasy:
                 num = 20;
                 break;
-            case 0:
+            case SEPatternBase.EPatternLevel.e_Easy:
                 num = 12;
                 break;
             default:

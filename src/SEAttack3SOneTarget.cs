@@ -43,13 +43,13 @@ public class SEAttack3SOneTarget : SEPatternBase {
         float bulletSize = 0f;
         int speed = 6;
         switch (m_difficult) {
-        case -1:	//easy
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
             maxBulletCount = 3;
             break;
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             maxBulletCount = 4;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             maxBulletCount = 20;
             bulletSize = 1.2f;
             speed = Random.Range(6, 8);

@@ -63,11 +63,11 @@ public class SEAttack4SMidBoss : SEPatternBase {
         int shootBullet = 2;
         int shootBullet2 = 2;
         switch (m_difficult) {
-        case -1:
-        case 0:
+        case SEPatternBase.EPatternLevel.e_VeryEasy:
+        case SEPatternBase.EPatternLevel.e_Easy:
             shootBullet = 1;
             break;
-        case 2:
+        case SEPatternBase.EPatternLevel.e_Hard:
             shootBullet = 3;
             shootBullet2 = 3;
             break;
@@ -144,13 +144,13 @@ public class SEAttack4SMidBoss : SEPatternBase {
         int shootBulletCount = 4;
         int startShootFrame = 110;
         switch (m_difficult) {
-        case -1:	//easy
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
             shootBulletCount = 2;
             break;
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             shootBulletCount = 3;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             shootBulletCount = 8;
             startShootFrame = 80;
             break;

@@ -42,12 +42,12 @@ public class SEAttack4SMidCircle : SEPatternBase {
         // Easy keeps 12, but the circle is never fired on easy because of the check further down.
         int circleBulletCount = 12;
         switch (m_difficult) {
-        case -1:	//easy
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
             break;
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             circleBulletCount = 4;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             circleBulletCount = 16;
             break;
         }
@@ -61,7 +61,7 @@ public class SEAttack4SMidCircle : SEPatternBase {
                     ke = transform.position;
                     // The range is -2..1, or -5..4 on hard, since the integer max is excluded.
                     int randA = Random.Range(-2, 2);
-                    if (m_difficult == 2) {
+                    if (m_difficult == SEPatternBase.EPatternLevel.e_Hard) {
                         randA = Random.Range(-5, 5);
                     }
                     m_bullet = bulletManager.GetSEBullet();
@@ -78,7 +78,7 @@ public class SEAttack4SMidCircle : SEPatternBase {
                 }
 
                 // Easy is excluded. Frame 0 passes the check, so the first circle fires at once.
-                if (m_difficult > -1) {
+                if (m_difficult > SEPatternBase.EPatternLevel.e_VeryEasy) {
                     if (m_nowFrame % 100 == 0) {
                         //** circle **
                         int randB = Random.Range(0, 30);

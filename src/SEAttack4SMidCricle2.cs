@@ -42,10 +42,10 @@ public class SEAttack4SMidCricle2 : SEPatternBase {
         // Hard fires every 3 frames; every other difficulty fires every 6.
         int shootBulletFrame = 6;
         switch (m_difficult) {
-        case -1:
-        case 0:
+        case SEPatternBase.EPatternLevel.e_VeryEasy:
+        case SEPatternBase.EPatternLevel.e_Easy:
             break;
-        case 2:
+        case SEPatternBase.EPatternLevel.e_Hard:
             shootBulletFrame = 3;
             break;
         }
@@ -66,7 +66,7 @@ public class SEAttack4SMidCricle2 : SEPatternBase {
                     m_bullet.ShootBullet(ke);
 
                     // Only difficulties above 0 add the extra mirrored 330 and 210 pairs.
-                    if (m_difficult > 0) {
+                    if (m_difficult > SEPatternBase.EPatternLevel.e_Easy) {
                         ke = transform.position;
                         m_bullet = bulletManager.GetSEBullet();
                         m_bullet.AddBulletInfo(0, 0, 330, 12, 20, 0.8f);	//まっすぐ進む弾（方向,弾の速さ、弾を出してからの待ちフレーム数、サイズ）
@@ -82,7 +82,7 @@ public class SEAttack4SMidCricle2 : SEPatternBase {
                     m_bullet.AddBulletInfo(0, 3, Random.Range(60, 300), 7, 0, 0.9f);	//まっすぐ進む弾（方向,弾の速さ、弾を出してからの待ちフレーム数、サイズ）
                     m_bullet.ShootBullet(ke);
 
-                    if (m_difficult > 0) {
+                    if (m_difficult > SEPatternBase.EPatternLevel.e_Easy) {
                         ke = transform.position;
                         m_bullet = bulletManager.GetSEBullet();
                         m_bullet.AddBulletInfo(0, 0, 210, 12, 20, 0.8f);	//まっすぐ進む弾（方向,弾の速さ、弾を出してからの待ちフレーム数、サイズ）

@@ -44,15 +44,15 @@ public class SEAttack4SMidFlower : SEPatternBase {
         // 5.
         int shootBulletFrame = 3;
         switch (m_difficult) {
-        case -1:	//easy
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
             shootBulletCount = 2;
             shootBulletFrame = 5;
             break;
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             shootBulletCount = 2;
             shootBulletFrame = 4;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             shootBulletCount = 3;
             break;
         }
@@ -76,7 +76,7 @@ public class SEAttack4SMidFlower : SEPatternBase {
                     }
                 }
                 // Hard only: every 60 frames, an aimed fan of 5 at -30, -15, 0, 15 and 30.
-                if (m_difficult == 2) {
+                if (m_difficult == SEPatternBase.EPatternLevel.e_Hard) {
                     if (m_nowFrame % 60 == 0) {
                         for (int i = 0; i < 5; ++i) {
                             m_bullet = bulletManager.GetSEBullet();

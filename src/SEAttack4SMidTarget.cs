@@ -32,12 +32,12 @@ public class SEAttack4SMidTarget : SEPatternBase {
         float bulletSize = 1.5f;
         int shootBulletCount = 7;
         switch (m_difficult) {
-        case -1:	//easy
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             shootBulletFrame = 60;
             bulletSize = 1.2f;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             shootBulletFrame = 40;
             shootBulletCount = 9;
             break;

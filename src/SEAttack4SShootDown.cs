@@ -32,7 +32,7 @@ public class SEAttack4SShootDown : SEPatternBase {
     }
 
     IEnumerator ProcessPattern() {
-        if (m_difficult <= 0) {	//難しさがノーマル以下なら
+        if (m_difficult <= SEPatternBase.EPatternLevel.e_Easy) {	//難しさがノーマル以下なら
             // Random.Range(0, 100) gives 0..99, so 91..99 means a 9% chance to skip on easy and
             // normal. isLoop stays true in that case, so the pattern can be started again.
             if (Random.Range(0, 100) > 90) {
@@ -45,7 +45,7 @@ public class SEAttack4SShootDown : SEPatternBase {
             if (isPause == false) {	//止まっていないなら
                 // Without a bulletManager it waits frame by frame until one exists.
                 if (bulletManager != null) {
-                    if (m_difficult == 2) {
+                    if (m_difficult == SEPatternBase.EPatternLevel.e_Hard) {
                         // Hard fires 7 bullets from 180 to 360 in 30-degree steps. Other
                         // difficulties fire 3, at 240, 270 and 300.
                         for (int i = 0; i < 7; ++i) {

@@ -40,11 +40,11 @@ public class SEAttack5S3Way : SEPatternBase {
         int bulletCountMax = 5;
         int shootBulletCount = 3;
         switch (m_difficult) {
-        case -1:	//easy
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             bulletCountMax = 4;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             bulletCountMax = 10;
             shootBulletCount = 4;
             break;

@@ -40,14 +40,14 @@ public class SEAttack5SCircle : SEPatternBase {
         int shootBulletCount = 5;
         int circleBulletCount = 10;
         switch (m_difficult) {
-        case -1:	//easy
+        case SEPatternBase.EPatternLevel.e_VeryEasy:	//easy
             shootBulletCount = 4;
             circleBulletCount = 8;
             break;
-        case 0:	//normal
+        case SEPatternBase.EPatternLevel.e_Easy:	//normal
             circleBulletCount = 8;
             break;
-        case 2:	//hard
+        case SEPatternBase.EPatternLevel.e_Hard:	//hard
             shootBulletCount = 9;
             circleBulletCount = 11;
             break;

@@ -67,9 +67,9 @@ public class SEAttack5SMidBoss : SEPatternBase {
         // Difficulty -1 and 0 give 4 bullets, 2 gives 6, and any other value keeps 5.
         int shootBulletCount = 5;
         switch (m_difficult) {
-            case -1:
-            case 0: shootBulletCount = 4; break;
-            case 2: shootBulletCount = 6; break;
+            case SEPatternBase.EPatternLevel.e_VeryEasy:
+            case SEPatternBase.EPatternLevel.e_Easy: shootBulletCount = 4; break;
+            case SEPatternBase.EPatternLevel.e_Hard: shootBulletCount = 6; break;
         }
 
         while (isStart) {
@@ -175,7 +175,7 @@ public class SEAttack5SMidBoss : SEPatternBase {
 
             // Hard only: a 36-bullet ring every 80 frames, including frame 0, rotated by a random
             // 0 to 9 degrees.
-            if ((m_difficult == 2) && (nowFrame % 80 == 0)) {
+            if ((m_difficult == SEPatternBase.EPatternLevel.e_Hard) && (nowFrame % 80 == 0)) {
                 int rand = UnityEngine.Random.Range(0, 10);
                 for (int i = 0; i < 36; i++) {
                     m_bullet = bulletManager.GetSEBullet();
@@ -211,9 +211,9 @@ public class SEAttack5SMidBoss : SEPatternBase {
         int shootBulletFrame = 3;
         float addSpeed = 0.02f;
         switch (m_difficult) {
-            case -1: shootBulletCount = 5; addSpeed = 0.01f; break;
-            case 0: shootBulletCount = 6; addSpeed = 0.01f; break;
-            case 2: shootBulletCount = 10; addSpeed = 0.007f; shootBulletFrame = 2; break;
+            case SEPatternBase.EPatternLevel.e_VeryEasy: shootBulletCount = 5; addSpeed = 0.01f; break;
+            case SEPatternBase.EPatternLevel.e_Easy: shootBulletCount = 6; addSpeed = 0.01f; break;
+            case SEPatternBase.EPatternLevel.e_Hard: shootBulletCount = 10; addSpeed = 0.007f; shootBulletFrame = 2; break;
         }
 
         while (isStart) {

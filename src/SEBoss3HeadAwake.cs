@@ -43,11 +43,11 @@ public class SEBoss3HeadAwake : SEBossBase {
 		gameObject.AddComponent<SEMoveTopPos> ();
 		gameObject.AddComponent<SEMvoeTigerUpMove> ();
 		// Play order is 1, 2, 3, 2, 4. Every entry uses move 0, which no move case matches.
-		AddPattern (1, 0, 600);
-		AddPattern (2, 0, 700);
-		AddPattern (3, 0, 800);
-		AddPattern (2, 0, 700);
-		AddPattern (4, 0, 600);
+		AddPattern (ATTACK_PATTERN_SPIDER_LEG, 0, 600);
+		AddPattern (ATTACK_PATTERN_MAN, 0, 700);
+		AddPattern (ATTACK_PATTERN_MAZE, 0, 800);
+		AddPattern (ATTACK_PATTERN_MAN, 0, 700);
+		AddPattern (ATTACK_PATTERN_RAND_COLOR, 0, 600);
 	}
 	
 	void SetPattern(){

@@ -33,14 +33,14 @@ public class SEBossSpider : SEBossBase
 		gameObject.AddComponent <SEMoveSpiderLR>();
 
 		m_collision		=	GetComponent <BoxCollider2D>();
-		AddPattern ( 3, 1, 0, true );
-		AddPattern ( 1, 0, 300 );
-		AddPattern ( 3, 1, 0, true );
-		AddPattern ( 1, 0, 300 );
-		AddPattern ( 2, 0, 380 );
-		AddPattern ( 3, 1, 0, true );
-		AddPattern ( 2, 0, 380 );
-		AddPattern ( 1, 0, 300 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_CROSS, 1, 0, true );
+		AddPattern ( ATTACK_PATTERN_SPIDER_WEB, 0, 300 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_CROSS, 1, 0, true );
+		AddPattern ( ATTACK_PATTERN_SPIDER_WEB, 0, 300 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_FLOWER, 0, 380 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_CROSS, 1, 0, true );
+		AddPattern ( ATTACK_PATTERN_SPIDER_FLOWER, 0, 380 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_WEB, 0, 300 );
 		
 		m_bossHp			=	GameObject.Find ("BossHP").GetComponent <BossHP>();
 		m_mover				=	GetComponent <EnemyMoverNew>();

@@ -46,12 +46,12 @@ public class SEBossSpiderAwake : SEBossBase
 		gameObject.AddComponent <SEMoveSpiderTop>();
 		gameObject.AddComponent <SEMoveSpiderUp>();
 
-		AddPattern ( 1, 1, 30, true );
-		AddPattern ( 2, 0, 800 );
-		AddPattern ( 4, 2, 300 );
-		AddPattern ( 1, 1, 30, true );
-		AddPattern ( 3, 0, 500 );
-		AddPattern ( 4, 2, 300 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_LEG, 1, 30, true );
+		AddPattern ( ATTACK_PATTERN_MAN, 0, 800 );
+		AddPattern ( ATTACK_PATTERN_RAND_COLOR, 2, 300 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_LEG, 1, 30, true );
+		AddPattern ( ATTACK_PATTERN_MAZE, 0, 500 );
+		AddPattern ( ATTACK_PATTERN_RAND_COLOR, 2, 300 );
 		
 		m_bossHp			=	GameObject.Find ("BossHP").GetComponent <BossHP>();
 	}	
@@ -95,7 +95,7 @@ public class SEBossSpiderAwake : SEBossBase
 			if ( m_bossHp.GetBossHPPer() <= 40f && !m_isLastPattern )
 			{
 				m_patternList.Clear();
-				AddPattern ( 5, 0, 600000 );
+				AddPattern ( ATTACK_PATTERN_SPIDER_MAN, 0, 600000 );
 				m_isLastPattern		=	true;
 			}
 

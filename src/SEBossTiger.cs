@@ -55,9 +55,9 @@ public class SEBossTiger : SEBossBase
 		// The constant names are shared with the spider bosses. Here 1, 2 and 3 select
 		// SEPatternTigerAwakeCircle, SEPatternTigerLine2 and SEPatternTigerCircle.
 		AddPattern ( ATTACK_PATTERN_MAN, 1, 0, true );
-		AddPattern ( 1, 0, 300 );
+		AddPattern ( ATTACK_PATTERN_SPIDER_LEG, 0, 300 );
 		AddPattern ( ATTACK_PATTERN_MAN, 1, 0, true );
-		AddPattern ( 3, 0, 800 );
+		AddPattern ( ATTACK_PATTERN_MAZE, 0, 800 );
 		
 		m_collision.enabled					=	false;
 	}

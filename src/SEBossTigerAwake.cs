@@ -49,10 +49,10 @@ public class SEBossTigerAwake : SEBossBase
 		AddPattern ( ATTACK_PATTERN_SPIDER_LEG, 1, 300 );
 		AddPattern ( ATTACK_PATTERN_MAN, 3, 600 );
 		AddPattern ( ATTACK_PATTERN_SPIDER_LEG, 1, 300 );
-		AddPattern ( 3, 2, 500 );
+		AddPattern ( ATTACK_PATTERN_MAZE, 2, 500 );
 		AddPattern ( ATTACK_PATTERN_MAN, 3, 600 );
 		AddPattern ( ATTACK_PATTERN_SPIDER_LEG, 1, 300 );
-		AddPattern ( 3, 2, 500 );
+		AddPattern ( ATTACK_PATTERN_MAZE, 2, 500 );
 
 	}
 

@@ -38,21 +38,21 @@ public class SEPattern3HeadLeftRight : SEPatternBase {
 		// Difficulties other than -1, 0 and 2 keep the defaults.
 		switch (m_difficult) {
 		// easy
-		case -1:
+		case SEPatternBase.EPatternLevel.e_VeryEasy:
 			attackFrame = 8;
 			addDirValue = 8;
 			attackBulletCount1 = 4;
 			circleBulletCount = 24;
 			break;
 		// normal
-		case 0:
+		case SEPatternBase.EPatternLevel.e_Easy:
 			attackFrame = 8;
 			addDirValue = 8;
 			attackBulletCount1 = 4;
 			circleBulletCount = 30;
 			break;
 		// hard
-		case 2:
+		case SEPatternBase.EPatternLevel.e_Hard:
 			attackFrame = 4;
 			addDirValue = 5;
 			attackBulletCount1 = 6;

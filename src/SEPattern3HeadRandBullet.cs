@@ -30,17 +30,17 @@ public class SEPattern3HeadRandBullet : SEPatternBase {
 
 		switch (m_difficult) {
 		// easy
-		case -1:
+		case SEPatternBase.EPatternLevel.e_VeryEasy:
 			attackFrame = 5;
 			attackBulletCount = 7;
 			break;
 		// normal
-		case 0:
+		case SEPatternBase.EPatternLevel.e_Easy:
 			attackFrame = 5;
 			attackBulletCount = 10;
 			break;
 		// hard
-		case 2:
+		case SEPatternBase.EPatternLevel.e_Hard:
 			attackFrame = 2;
 			attackBulletCount = 13;
 			break;
@@ -91,16 +91,16 @@ public class SEPattern3HeadRandBullet : SEPatternBase {
 		// rate.
 		switch (m_difficult) {
 		// easy
-		case -1:
+		case SEPatternBase.EPatternLevel.e_VeryEasy:
 			arrowMaxCount = 5;
 			arrowShootFrame = 10;
 			break;
 		// normal
-		case 0:
+		case SEPatternBase.EPatternLevel.e_Easy:
 			arrowMaxCount = 5;
 			break;
 		// hard
-		case 2:
+		case SEPatternBase.EPatternLevel.e_Hard:
 			break;
 		}
 

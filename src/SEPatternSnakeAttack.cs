@@ -25,14 +25,14 @@ public class SEPatternSnakeAttack : SEPatternBase {
 		int strikeFrame = 4;		//矢の間隔
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			fanBulletCount = 9;
 			strikeCount = 4;
 			strikeFrame = 6;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			fanBulletCount = 24;
 			strikeCount = 10;
 			strikeFrame = 3;

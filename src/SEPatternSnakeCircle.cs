@@ -29,15 +29,15 @@ public class SEPatternSnakeCircle : SEPatternBase {
 		int subFrame = 90;			//子オブジェクトから撃つ間隔
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			circleBulletCount = 10;
 			circleFrame = 40;
 			subBulletCount = 8;
 			subFrame = 120;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			circleBulletCount = 24;
 			circleFrame = 20;
 			subBulletCount = 18;

@@ -28,14 +28,14 @@ public class SEPatternSnakeCircleAwake : SEPatternBase {
 		int bigBulletCount = 10;	//大きい弾の数
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			circleBulletCount = 8;
 			circleFrame = 20;
 			bigBulletCount = 6;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			circleBulletCount = 18;
 			circleFrame = 8;
 			bigBulletCount = 15;

@@ -27,14 +27,14 @@ public class SEPatternSnakeCross : SEPatternBase {
 		int targetFrame = 0;	//自機狙い (0 = なし)
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			armLength = 4;
 			crossFrame = 50;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			targetFrame = 60;
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			armLength = 8;
 			crossFrame = 30;
 			targetFrame = 30;

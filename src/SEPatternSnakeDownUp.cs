@@ -27,15 +27,15 @@ public class SEPatternSnakeDownUp : SEPatternBase {
 		int rainFrame = 30;			//雨の間隔
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			dropBulletCount = 3;
 			dropFrame = 60;
 			rainBulletCount = 4;
 			rainFrame = 45;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			dropBulletCount = 7;
 			dropFrame = 25;
 			rainBulletCount = 9;

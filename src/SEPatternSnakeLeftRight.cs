@@ -29,14 +29,14 @@ public class SEPatternSnakeLeftRight : SEPatternBase {
 		int wallBulletCount = 8;	//左右の壁の弾数
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			streamFrame = 6;
 			streamBulletCount = 1;
 			wallBulletCount = 5;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			streamFrame = 3;
 			streamBulletCount = 3;
 			wallBulletCount = 12;

@@ -31,14 +31,14 @@ public class SEPatternSnakeSubCircle : SEPatternBase {
 		int targetFrame = 60;		//頭からの自機狙い (0 = なし)
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			ringBulletCount = 8;
 			ringFrame = 25;
 			targetFrame = 0;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			ringBulletCount = 18;
 			ringFrame = 10;
 			targetFrame = 40;

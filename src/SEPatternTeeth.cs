@@ -26,14 +26,14 @@ public class SEPatternTeeth : SEPatternBase {
 		int fangLength = 5;		//牙一本の弾数
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			teethCount = 10;
 			biteFrame = 80;
 			fangLength = 3;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			teethCount = 20;
 			biteFrame = 45;
 			fangLength = 7;

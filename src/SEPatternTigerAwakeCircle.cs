@@ -28,14 +28,14 @@ public class SEPatternTigerAwakeCircle : SEPatternBase {
 		int speed = 10;				//自機へ向かう速さ
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			ringBulletCount = 10;
 			ringFrame = 70;
 			speed = 8;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			ringBulletCount = 24;
 			ringFrame = 40;
 			speed = 12;

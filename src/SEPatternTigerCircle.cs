@@ -28,14 +28,14 @@ public class SEPatternTigerCircle : SEPatternBase {
 		int bigBulletCount = 12;	//大きい矢の数
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			circleBulletCount = 9;
 			circleFrame = 16;
 			bigBulletCount = 8;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			circleBulletCount = 18;
 			circleFrame = 8;
 			bigBulletCount = 18;

@@ -25,14 +25,14 @@ public class SEPatternTigerCircle2 : SEPatternBase {
 		int targetFrame = 45;		//自機狙いの間隔 (0 = なし)
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			ringBulletCount = 10;
 			ringFrame = 30;
 			targetFrame = 0;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			ringBulletCount = 20;
 			ringFrame = 14;
 			targetFrame = 30;

@@ -26,14 +26,14 @@ public class SEPatternTigerLine : SEPatternBase {
 		int lineFrame = 40;		//撃つ間隔
 
 		switch (m_difficult) {
-		case -1:	//easy
+		case (int)DIFFICULT.EASY:	//easy
 			lineCount = 2;
 			lineLength = 4;
 			lineFrame = 60;
 			break;
-		case 0:		//normal
+		case (int)DIFFICULT.NORMAL:		//normal
 			break;
-		case 1:		//hard
+		case (int)DIFFICULT.HARD:		//hard
 			lineCount = 5;
 			lineLength = 8;
 			lineFrame = 30;

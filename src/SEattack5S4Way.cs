@@ -26,9 +26,9 @@ public class SEattack5S4Way : SEPatternBase {
     IEnumerator ProcessPattern() {
         int maxBulletCount = 7;
         switch (m_difficult) {
-            case -1: maxBulletCount = 5; break;
-            case 0: maxBulletCount = 6; break;
-            case 2: maxBulletCount = 12; break;
+            case SEPatternBase.EPatternLevel.e_VeryEasy: maxBulletCount = 5; break;
+            case SEPatternBase.EPatternLevel.e_Easy: maxBulletCount = 6; break;
+            case SEPatternBase.EPatternLevel.e_Hard: maxBulletCount = 12; break;
         }
 
         while (this.isStart) {
@@ -45,7 +45,7 @@ public class SEattack5S4Way : SEPatternBase {
                 m_bulletCount++;
             }
 
-            if ((m_difficult == 2) && (m_nowFrame % 80 == 0)) {
+            if ((m_difficult == SEPatternBase.EPatternLevel.e_Hard) && (m_nowFrame % 80 == 0)) {
                 for (int i = 0; i < 36; i++) {
                     m_bullet = bulletManager.GetSEBullet();
                     m_bullet.AddBulletInfo(0, 3, i * 10, 9, 0, 0);

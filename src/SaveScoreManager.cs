@@ -66,7 +66,7 @@ public class SaveScoreManager : MonoBehaviour
     /// <summary>
     /// プレイヤーの入力した名前を表示するための画像を管理する配列
     /// </summary>
-    private SpriteRenderer[] m_nameText = new SpriteRenderer[8];
+    private SpriteRenderer[] m_nameText = new SpriteRenderer[NAME_MAX_NUM];
 
     /// <summary>
     /// セーブするランキング情報
@@ -101,7 +101,7 @@ public class SaveScoreManager : MonoBehaviour
     /// <summary>
     /// ユーザーが入力した名前の配列
     /// </summary>
-    private char[] m_saveName = new char[8];
+    private char[] m_saveName = new char[NAME_MAX_NUM];
 
     /// <summary>
     /// ユーザーが入力中の名前のカーソル
@@ -228,7 +228,7 @@ public class SaveScoreManager : MonoBehaviour
         }
         // With eight chars the name is full. Select then adds nothing and only moves the cursor to
         // the confirm slot.
-        if (m_nowCarotIndex >= 8)
+        if (m_nowCarotIndex >= NAME_MAX_NUM)
         {
             m_selecterPosX = NUM_LINE_MAX_NUM;
             m_selecterPosY = -2;

@@ -52,7 +52,7 @@ public class TitleControl : MonoBehaviour
 	
 	void ProcessKeyMainMenu()
 	{
-		if(manager.GetTitleState() != 1)
+		if(manager.GetTitleState() != TitleDefine.OPTION_STATE_IDLE)
 			return;
 	
 		if(isStopKey)
@@ -65,7 +65,7 @@ public class TitleControl : MonoBehaviour
 			if(menuIndex > 2)
 				menuIndex = 0;
 			
-			manager.MoveCursor(0, menuIndex);
+			manager.MoveCursor(MENU_STATE_MAIN, menuIndex);
 		}
 		
 		if(Input.GetButtonDown("Up") || Input.GetButtonDown("Left"))
@@ -74,22 +74,22 @@ public class TitleControl : MonoBehaviour
 			if(menuIndex < 0)
 				menuIndex = 2;
 			
-			manager.MoveCursor(0, menuIndex);
+			manager.MoveCursor(MENU_STATE_MAIN, menuIndex);
 		}
 
 		if(Input.GetButtonUp("Shoot") || Input.GetKeyUp(KeyCode.Return))
 		{
 			switch(menuIndex)
 			{
-			case 0:
+			case TitleDefine.STATE_GAME_START:
 				menuIndex = 0;
 				sfxPlayer.PlayFxSound(15);
-				manager.SetTitle(2);
+				manager.SetTitle(TitleDefine.TITLE_GAME_START);
 				break;
-			case 1:
+			case TitleDefine.STATE_OPTION:
 				// The second entry does nothing when chosen.
 				break;
-			case 2:
+			case TitleDefine.STATE_EXIT:
 				Application.Quit();
 				break;
 			}
@@ -98,20 +98,20 @@ public class TitleControl : MonoBehaviour
 	
 	void ProcessKeyCharSelect()
 	{
-		if(manager.GetTitleState() != 3)
+		if(manager.GetTitleState() != TitleDefine.TITLE_SELECT_CHAR)
 			return;
 		
 		if(Input.GetButtonUp("Shoot") || Input.GetKeyUp(KeyCode.Return))
 		{
 			menuIndex = 0;
 			sfxPlayer.PlayFxSound(15);
-			manager.SetTitle(3);
+			manager.SetTitle(TitleDefine.TITLE_SELECT_CHAR);
 		}
 
 		if(Input.GetButtonUp("SlowMove") ||  Input.GetKeyUp(KeyCode.Escape))
 		{
 			sfxPlayer.PlayFxSound(16);
-			manager.SetTitle(1);
+			manager.SetTitle(TitleDefine.TITLE_FIRST_STEP);
 		}
 	}
 }
