@@ -41,9 +41,9 @@ public class SEAttack5SMidBoss : SEPatternBase {
             }
 
             switch (m_state) {
-                case 0: base.StartCoroutine(Pattern1()); break;
-                case 1: base.StartCoroutine(Pattern2()); break;
-                case 2: base.StartCoroutine(Pattern3()); break;
+                case 0: StartCoroutine(Pattern1()); break;
+                case 1: StartCoroutine(Pattern2()); break;
+                case 2: StartCoroutine(Pattern3()); break;
             }
 
             // Set in the same frame the pattern is started, so the next pass of this loop cannot

@@ -43,7 +43,7 @@ public class SEBossBase : MonoBehaviour {
 	/// Patterns play in the order added. waitFrame is how many counted frames a pattern runs before
 	/// m_isShoot is cleared.
 	/// </summary>
-	protected virtual void AddPattern(int attackPattern, int movePattern, int waitFrame, bool checkMoveEnd = default(bool)){
+	protected virtual void AddPattern(int attackPattern, int movePattern, int waitFrame, bool checkMoveEnd = false){
 		SPatternInfo pattern;
 		pattern.attackPattern = attackPattern;
 		pattern.movePattern = movePattern;

@@ -158,8 +158,6 @@ public class ToolFieldMaker : MonoBehaviour {
 			return;
 		}
 
-		SEFieldInfo newInfo = new SEFieldInfo();
-		
 		//필드 전부 취급
 		GetFieldData();
 		
