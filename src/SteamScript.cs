@@ -83,11 +83,11 @@ public class SteamScript : MonoBehaviour {
 	IEnumerator StoreStatsCoroutine()
 	{
 		bool isLoop = true;
-		float m_nowTime = Time.time;
+		float startTime = Time.time;
 		while( isLoop )
 		{
 			yield return null;
-			if( m_nowTime + 1F < Time.time )
+			if( startTime + 1F < Time.time )
 			{
 				SteamUserStats.StoreStats();
 				isLoop = false;
