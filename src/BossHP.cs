@@ -18,7 +18,7 @@ public class BossHP : MonoBehaviour {
     private Sprite_ bossHpBar;
     private Sprite_ bossHpBarBack;
 
-    private float progresWidth;
+    private float progressWidth;
     private float pointStartPos = 3;
     private float pointEndPos = -4.1f;
     private float pointMoveValue = 0.0713f;
@@ -41,9 +41,9 @@ public class BossHP : MonoBehaviour {
         if (!isStart) return;
         switch (progressState) {
             case 0:
-                progresWidth += 4;
-                bossHpBar.SetSpriteSizeX(progresWidth);
-                if (progresWidth >= hpTextureWidth) {
+                progressWidth += 4;
+                bossHpBar.SetSpriteSizeX(progressWidth);
+                if (progressWidth >= hpTextureWidth) {
                     bossHpPoint.gameObject.SetActive(true);
                     progressState++;
                 }
@@ -58,7 +58,7 @@ public class BossHP : MonoBehaviour {
     public void StartProgress(float maxHp) {
         isStart = true;
         isDead = false;
-        progresWidth = 0;
+        progressWidth = 0;
         progressState = 0;
         bossMaxHp = maxHp;
         bossHp = maxHp;

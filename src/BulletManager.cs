@@ -43,7 +43,7 @@ public class BulletManager : MonoBehaviour {
     int specialBulletIndex = 0;
     int damageEffIndex = 0;
     int laserBulletIndex = 0;
-    int girSubBulletIndex = 0;
+    int girlSubBulletIndex = 0;
     int seBulletIndex = 0;
 
     bool isLoadEnd=false;
@@ -83,7 +83,7 @@ public class BulletManager : MonoBehaviour {
     /// </summary>
     IEnumerator DestroyBulletListCoroutine(){
 
-        // This ends UpdateStage1Bulets and makes IsLoadEnd report false until the next pool is
+        // This ends UpdateStage1Bullets and makes IsLoadEnd report false until the next pool is
         // built.
         isLoadEnd = false;
 
@@ -99,7 +99,7 @@ public class BulletManager : MonoBehaviour {
             loopCount = enemyBulletList.Count;
             
             //輪舞曲で念のため。
-            StopCoroutine( UpdateStage1Bulets() );
+            StopCoroutine( UpdateStage1Bullets() );
 
         }else{
             loopCount = SEBulletList.Count;
@@ -239,15 +239,15 @@ public class BulletManager : MonoBehaviour {
 
         // The homing rotation restarts with each new stage.
         homingBulletIndex = 0;
-        // This is set only once the enemy pool exists. It also keeps UpdateStage1Bulets looping.
+        // This is set only once the enemy pool exists. It also keeps UpdateStage1Bullets looping.
         isLoadEnd = true;
 
         if( stageNum == 0 ){
-		    StartCoroutine( UpdateStage1Bulets() );
+		    StartCoroutine( UpdateStage1Bullets() );
         }
     }
 
-    IEnumerator UpdateStage1Bulets(){
+    IEnumerator UpdateStage1Bullets(){
         while( isLoadEnd ){
             yield return null;
             for(int i = 0; i < enemyBulletList.Count; i++){
@@ -309,12 +309,12 @@ public class BulletManager : MonoBehaviour {
 	}
 
     public GirlSubBullet GetGirlSubBullet(){
-        girSubBulletIndex += 1;
-        if(girSubBulletIndex >= girlSubBulletList.Count){
-            girSubBulletIndex = 0;
+        girlSubBulletIndex += 1;
+        if(girlSubBulletIndex >= girlSubBulletList.Count){
+            girlSubBulletIndex = 0;
         }
 
-        return (GirlSubBullet)girlSubBulletList[girSubBulletIndex];
+        return (GirlSubBullet)girlSubBulletList[girlSubBulletIndex];
     }
 
 	/// <summary>

@@ -177,7 +177,7 @@ public class CustomizeMain : TitleBase {
 			{
 				m_mandaraMoveState = 0;
 				m_nowMenuState = 2;
-				StartCoroutine(HideCostomizeMenu());
+				StartCoroutine(HideCustomizeMenu());
 				return;
 			}
 			m_nowMenuSelect++;
@@ -230,7 +230,7 @@ public class CustomizeMain : TitleBase {
 		}
 	}
 
-	IEnumerator HideCostomizeMenu()
+	IEnumerator HideCustomizeMenu()
 	{
 		bool isLoop = true;
 		float startTime = Time.time;

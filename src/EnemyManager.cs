@@ -580,7 +580,7 @@ public class EnemyManager : MonoBehaviour
     /// one every frame calls. frame must be non-zero or the modulo throws. Example: frame 30 and
     /// count 10 spawn at frames 0, 30 … 270 and advance on the frame of the tenth spawn.
     /// </summary>
-    private void SpawnZaco(int zacoMoveIndex, int frame, int count, int secondIndex = -1, int therdIndex = -1)
+    private void SpawnZaco(int zacoMoveIndex, int frame, int count, int secondIndex = -1, int thirdIndex = -1)
     {
         //オブジェクトインデックスを設定.
         if (!isSetEnemyIndex)
@@ -605,10 +605,10 @@ public class EnemyManager : MonoBehaviour
             }
 
             //三つ目があればそれも設定.
-            if (therdIndex >= 0)
+            if (thirdIndex >= 0)
             {
                 enemyZaco = GetEnemy(0).GetComponent<Zaco1>();
-                enemyZaco.SetMoveInfo(therdIndex);
+                enemyZaco.SetMoveInfo(thirdIndex);
             }
 
             spawnCount++;

@@ -42,7 +42,7 @@ public class FieldPlayer : BaseObject
 	SEFieldContainer m_fieldContainer;			//맵 데이터 리스트 컨테이너
 	EnemyContainer m_enemyContainer;			//적들 데이터 리스트 컨테이너
 	SEFieldInfo m_fieldInfo;					//각각의 적 데이터 컨테이너
-	private SEFieldInfo m_sameTimefieldInfo;	//적 데이터 컨테이너
+	private SEFieldInfo m_sameTimeFieldInfo;	//적 데이터 컨테이너
 	//몬스터 이름에 맞춰 데이터 컨테이너를 빠르게 접근할수 있도록하는 맵
 	Dictionary<string,EnemyInfo> m_enemyMap;
 	

@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     //弾リスト.
     private BulletManager bulletManager;
     //魂回収演出用ディレクションクラス.
-    private SoulCollectDirection soulCollectDrection;
+    private SoulCollectDirection soulCollectDirection;
     //ボスラッシュ管理クラス.
     private BossRushManager m_bossRushManager;
     //カメラ揺らす用クラス.
@@ -45,7 +45,7 @@ public class GameManager : MonoBehaviour
         // so 120 frames is about two seconds.
         Application.targetFrameRate = 60;
 
-        soulCollectDrection = GameObject.Find("SoulCollectMode").GetComponent<SoulCollectDirection>();
+        soulCollectDirection = GameObject.Find("SoulCollectMode").GetComponent<SoulCollectDirection>();
         hero = GameObject.Find("Hero").GetComponent<Hero>();
 
         if (PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_BOSSRUSH)
@@ -112,7 +112,7 @@ public class GameManager : MonoBehaviour
     public void StartSoulCollectMode()
     {
         bulletManager.HideBullet();
-        soulCollectDrection.StartSoulCollect();
+        soulCollectDirection.StartSoulCollect();
     }
 
     /// <summary>

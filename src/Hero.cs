@@ -73,7 +73,7 @@ public class Hero : MonoBehaviour
 	private FxSoundPlayer sfxPlayer;
 
 	//영혼 회수 이펙트 컨트롤러
-	private SoulCollectDirection soulCollectDrection;
+	private SoulCollectDirection soulCollectDirection;
 	
 	//게임 매니저
 	private GameManager gameManager;
@@ -111,7 +111,7 @@ public class Hero : MonoBehaviour
 	private bool isKeyStop = false;
 	
 	private bool isSoulCollectMode = false;
-	private bool isReadySecondColldect = false;
+	private bool isReadySecondCollect = false;
 	private bool isSlowMode = false;
 	//초필살 레이져 공격 중인지 여부
 	private bool isSuperBullet = false;
@@ -197,7 +197,7 @@ public class Hero : MonoBehaviour
 		//각종 매니져 설정
 		bulletManager = GameObject.Find("GameManager").GetComponent<BulletManager>();
 		sfxPlayer = GameObject.Find("SFXPlayer").GetComponent<FxSoundPlayer>();
-		soulCollectDrection = GameObject.Find("SoulCollectMode").GetComponent<SoulCollectDirection>();
+		soulCollectDirection = GameObject.Find("SoulCollectMode").GetComponent<SoulCollectDirection>();
 		gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
 		effManager = GameObject.Find("GameManager").GetComponent<EffectManager>();
 		cameraShake = GameObject.Find("GameManager").GetComponent<CameraShake>();
@@ -421,7 +421,7 @@ public class Hero : MonoBehaviour
 					//흔들리는 이펙트 주자
 					grazeUI.SetGrazeMaxEff(true);
 					
-					soulCollectDrection.StartSoulColReady();
+					soulCollectDirection.StartSoulColReady();
 					
 					//소환 OK!가 뜬건 클릭할 때, 모드 1로 진입했을 때 사운드가 출력됨
 					soulColOkEff.gameObject.SetActive(true);
@@ -461,7 +461,7 @@ public class Hero : MonoBehaviour
 				sfxPlayer.PlayFxSound(14);
 
                 //보스 게이지와 영혼 게이지가 가득 차있다면, 영혼 수집 출발!
-                soulCollectDrection.StartSoulColReady();
+                soulCollectDirection.StartSoulColReady();
 
                 
 				// The first graze after the main gauge fills only announces it and arms the extra
@@ -480,7 +480,7 @@ public class Hero : MonoBehaviour
 					//흔들리는 이펙트 주자
 					grazeUI.SetGrazeMaxEff(true);
 					
-					soulCollectDrection.StartSoulColReady();
+					soulCollectDirection.StartSoulColReady();
 					
 					//'등장 안내 이펙트' - spirit
 					soulColOkEff.gameObject.SetActive(true);
@@ -986,7 +986,7 @@ public class Hero : MonoBehaviour
 			else if( modeState == MODE_STATE_SOUL_COLLECT )
 			{
 				//키를 새로 눌렀을 때만 처리
-				if( isReadySecondColldect == false )
+				if( isReadySecondCollect == false )
 				{
 					//보조 코어 영혼 수집 시작 시도
 					StartSecondCollect();
@@ -1019,7 +1019,7 @@ public class Hero : MonoBehaviour
 				
 
 				//on background color soul collect begin
-				soulCollectDrection.StartSoulCollect();
+				soulCollectDirection.StartSoulCollect();
 
 				//change mode
 				modeState = MODE_STATE_SOUL_COLLECT;
@@ -1042,7 +1042,7 @@ public class Hero : MonoBehaviour
 					girlShoot.StartSubShoot(0);
 				}
 				
-				isReadySecondColldect = true;
+				isReadySecondCollect = true;
 				
 				spiritGem.StartSoulCollect(0);
 				
@@ -1052,7 +1052,7 @@ public class Hero : MonoBehaviour
 				//폭탄 사용
 				StartBomb();
 			}
-		} else if(isReadySecondColldect) isReadySecondColldect = false;
+		} else if(isReadySecondCollect) isReadySecondCollect = false;
 	}
 	
 	//폭탄 공격 시작 처리
@@ -1117,7 +1117,7 @@ public class Hero : MonoBehaviour
 		effManager.StartSoulCollectEffect();
 		
 		//배경 색 변화 밝아지고 어두워지고, 끝나면, 다크해짐.
-		soulCollectDrection.StartSoulFadeOut();
+		soulCollectDirection.StartSoulFadeOut();
 		
 		//효과음(soul charge process)
 		sfxPlayer.PlayFxSound(6);

@@ -15,7 +15,7 @@ public class NumberRender : MonoBehaviour
     Number num6;
 
     Vector3 pos1;
-    private int beforeNumer;
+    private int beforeNumber;
     Hero player;
 
     int scoreItemCount;
@@ -43,7 +43,7 @@ public class NumberRender : MonoBehaviour
         // The branches below only switch digits on, never off. When the value stays the same or
         // drops, for example from 1500 to 80, every digit is hidden first so the two upper digits
         // of the old value do not stay on screen.
-        if (num <= beforeNumer)
+        if (num <= beforeNumber)
         {
             num0.GetComponent<Renderer>().enabled = false;
             num1.GetComponent<Renderer>().enabled = false;
@@ -53,7 +53,7 @@ public class NumberRender : MonoBehaviour
             num5.GetComponent<Renderer>().enabled = false;
             num6.GetComponent<Renderer>().enabled = false;
         }
-        beforeNumer = num;
+        beforeNumber = num;
         // Seven digits can show nothing larger, so any value from 9999999 up is drawn as all
         // nines.
         if (num >= 9999999)

@@ -44,13 +44,13 @@ public class ResultReward : MonoBehaviour {
 
 	public void ShowReward(){
 		StartCoroutine (ChangeBackColorCoroutine ());
-		StartCoroutine (ShowRewardCorutine ());
+		StartCoroutine (ShowRewardCoroutine ());
 	}
 	public void ShowBack(){
 		StartCoroutine (ShowBackCoroutine ());
 	}
 
-	IEnumerator ShowRewardCorutine(){
+	IEnumerator ShowRewardCoroutine(){
 
 		bool isLoop = true;
 		float nextTime = 0.0f;

@@ -26,12 +26,12 @@ public class SEAttackPatternSoulGoblin : SEPatternBase
 	{
 		int bulletSpeed = 15;
 		int bulletDirCount = 4;
-		int shootRandBuletFrame = 5;
+		int shootRandBulletFrame = 5;
 		// The values above are for difficulty 1 and also apply to unlisted values.
 		switch(m_difficult){
 		case -1:
 			bulletSpeed = 10;
-			shootRandBuletFrame = 10;
+			shootRandBulletFrame = 10;
 			break;
 		case 0:
 			bulletSpeed = 10;
@@ -48,7 +48,7 @@ public class SEAttackPatternSoulGoblin : SEPatternBase
 			if( isPause == false){
 				// m_nowFrame is never reset here. The modulo alone spaces volleys every 5 frames,
 				// or every 10 at difficulty -1.
-				if( m_nowFrame%shootRandBuletFrame == 0 ){
+				if( m_nowFrame%shootRandBulletFrame == 0 ){
 					for(int i=0; i<bulletDirCount; i++){
 						m_bullet	= bulletManager.GetSEBullet();
 						// Integer division gives 360/4 = 90 or 360/8 = 45 degrees between bullets,

@@ -3,8 +3,8 @@ using System.Collections;
 
 public class SEPatternTigerLine2 : SEPatternBase
 {
-    private int m_adddir = 0;
-    private int m_adddir2 = 0;
+    private int m_addDir = 0;
+    private int m_addDir2 = 0;
     private int m_bulletCount = 0;
     private int m_waitTime = 0;
 
@@ -19,7 +19,7 @@ public class SEPatternTigerLine2 : SEPatternBase
     {
         isStart = true;
         m_nowFrame = 0;
-        m_adddir = 0;
+        m_addDir = 0;
         StartCoroutine(ProcessPattern());
     }
 

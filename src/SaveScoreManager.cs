@@ -106,7 +106,7 @@ public class SaveScoreManager : MonoBehaviour
     /// <summary>
     /// ユーザーが入力中の名前のカーソル
     /// </summary>
-    private int m_nowCarotIndex;
+    private int m_nowCaretIndex;
 
     /// <summary>
     /// キー入力を無視するかどうか
@@ -228,7 +228,7 @@ public class SaveScoreManager : MonoBehaviour
         }
         // With eight chars the name is full. Select then adds nothing and only moves the cursor to
         // the confirm slot.
-        if (m_nowCarotIndex >= NAME_MAX_NUM)
+        if (m_nowCaretIndex >= NAME_MAX_NUM)
         {
             m_selecterPosX = NUM_LINE_MAX_NUM;
             m_selecterPosY = -2;
@@ -253,13 +253,13 @@ public class SaveScoreManager : MonoBehaviour
         }
         Vector3 createPos = m_namePos;
         // Each char sits 0.35 right of the one before. Index 3 is at x -0.8 + 1.05 = 0.25.
-        createPos.x = m_namePos.x + m_nowCarotIndex * 0.35f;
+        createPos.x = m_namePos.x + m_nowCaretIndex * 0.35f;
 
-        m_nameText[m_nowCarotIndex] = m_textGenerator.GetText(addName);
-        m_nameText[m_nowCarotIndex].gameObject.layer = 1;
-        m_nameText[m_nowCarotIndex].transform.position = createPos;
-        m_saveName[m_nowCarotIndex] = addName;
-        m_nowCarotIndex++;
+        m_nameText[m_nowCaretIndex] = m_textGenerator.GetText(addName);
+        m_nameText[m_nowCaretIndex].gameObject.layer = 1;
+        m_nameText[m_nowCaretIndex].transform.position = createPos;
+        m_saveName[m_nowCaretIndex] = addName;
+        m_nowCaretIndex++;
     }
 
     /// <summary>
@@ -267,15 +267,15 @@ public class SaveScoreManager : MonoBehaviour
     /// </summary>
     private void CancelName()
     {
-        if (m_nowCarotIndex <= 0)
+        if (m_nowCaretIndex <= 0)
         {
             return;
         }
 
         // The sprite slot keeps the destroyed reference until the next char overwrites it.
-        m_nowCarotIndex--;
-        m_saveName[m_nowCarotIndex] = ' ';
-        Destroy(m_nameText[m_nowCarotIndex].gameObject);
+        m_nowCaretIndex--;
+        m_saveName[m_nowCaretIndex] = ' ';
+        Destroy(m_nameText[m_nowCaretIndex].gameObject);
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class SecondCollectionUI : BaseObject {
 		StartCoroutine(ProcessSecondCollection());
 	}
 
-	private void InitDiection(){
+	private void InitDirection(){
 		StopCoroutine(ProcessSecondCollection());
 		m_isStart = false;
 		m_wingWidth = 0;
@@ -105,7 +105,7 @@ public class SecondCollectionUI : BaseObject {
 					m_subPic.StopMove();
 					m_state ++;
 					// Restores home positions and clears m_isStart, which ends the loop.
-					InitDiection();
+					InitDirection();
 				}
 				break;
 			}

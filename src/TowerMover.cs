@@ -65,7 +65,7 @@ public class TowerMover : BaseObject
   /// <summary>
   /// 背景の横幅指示変数
   /// </summary>
-  bool m_isStartCorutine;
+  bool m_isStartCoroutine;
 
   // Use this for initialization
   void Start () 
@@ -85,14 +85,14 @@ public class TowerMover : BaseObject
     // fires on the frame the resize ends.
     if (m_nowFrame > CHANGE_BACK_FRAME)
     {
-      if (m_isStartCorutine) return;
+      if (m_isStartCoroutine) return;
 
       m_targetPosVec.y = gameObject.transform.position.y;
       // Only x is randomised, between -3.1 and 4.0; y keeps the current height.
       m_targetPosVec.x = Random.Range(BACK_MOVE_POS_WIDTH_MIN, BACK_MOVE_POS_WIDTH_MAX);
       m_mover.StartMove(m_targetPosVec, 0.001f);
       m_nowFrame = 0;
-      m_isStartCorutine = true;
+      m_isStartCoroutine = true;
       StartCoroutine(ProcessBackSize());
     }
     else
@@ -107,7 +107,7 @@ public class TowerMover : BaseObject
     // Height is always four times the width, e.g. 7 gives 28; z keeps its current scale.
     m_targetBackSize.y = m_targetBackSize.x * 4.0f;
 
-    while (m_isStartCorutine)
+    while (m_isStartCoroutine)
     {
       yield return null;
       if (isPause)
@@ -122,7 +122,7 @@ public class TowerMover : BaseObject
 
       if (m_sizeDistance > 1f)
       {
-        m_isStartCorutine = false;
+        m_isStartCoroutine = false;
         m_sizeDistance = 0f;
         continue;
       }
