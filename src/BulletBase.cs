@@ -124,7 +124,7 @@ public class BulletBase : MonoBehaviour {
 		switch( PlayerPrefs.GetInt("DIFFICULT"))
 		{
 		case 0:
-			m_addGrazeDistance = 1.2f;
+			m_addGrazeDistance = EnvValue.ADD_GRAZE_DISTANCE;
 			break;
 			
 		case 1:

@@ -154,14 +154,14 @@ public class HeroControl : MonoBehaviour {
 
 		case MENU_RESTART:
 			//컨티뉴와 같은 초기값으로 지금 스테이지를 처음부터
-			PlayerPrefs.SetInt("LIFECOUNT", 4);
-			PlayerPrefs.SetInt("BOMBCOUNT", 4);
+			PlayerPrefs.SetInt("LIFECOUNT", EnvValue.BASE_LIFE_COUNT);
+			PlayerPrefs.SetInt("BOMBCOUNT", EnvValue.BASE_BOMB_COUNT);
 			PlayerPrefs.SetString("SCOREITEMCOUNTALL", "0");
 			PlayerPrefs.SetInt("SCOREITEMCOUNT", 0);
 			PlayerPrefs.SetString("SCORE", "0");
 			PlayerPrefs.SetInt("GAMEOVER", 0);
 			EnvValue.LOADING_END = false;
-			if(PlayerPrefs.GetInt("GAMEMODE") == 1){
+			if(PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_BOSSRUSH){
 				Application.LoadLevel("bossRush");
 			}else{
 				Application.LoadLevel("gameScene");

@@ -109,9 +109,9 @@ public class MainMenuMandara : TitleBase {
 		// Run defaults are rewritten every time this menu starts, so values from a previous run do
 		// not carry into the next.
 		PlayerPrefs.SetInt( "BOSSFIGHT", 0 );
-		PlayerPrefs.SetInt( "LIFECOUNT", 4 );
-		PlayerPrefs.SetInt( "BOMBCOUNT", 4 );
-		PlayerPrefs.SetInt( "DIFFICULT", 0 );
+		PlayerPrefs.SetInt( "LIFECOUNT", EnvValue.BASE_LIFE_COUNT );
+		PlayerPrefs.SetInt( "BOMBCOUNT", EnvValue.BASE_BOMB_COUNT );
+		PlayerPrefs.SetInt( "DIFFICULT", (int)DIFFICULT.NORMAL );
 		PlayerPrefs.SetInt( "GAMEOVER", 0 );
 		PlayerPrefs.SetInt( "SOULGAUGEMODE", 0 );
 		PlayerPrefs.SetInt( "SECOND_SOULCOL_GAUGE_MODE", 0 );

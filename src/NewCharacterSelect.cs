@@ -412,9 +412,9 @@ public class NewCharacterSelect : TitleBase
 					// Mode 1 loads boss rush, and mode 0 loads the tutorial with its gauge and
 					// life modes reset. Any other value loads the main stage. A missing GAMEMODE
 					// key reads as 0 and so goes to the tutorial.
-					if(PlayerPrefs.GetInt("GAMEMODE") == 1)
+					if(PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_BOSSRUSH)
 						Application.LoadLevel("bossRush");
-					else if(PlayerPrefs.GetInt("GAMEMODE") == 0)
+					else if(PlayerPrefs.GetInt("GAMEMODE") == EnvValue.GAME_MODE_ARCADE)
 					{
 						PlayerPrefs.SetInt("SOULGAUGEMODE", 0);
 			          	PlayerPrefs.SetInt("SECOND_SOULCOL_GAUGE_MODE", 0);

@@ -104,8 +104,8 @@ public class SEBullet : BaseObject {
 
 			// グレイズは SOULGAUGEMODE 0 のときだけ。範囲は難易度 0 で 1.2、それ以外 0.95 (BulletBase と同じ)
 			m_addGrazeMode = PlayerPrefs.GetInt("SOULGAUGEMODE");
-			if(PlayerPrefs.GetInt("DIFFICULT") == 0){
-				m_addGrazeDistance = 1.2f;
+			if(PlayerPrefs.GetInt("DIFFICULT") == (int)DIFFICULT.NORMAL){
+				m_addGrazeDistance = EnvValue.ADD_GRAZE_DISTANCE;
 			}
 		}
 

@@ -38,9 +38,9 @@ public class TitleManager : MonoBehaviour
         // Run settings are reset every time the title scene starts.
         PlayerPrefs.SetInt( "STAGENUM", 0 );
         PlayerPrefs.SetInt( "BOSSFIGHT", 0 );
-        PlayerPrefs.SetInt( "DIFFICULT", 1 );
-        PlayerPrefs.SetInt( "LIFECOUNT", 4 );
-        PlayerPrefs.SetInt( "BOMBCOUNT", 4 );
+        PlayerPrefs.SetInt( "DIFFICULT", (int)DIFFICULT.HARD );
+        PlayerPrefs.SetInt( "LIFECOUNT", EnvValue.BASE_LIFE_COUNT );
+        PlayerPrefs.SetInt( "BOMBCOUNT", EnvValue.BASE_BOMB_COUNT );
 	}
 	
 	/// <summary>
