@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Shared pooling and stage hooks for stage spawners. The base ProcessSpawner is empty.
+/// Shared pooling and stage hooks for stage spawners. The base ProcessSpanwer is empty.
 /// </summary>
 public class BaseSpawner : MonoBehaviour 
 {
@@ -33,7 +33,7 @@ public class BaseSpawner : MonoBehaviour
     //ゲームがポーズ中かどうか
     protected bool isPause;
 
-    public virtual void ProcessSpawner()
+    public virtual void ProcessSpanwer()
     {
     }
 

@@ -837,7 +837,7 @@ public class BulletBase : MonoBehaviour {
 
 	}
 	
-	public void DisableSpawnSoul(){
+	public void DisalbeSpawnSoul(){
 				
 	}
 	

@@ -201,7 +201,7 @@ public class CameraMover : BaseObject
     /// <param name="x"></param>
     /// <param name="y"></param>
     /// <param name="z"></param>
-    public void SetCamera(float x, float y, float z)
+    public void SetCamaera(float x, float y, float z)
     {
         setPos.x = x;
         setPos.y = y;

@@ -199,7 +199,7 @@ public class CameraShake : BaseObject
     /// <param name="x"></param>
     /// <param name="y"></param>
     /// <param name="z"></param>
-    public void SetCamera(float x, float y, float z)
+    public void SetCamaera(float x, float y, float z)
     {
         setPos.x = x;
         setPos.y = y;

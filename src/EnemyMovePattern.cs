@@ -88,7 +88,7 @@ public class EnemyMovePattern : EnemyMoverNew
 	/// ザコ敵用の動きパターンを設定する関数
 	/// </summary>
 	/// <param name="patternIndex">設定する動きパターンの番号</param>
-	public void SetZacoTypePattern(int patternIndex)
+	public void SetZacoTypePattenr(int patternIndex)
 	{
 		InitMove();
 		// There is no default case. An index outside 0-17 queues no moves after InitMove and

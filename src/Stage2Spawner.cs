@@ -16,7 +16,7 @@ public class Stage2Spawner : BaseSpawner
 	}
 
 	//스테이지 처리 과정
-	public override void ProcessSpawner ()
+	public override void ProcessSpanwer ()
 	{
 		// Once the screen is clear, the boss fight starts once, and later calls return here
 		// without checking again.

@@ -81,7 +81,7 @@ public class RemainingScriptsTests
 	{
 		EnemyMovePattern mover = null;
 		Scene(() => mover = Build.Obj("Zaco", (Transform)null, typeof(SpriteRenderer), typeof(DirectionUtil), typeof(EnemyMovePattern)).GetComponent<EnemyMovePattern>());
-		mover.SetZacoTypePattern(0);
+		mover.SetZacoTypePattenr(0);
 		Assert.Equal(new Vector3(-4.17f, 7.72f, 0f), mover.transform.position);
 		Step(200);
 		Vector3 p = mover.transform.position;
@@ -106,7 +106,7 @@ public class RemainingScriptsTests
 	}
 
 	// Stage2Spawner in the stage scene: once no enemy is left (checked every 60th call) it starts the boss
-	// fight, once. Its driver is missing, so the test calls ProcessSpawner each frame as a stage loop would.
+	// fight, once. Its driver is missing, so the test calls ProcessSpanwer each frame as a stage loop would.
 	[Fact]
 	public void Stage2SpawnerStartsTheBossFightOnceTheScreenIsClear()
 	{
@@ -114,9 +114,9 @@ public class RemainingScriptsTests
 		Stage2Spawner spawner = Build.Obj("Stage2Spawner", (Transform)null, typeof(Stage2Spawner)).GetComponent<Stage2Spawner>();
 		Func<int> bosses = () => Engine.Objects().Count(o => o.GetComponent<SEBossSpider>() != null);
 		Step(1);
-		for (int i = 0; i < 59; i++) { spawner.ProcessSpawner(); Step(1); }
+		for (int i = 0; i < 59; i++) { spawner.ProcessSpanwer(); Step(1); }
 		Assert.Equal(0, bosses());
-		for (int i = 0; i < 120; i++) { spawner.ProcessSpawner(); Step(1); }
+		for (int i = 0; i < 120; i++) { spawner.ProcessSpanwer(); Step(1); }
 		Assert.Equal(1, bosses());
 	}
 
